@@ -1,0 +1,9 @@
+namespace WebServer.API.Attributes
+{
+    /// <summary>
+    /// Marker with no members; any effect depends on code that checks for it.
+    /// </summary>
+    internal class IsLogout : Attribute
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using WebServer.Application.DTO;
+
+namespace WebServer.Application.Abstractions;
+
+public interface IServerInformationsService
+{
+    Task<ServerInformationsDto> GetServerInformations();
+}

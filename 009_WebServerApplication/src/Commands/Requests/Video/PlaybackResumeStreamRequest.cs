@@ -1,0 +1,10 @@
+using MediatR;
+
+namespace WebServer.Application.Commands.Requests.Video;
+
+/// <summary>
+/// 继续播放视频流的请求
+/// </summary>
+/// <param name="StreamId">视频流UUID数值</param>
+/// <param name="OperatorId">操作者的用户ID</param>
+public record PlaybackResumeStreamRequest(Guid StreamId, long OperatorId) : IRequest<bool>;

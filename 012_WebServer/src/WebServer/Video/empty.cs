@@ -1,0 +1,9 @@
+namespace WebServer.Video
+{
+    /// <summary>
+    /// Declares no members.
+    /// </summary>
+    internal class empty
+    {
+    }
+}

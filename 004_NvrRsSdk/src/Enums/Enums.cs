@@ -1,0 +1,14 @@
+namespace NvrRsSdk.Enums
+{
+    public enum RsConnectionState
+    {
+        disconnected,
+        connected
+    }
+
+    public enum RsLogCategory
+    {
+        Records,
+        Exceptions
+    }
+}

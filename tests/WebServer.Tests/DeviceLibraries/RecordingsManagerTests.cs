@@ -14,6 +14,10 @@ public class RecordingsManagerTests
 
     private static readonly DateTime[] MainDays = new[] { Today, FirstOfMonth, LastMonth }.Distinct().ToArray();
 
+    /// <summary>Starts of the main-stream recordings of the searched months, newest first.</summary>
+    private static IEnumerable<DateTime> MainStarts(params DateTime[] days) =>
+        new[] { Today.AddHours(12), Today.AddHours(10), FirstOfMonth.AddHours(8), LastMonth }.Where(d => days.Contains(d.Date));
+
     private static string Line(int channel, string stream, DateTime from, DateTime to) =>
         $"{channel};{stream};{from:yyyy-MM-dd HH:mm:ss};{to:yyyy-MM-dd HH:mm:ss}";
 
@@ -46,7 +50,7 @@ public class RecordingsManagerTests
         Assert.Equal(new[] { FirstOfMonth.AddDays(1) }, manager.Recordings[3].RecordingDays);
         Assert.Empty(manager.Recordings[0].RecordingDays);
         // Details come for the newest and the oldest day only, newest first.
-        Assert.Equal(new[] { Today.AddHours(12), Today.AddHours(10), LastMonth }, manager.Recordings[2].Details.Select(d => d.From()));
+        Assert.Equal(MainStarts(Today, LastMonth), manager.Recordings[2].Details.Select(d => d.From()));
         var range = manager.RecordingsRange(2);
         Assert.Equal((LastMonth, Today.AddHours(12.5)), (range.Start, range.End));
     }
@@ -59,8 +63,8 @@ public class RecordingsManagerTests
         manager.RecordingsDetailForDay(Today, 2);
         var details = manager.RecordingsDetailForDay(Today, 2);
 
-        Assert.Equal(new[] { Today.AddHours(12), Today.AddHours(10) }, details.Select(d => d.From()));
-        Assert.Equal(Today.AddHours(11), details[1].To());
+        Assert.Equal(MainStarts(Today), details.Select(d => d.From()));
+        Assert.Equal(Today.AddHours(12.5), details[0].To());
     }
 
     [Fact]

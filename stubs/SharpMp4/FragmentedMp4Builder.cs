@@ -63,7 +63,7 @@ namespace SharpMp4
         {
             track.TrackID = (uint)_tracks.Count + 1;
             track.Builder = this;
-            _tracks.Add(new TrackState { Track = track, Data = TemporaryStorage.Factory.Create() });
+            _tracks.Add(new TrackState { Track = track });
         }
 
         /// <summary>
@@ -92,6 +92,7 @@ namespace SharpMp4
                     if ((isSync && seconds >= _fragmentDuration) || seconds >= _maxFragmentDuration)
                         await WriteAsync(await BuildFragmentAsync());
                 }
+                state.Data ??= TemporaryStorage.Factory.Create(); // per fragment, released when it is written
                 state.Data.Stream.Write(sample);
                 state.Samples.Add((track.SampleDuration, (uint)sample.Length, isSync));
                 state.BufferedTicks += track.SampleDuration;
@@ -267,7 +268,7 @@ namespace SharpMp4
                 t.Data.Stream.Position = 0;
                 await t.Data.Stream.CopyToAsync(ms);
                 t.Data.Dispose();
-                t.Data = TemporaryStorage.Factory.Create();
+                t.Data = null;
                 t.BaseMediaDecodeTime += t.BufferedTicks;
                 t.BufferedTicks = 0;
                 t.Samples.Clear();

@@ -165,7 +165,7 @@ namespace SharpMp4
             {
                 await EndAccessUnitAsync();
                 var r = new NalBitReader(nal, 2);
-                // VPS id is the first 4 bits; SPS id follows vps id, sub-layers and profile_tier_level; PPS id is ue(v)
+                // VPS id is the first 4 bits, PPS id the first ue(v); the SPS is kept as the stream's one SPS (id 0)
                 uint id = type == 32 ? r.ReadBits(4) : type == 34 ? r.ReadUE() : 0;
                 if (type == 33) _sps = H265SpsNalUnit.Parse(nal);
                 _parameterSets[type][id] = nal;

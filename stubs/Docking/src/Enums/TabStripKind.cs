@@ -1,0 +1,10 @@
+// Stand-in for the docking library (Aat.WinFormsUI.Docking.Enums): kinds of tab strip.
+namespace Aat.WinFormsUI.Docking.Enums
+{
+    /// <summary>Look of a pane's strip: document tabs, or a tool window caption with tabs.</summary>
+    public enum TabStripKind
+    {
+        Document,
+        ToolWindow,
+    }
+}

@@ -14,7 +14,7 @@ using Quasaren.VideoLog.ServerUI.Forms;
 using Quasaren.MW.Forms;
 using Quasaren.AviBackup.Forms;
 
-using Seldelor.WinFormsUI.Docking;
+using Aat.WinFormsUI.Docking;
 using Quasaren.ConfigGUI;
 using QuasarenMDIDemo;
 using Quasaren.Recorder;

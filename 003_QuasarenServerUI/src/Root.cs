@@ -18,7 +18,7 @@ namespace Quasaren.ServerUI
     public class Root
     {
         static NPropertyGrid nPropertyGrid;
-        static Seldelor.WinFormsUI.Docking.DockPanel dockPanelOnTheServer;
+        static Aat.WinFormsUI.Docking.DockPanel dockPanelOnTheServer;
         static Quasaren.QuasarenSchedule.Forms.FormSchedule formSchedule;
         static Quasaren.FileSystem.NRecorder_GUI.Forms.RecorderForm      formRecorder;        
 
@@ -39,7 +39,7 @@ namespace Quasaren.ServerUI
             get { return Quasaren.Common.Root.BaseQuasarenRoot as SQuasarenRoot; }
         }
 
-        public static Seldelor.WinFormsUI.Docking.DockPanel DockPanelOnTheServer
+        public static Aat.WinFormsUI.Docking.DockPanel DockPanelOnTheServer
         {
             get { return dockPanelOnTheServer; }
             set { dockPanelOnTheServer = value; }

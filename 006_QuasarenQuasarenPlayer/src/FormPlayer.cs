@@ -11,7 +11,7 @@ using Seldelor.Utilities.Arguments;
 using Seldelor.Utilities.Security;
 using Seldelor.Utilities.Serializers;
 using Seldelor.Utilities.Serializers.Container;
-using Seldelor.WinFormsUI.Docking;
+using Aat.WinFormsUI.Docking;
 
 using Quasaren.Codecs;
 using Quasaren.Common;
@@ -72,7 +72,7 @@ namespace Quasaren.QuasarenPlayer
         private NToolStripButton nToolStripButtonPOS;
         private System.Windows.Forms.Timer timer1;
 
-        public Seldelor.WinFormsUI.Docking.DockPanel dockPanel;
+        public Aat.WinFormsUI.Docking.DockPanel dockPanel;
         private AvDecoder avDecoder = new AvDecoder();
         private string lastPakFile = "";
         public System.Windows.Forms.Panel panel1;

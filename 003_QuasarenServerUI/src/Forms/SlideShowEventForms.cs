@@ -3,7 +3,7 @@ using Quasaren.Forms.QuasarenOne.Manager;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using Seldelor.WinFormsUI.Docking;
+using Aat.WinFormsUI.Docking;
 using Quasaren.Common;
 using Quasaren.Common.VssCommon.VideoEvents.Data;
 using Quasaren.QuasarenOne.CommonInterfaces;

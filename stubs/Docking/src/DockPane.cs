@@ -82,6 +82,8 @@ namespace Aat.WinFormsUI.Docking
         internal void Activate(DockContentHandler handler)
         {
             ActiveContent = handler;
+            if (handler.Form.IsDisposed)
+                return;
             handler.Form.Visible = true;
             handler.Form.BringToFront();
             foreach (DockContentHandler other in contents)

@@ -175,7 +175,7 @@ namespace Aat.WinFormsUI.Docking
         /// <summary>Takes the content out of its pane (or MDI parent) and out of the panel.</summary>
         internal void RemoveContent(DockContentHandler content)
         {
-            if (!contents.Remove(content))
+            if (!contents.Remove(content) || Disposing || IsDisposed)
                 return;
             content.Pane?.Remove(content);
             if (content.Form.MdiParent != null && !content.Form.IsDisposed)
@@ -229,6 +229,15 @@ namespace Aat.WinFormsUI.Docking
             var window = new FloatWindow(this, new Rectangle(bounds.Location, new Size(Math.Max(bounds.Width, 200), Math.Max(bounds.Height, 150))));
             floatWindows.Add(window);
             return window;
+        }
+
+        /// <summary>Floating windows go with the panel, and their contents with them.</summary>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                foreach (FloatWindow window in floatWindows.ToArray())
+                    window.Dispose();
+            base.Dispose(disposing);
         }
 
         internal void FloatWindowClosed(FloatWindow window)

@@ -61,6 +61,10 @@ namespace Aat.WinFormsUI.Docking
             get { return documentStyle; }
             set
             {
+                // Leaving SystemMdi (its documents closed first) gives the document area back.
+                MdiClient client = FindForm()?.Controls.OfType<MdiClient>().FirstOrDefault();
+                if (client != null && value != DocumentStyle.SystemMdi)
+                    client.Visible = false;
                 documentStyle = value;
                 foreach (DockPane pane in areas[DockState.Document].Panes)
                     pane.RefreshStrip();
@@ -77,7 +81,7 @@ namespace Aat.WinFormsUI.Docking
         public IDockContent ActiveContent => activeContent?.Content;
 
         /// <summary>Document last shown or clicked, null when no document is in the panel.</summary>
-        public IDockContent ActiveDocument => activeDocument?.Content;
+        public IDockContent ActiveDocument => activeDocument?.DockState == DockState.Document ? activeDocument.Content : null;
 
         /// <summary>Pane of the active content.</summary>
         public DockPane ActivePane => activeContent?.Pane;
@@ -142,6 +146,7 @@ namespace Aat.WinFormsUI.Docking
                 content.Form.Dock = DockStyle.None;
                 content.Form.FormBorderStyle = FormBorderStyle.Sizable;
                 content.Form.MdiParent = host;
+                PlaceMdiClient();
                 content.DockState = content.LastDockState = state;
                 Activate(content);
                 content.Form.Show();
@@ -170,6 +175,33 @@ namespace Aat.WinFormsUI.Docking
             }
             Activate(content);
             pane.Area.FloatWindow?.Show();
+        }
+
+        /// <summary>Lays the host form's MDI client area over the document area, in front of the panel.</summary>
+        private void PlaceMdiClient()
+        {
+            Form host = FindForm();
+            MdiClient client = host?.Controls.OfType<MdiClient>().FirstOrDefault();
+            if (client == null)
+                return;
+            DockArea documents = areas[DockState.Document];
+            client.Dock = DockStyle.None;
+            Point location = documents.Location;
+            for (Control parent = this; parent != host; parent = parent.Parent)
+                location.Offset(parent.Location);
+            client.Bounds = new Rectangle(location, documents.Size);
+            client.Visible = true;
+            client.BringToFront();
+            documents.SizeChanged -= OnDocumentAreaMoved;
+            documents.SizeChanged += OnDocumentAreaMoved;
+            documents.LocationChanged -= OnDocumentAreaMoved;
+            documents.LocationChanged += OnDocumentAreaMoved;
+        }
+
+        private void OnDocumentAreaMoved(object sender, EventArgs e)
+        {
+            if (DocumentStyle == DocumentStyle.SystemMdi)
+                PlaceMdiClient();
         }
 
         /// <summary>Takes the content out of its pane (or MDI parent) and out of the panel.</summary>

@@ -17,8 +17,8 @@ namespace Aat.WinFormsUI.Docking
         internal DockContentHandler(Form form)
         {
             Form = form;
-            Form.FormClosed += (s, e) => dockPanel?.RemoveContent(this);
-            Form.Disposed += (s, e) => dockPanel?.RemoveContent(this);
+            Form.FormClosed += (s, e) => dockPanel?.RemoveContent(this, true);
+            Form.Disposed += (s, e) => dockPanel?.RemoveContent(this, true);
             Form.TextChanged += (s, e) => Pane?.RefreshStrip();
         }
 
@@ -49,7 +49,7 @@ namespace Aat.WinFormsUI.Docking
         public void Close(bool keepHidden)
         {
             if (keepHidden)
-                dockPanel?.RemoveContent(this);
+                dockPanel?.RemoveContent(this, false);
             else
                 Form.Close();
         }
@@ -62,7 +62,7 @@ namespace Aat.WinFormsUI.Docking
             {
                 if (dockPanel == value)
                     return;
-                dockPanel?.RemoveContent(this);
+                dockPanel?.RemoveContent(this, false);
                 dockPanel = value;
             }
         }

@@ -52,8 +52,8 @@ namespace Aat.WinFormsUI.Docking
                 index = contents.Count;
             contents.Insert(index, handler);
             handler.Pane = this;
-            Activate(handler);
             Area.UpdateLayout();
+            Activate(handler);
         }
 
         internal void Remove(DockContentHandler handler)

@@ -93,7 +93,7 @@ namespace Aat.WinFormsUI.Docking
         public void RemoveAllContents()
         {
             foreach (DockContentHandler content in contents.ToArray())
-                RemoveContent(content);
+                RemoveContent(content, false);
         }
 
         /// <summary>Suspends the layout of the panel, and of its floating windows when allWindows.</summary>
@@ -204,13 +204,16 @@ namespace Aat.WinFormsUI.Docking
                 PlaceMdiClient();
         }
 
-        /// <summary>Takes the content out of its pane (or MDI parent) and out of the panel.</summary>
-        internal void RemoveContent(DockContentHandler content)
+        /// <summary>
+        /// Takes the content out of its pane (or MDI parent) and out of the panel; a closed form
+        /// leaves its MDI parent by itself.
+        /// </summary>
+        internal void RemoveContent(DockContentHandler content, bool closed)
         {
             if (!contents.Remove(content) || Disposing || IsDisposed)
                 return;
             content.Pane?.Remove(content);
-            if (content.Form.MdiParent != null && !content.Form.IsDisposed)
+            if (!closed && content.Form.MdiParent != null)
             {
                 content.Form.Visible = false;
                 content.Form.MdiParent = null;

@@ -48,7 +48,10 @@ namespace Aat.WinFormsUI.Docking
             set { areas[DockState.Document].BackColor = value; }
         }
 
-        /// <summary>This panel has no auto-hide areas, so no content slides out: always null.</summary>
+        /// <summary>
+        /// This panel has no auto-hide areas, so no content is slid out and this reads null;
+        /// setting a content of the panel brings it to the front instead.
+        /// </summary>
         public IDockContent ActiveAutoHideContent
         {
             get { return null; }

@@ -6,9 +6,11 @@ namespace Quasaren.Common.Enums.LogSystem
     public enum LogType
     {
         LogApplication = 1000,
+        ApplicationError = 1001,
         ApplicationOff = 1002,
         UserLogIn = 2000,
         UserLogInError = 2001,
-        UserLogedOff = 2002
+        UserLogedOff = 2002,
+        DeviceLog = 3000
     }
 }

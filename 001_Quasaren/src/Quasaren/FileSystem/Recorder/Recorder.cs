@@ -1,0 +1,223 @@
+using System.Globalization;
+using Quasaren.Common.Base.DataStream;
+using Quasaren.Common.Base.Recorder;
+using Quasaren.Common.Base.Time;
+using Quasaren.Common.Enums;
+using Quasaren.Common.Interfaces.Devices;
+using Quasaren.Devices;
+
+namespace Quasaren.FileSystem.Recorder
+{
+    /// <summary>
+    /// Recordings of a camera in a folder: chunk files of raw Annex-B video and an "index" file
+    /// with one line per chunk: start and end (ticks), frame count, codec and file name. Start
+    /// records the camera's live frames (a chunk begins at a key frame); Open reads a folder.
+    /// </summary>
+    public class Recorder : IRecorder
+    {
+        public const string IndexFileName = "index";
+
+        private readonly object sync = new object();
+        private readonly List<RecordSegment> segments = new List<RecordSegment>();
+        private readonly CameraChannel camera;
+        private FileStream chunk;
+        private RecordSegment current;
+
+        public Recorder()
+        {
+        }
+
+        public Recorder(CameraChannel camera)
+        {
+            this.camera = camera;
+        }
+
+        public string RootFolder { get; set; }
+
+        /// <summary>Length of one chunk file.</summary>
+        public TimeSpan ChunkLength { get; set; } = TimeSpan.FromMinutes(1);
+
+        public bool IsRecording => camera != null && recording;
+
+        private bool recording;
+
+        public List<RecordSegment> Segments
+        {
+            get { lock (sync) return segments.ToList(); }
+        }
+
+        public DateTime RecordFrom
+        {
+            get { lock (sync) return segments.Count > 0 ? segments.Min(s => s.Start) : DateTime.MaxValue; }
+        }
+
+        public DateTime RecordTo
+        {
+            get { lock (sync) return segments.Count > 0 ? segments.Max(s => s.End) : DateTime.MinValue; }
+        }
+
+        public bool HasRecords
+        {
+            get { lock (sync) return segments.Count > 0; }
+        }
+
+        /// <summary>Reads the index of the folder; false when it has none.</summary>
+        public bool Open(string folder)
+        {
+            RootFolder = folder;
+            string index = Path.Combine(folder, IndexFileName);
+            lock (sync)
+            {
+                segments.Clear();
+                if (!File.Exists(index))
+                    return false;
+                foreach (string line in File.ReadAllLines(index))
+                {
+                    RecordSegment s = RecordSegment.Parse(line);
+                    if (s != null && File.Exists(Path.Combine(folder, s.FileName)))
+                        segments.Add(s);
+                }
+                segments.Sort((a, b) => a.Start.CompareTo(b.Start));
+            }
+            return true;
+        }
+
+        /// <summary>Starts recording the camera's live frames into RootFolder.</summary>
+        public void Start()
+        {
+            if (camera == null || recording)
+                return;
+            Directory.CreateDirectory(RootFolder);
+            recording = true;
+            camera.FrameReceived += Camera_FrameReceived;
+        }
+
+        public void Stop()
+        {
+            if (camera != null)
+                camera.FrameReceived -= Camera_FrameReceived;
+            recording = false;
+            lock (sync)
+                CloseChunk();
+        }
+
+        public void Disconnect()
+        {
+            Stop();
+        }
+
+        private void Camera_FrameReceived(object sender, DataFrame frame)
+        {
+            if (!frame.IsVideoFrame)
+                return;
+            lock (sync)
+            {
+                if (chunk == null || frame.IsFullFrame && frame.Timestamp - current.Start >= ChunkLength)
+                {
+                    if (!frame.IsFullFrame)
+                        return;
+                    CloseChunk();
+                    current = new RecordSegment
+                    {
+                        Start = frame.Timestamp,
+                        End = frame.Timestamp,
+                        Codec = frame.VideoHeader.Codec,
+                        FileName = frame.Timestamp.ToString("yyyyMMdd_HHmmss_fff", CultureInfo.InvariantCulture) + (frame.VideoHeader.Codec == VideoCodecType.H265 ? ".h265" : ".h264")
+                    };
+                    chunk = File.Create(Path.Combine(RootFolder, current.FileName));
+                }
+                chunk.Write(frame.data, 0, frame.data.Length);
+                current.End = frame.Timestamp;
+                current.Frames++;
+            }
+        }
+
+        private void CloseChunk()
+        {
+            if (chunk == null)
+                return;
+            chunk.Dispose();
+            chunk = null;
+            if (current.Frames > 1)
+                current.End += TimeSpan.FromTicks((current.End - current.Start).Ticks / (current.Frames - 1));
+            File.AppendAllText(Path.Combine(RootFolder, IndexFileName), current.ToLine() + Environment.NewLine);
+            segments.Add(current);
+            current = null;
+        }
+
+        /// <summary>Days (midnight) with recordings.</summary>
+        public List<DateTime> GetAvailableDates()
+        {
+            lock (sync)
+            {
+                var days = new SortedSet<DateTime>();
+                foreach (RecordSegment s in segments)
+                    for (DateTime d = s.Start.Date; d <= s.End.Date; d = d.AddDays(1))
+                        days.Add(d);
+                return days.ToList();
+            }
+        }
+
+        /// <summary>Recorded seconds between the times, hour by hour.</summary>
+        public RecRange GetRecRange(DateTime from, DateTime to)
+        {
+            RecRange range = new RecRange();
+            DateTime hourStart = new DateTime(from.Year, from.Month, from.Day, from.Hour, 0, 0, from.Kind);
+            List<RecordSegment> list = Segments;
+            for (DateTime h = hourStart; h < to; h = h.AddHours(1))
+            {
+                RecHour hour = new RecHour(h);
+                bool any = false;
+                foreach (RecordSegment s in list.Where(x => x.Start < h.AddHours(1) && x.End > h))
+                {
+                    DateTime a = s.Start > h ? s.Start : h;
+                    DateTime b = s.End < h.AddHours(1) ? s.End : h.AddHours(1);
+                    for (DateTime t = new DateTime(a.Ticks - a.Ticks % TimeSpan.TicksPerSecond, a.Kind); t < b; t = t.AddSeconds(1))
+                    {
+                        if (t < from || t >= to)
+                            continue;
+                        hour.Minute[t.Minute].Seconds[t.Second].State |= RecordState.Recorded;
+                        any = true;
+                    }
+                }
+                if (any)
+                    range.Hours.Add(hour);
+            }
+            return range;
+        }
+    }
+
+    /// <summary>
+    /// One chunk file of a recording.
+    /// </summary>
+    public class RecordSegment
+    {
+        public DateTime Start { get; set; }
+
+        public DateTime End { get; set; }
+
+        public int Frames { get; set; }
+
+        public VideoCodecType Codec { get; set; }
+
+        public string FileName { get; set; }
+
+        /// <summary>Time of one frame (the chunk's length over its frames).</summary>
+        public TimeSpan FrameTime => Frames > 0 ? TimeSpan.FromTicks((End - Start).Ticks / Frames) : TimeSpan.FromMilliseconds(40);
+
+        public string ToLine()
+        {
+            return string.Join(" ", Start.Ticks, End.Ticks, Frames, Codec, FileName);
+        }
+
+        public static RecordSegment Parse(string line)
+        {
+            string[] p = (line ?? "").Split(new[] { ' ' }, 5, StringSplitOptions.RemoveEmptyEntries);
+            if (p.Length < 5 || !long.TryParse(p[0], out long start) || !long.TryParse(p[1], out long end) || !int.TryParse(p[2], out int frames))
+                return null;
+            if (!Enum.TryParse(p[3], out VideoCodecType codec))
+                return null;
+            return new RecordSegment { Start = new DateTime(start), End = new DateTime(end), Frames = frames, Codec = codec, FileName = p[4] };
+        }
+    }
+}

@@ -36,6 +36,15 @@ namespace Quasaren.Forms.Controls
             }
         }
 
+        /// <summary>Sets Value from any thread (on the control's thread once its window exists).</summary>
+        public void SetValueSave(int value)
+        {
+            if (InvokeRequired)
+                BeginInvoke(new Action<int>(SetValueSave), value);
+            else
+                Value = value;
+        }
+
         public Color Color1
         {
             get { return color1; }

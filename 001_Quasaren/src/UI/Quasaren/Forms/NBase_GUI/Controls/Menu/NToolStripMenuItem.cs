@@ -112,6 +112,32 @@ namespace Quasaren.Forms.NBase_GUI.Controls.Menu
             set { textOff = value; Invalidate(); }
         }
 
+        private string ShortcutText
+        {
+            get
+            {
+                string shortcut = ShortcutKeyDisplayString;
+                if (string.IsNullOrEmpty(shortcut) && ShortcutKeys != Keys.None)
+                    shortcut = TypeDescriptor.GetConverter(typeof(Keys)).ConvertToString(ShortcutKeys);
+                return ShowShortcutKeys ? shortcut : null;
+            }
+        }
+
+        /// <summary>On a drop-down the item is wide enough for its text and its shortcut at their positions.</summary>
+        public override Size GetPreferredSize(Size constrainingSize)
+        {
+            Size size = base.GetPreferredSize(constrainingSize);
+            if (IsOnDropDown)
+            {
+                int width = StaryTextPositionX + TextRenderer.MeasureText(TextOff ?? string.Empty, Font).Width + 20;
+                string shortcut = ShortcutText;
+                if (!string.IsNullOrEmpty(shortcut))
+                    width = Math.Max(width, StaryShutCatPositionX + TextRenderer.MeasureText(shortcut, Font).Width + 16);
+                size.Width = Math.Max(size.Width, width);
+            }
+            return size;
+        }
+
         private bool IsOn
         {
             get { return Enabled && (Selected || Pressed); }
@@ -176,10 +202,8 @@ namespace Quasaren.Forms.NBase_GUI.Controls.Menu
                     }
                 }
 
-                string shortcut = ShortcutKeyDisplayString;
-                if (string.IsNullOrEmpty(shortcut) && ShortcutKeys != Keys.None)
-                    shortcut = TypeDescriptor.GetConverter(typeof(Keys)).ConvertToString(ShortcutKeys);
-                if (!topLevel && ShowShortcutKeys && !string.IsNullOrEmpty(shortcut) && StaryShutCatPositionX < rect.Width)
+                string shortcut = ShortcutText;
+                if (!topLevel && !string.IsNullOrEmpty(shortcut) && StaryShutCatPositionX < rect.Width)
                 {
                     var r = new RectangleF(StaryShutCatPositionX, 0, rect.Width - StaryShutCatPositionX - 12, rect.Height);
                     g.DrawString(shortcut, Font, text, r, SF ?? StringFormat.GenericDefault);

@@ -98,5 +98,16 @@ namespace WebServer.API.Controllers
                 return BadRequest();
             }
         }
+
+        /// <summary>
+        /// Close the stream.
+        /// </summary>
+        [Authorize]
+        [HttpPost("Close")]
+        public async Task<IActionResult> CloseStream([FromQuery] Guid streamId)
+        {
+            var result = await _mediator.Send(new LiveCloseStreamRequest(streamId, User.Id()));
+            return Ok(result);
+        }
     }
 }

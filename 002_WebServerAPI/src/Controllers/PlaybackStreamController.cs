@@ -148,5 +148,16 @@ namespace WebServer.API.Controllers
             var result = await _mediator.Send(new PlaybackGetTimelineSegmentsRequest(streamId, startDate, endDate, User.Id()));
             return Ok(result);
         }
+
+        /// <summary>
+        /// Close the stream.
+        /// </summary>
+        [Authorize]
+        [HttpPost("Close")]
+        public async Task<IActionResult> CloseStream([FromQuery] Guid streamId)
+        {
+            var result = await _mediator.Send(new PlaybackCloseStreamRequest(streamId, User.Id()));
+            return Ok(result);
+        }
     }
 }

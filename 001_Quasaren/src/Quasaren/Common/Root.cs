@@ -43,6 +43,14 @@ namespace Quasaren.Common
 
         public static IQuasarenServiceLocator ServiceLocator { get; set; }
 
+        /// <summary>Settings of the application servers (web server), from the service locator.</summary>
+        public static global::Quasaren.Net.ApplicationServers.Common.AppSettingsManager ApplicationSettingsManager { get; set; }
+
+        public static Interfaces.Licenses.ILicensingManager LicenseManager { get; set; }
+
+        /// <summary>The web server's start module (server mode only).</summary>
+        public static WebServer.WebServerModule WebServer { get; set; }
+
         public static string AppName { get; set; } = "QUASAREN";
 
         public static string AppTitle => IsClientMode ? AppName + " Client" : AppName;

@@ -20,5 +20,6 @@ public enum LogCategory
 
 public enum NotificationType
 {
-    SessionRemoved
+    SessionRemoved,
+    Update
 }

@@ -11,7 +11,13 @@ public class LogDto
     public LogType Type { get; set; }
     public string? Description { get; set; }
     public string? User { get; set; }
+    public string? UserAlias { get; set; }
     public DateTime Date { get; set; }
+    public DateTime TimestampDateTime { get; set; }
+    public DateTime? TimestampDevice { get; set; }
+    public DateTime? MicroservicePublishTimestamp { get; set; }
+    public DateTime? WebServerReceiveTimestamp { get; set; }
+    public DateTime? WebServerSendTimestamp { get; set; }
     public bool IsConfirmed { get; set; }
     public string? ConfirmedBy { get; set; }
     /// <summary>

@@ -1,5 +1,4 @@
 using Quasaren.Common.Controls;
-using QuasarenConfigSettings;
 using System.Windows;
 using System.Windows.Input;
 

@@ -420,7 +420,7 @@ namespace QuasarenShell
                     MainWindow.Instance.ExecuteCommand(MainWindow.QuasarenCommand.Close);
 
 
-                    while (MainWindow.Instance.CurrentState != MainWindow.MainClientState.NONE)
+                    while (MainWindow.Instance.CurrentState != MainWindow.QuasarenState.Stopped)
                     {
                         Thread.Sleep(100);
 

@@ -73,7 +73,7 @@ namespace Quasaren.Tests.Library
             Assert.True(users.IsAuthorizedObject(camera));
             Assert.False(users.IsAuthorizedObject(other));
             Assert.False(users.IsAuthorizedObject(null));
-            users.PTZ.Cameras.Add(new PtzRights.CameraLevel { CameraId = camera.QuasarenId, Level = PtzAccessLevel.View });
+            users.PTZ.Cameras.Add(new CameraRights.CameraLevel { CameraId = camera.QuasarenId, Level = PtzAccessLevel.View });
             Assert.True(users.PTZ.Access(camera.QuasarenId));
             Assert.False(users.PTZ_FullAccessPermision(camera.QuasarenId));
         }

@@ -4,6 +4,7 @@ using Quasaren.Common;
 using QRoot = Quasaren.Common.Root;
 using Quasaren.Common.Base;
 using Quasaren.Common.Enums;
+using Quasaren.Common.Interfaces;
 using Quasaren.Common.Static;
 using Quasaren.Common.TimeChangeMonitor;
 using Xunit;

@@ -38,10 +38,10 @@ namespace WebServer.Tests.Library
             var reopened = new Recorder();
             Assert.True(reopened.Open(recorder.RootFolder));
             Assert.Equal(recorder.RecordFrom, reopened.RecordFrom);
-            var range = reopened.GetRecRange(reopened.RecordFrom.AddMinutes(-1), reopened.RecordTo.AddMinutes(1));
+            var range = reopened.GetRecordDetails(reopened.RecordFrom.AddMinutes(-1), reopened.RecordTo.AddMinutes(1));
             var second = reopened.RecordFrom;
             Assert.True(range.Hours.Single().Minute[second.Minute].Seconds[second.Second].GetRecordState().HasFlag(Quasaren.Common.Base.Time.RecordState.Recorded));
-            Assert.Equal(new[] { second.Date }, reopened.GetAvailableDates());
+            Assert.Equal(new[] { second.Date }, reopened.GetAvailableDays());
 
             var playback = new PlayerChannel(new PlayerDevice(), 0) { Record = reopened };
             Assert.True(playback.Player.Initialize(reopened.RecordFrom.AddMilliseconds(150)));

@@ -2,6 +2,7 @@ using Quasaren.Common.Base;
 using Quasaren.Common.Base.Accounts;
 using Quasaren.Common.Enums;
 using Quasaren.Common.Interfaces;
+using Quasaren.Common.Interfaces.Users;
 
 namespace Quasaren.AccountManager
 {
@@ -10,7 +11,7 @@ namespace Quasaren.AccountManager
     /// OpenInit reads them; when there are none, a group "Administrators" with the user root and
     /// the password "pass" (stored as MD5) is created and saved.
     /// </summary>
-    public class UserManager : IInit
+    public class UserManager : IInit, IUserManager
     {
         public const string StorageName = "Users";
         public const string DefaultUserName = "root";

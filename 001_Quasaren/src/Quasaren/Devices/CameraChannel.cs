@@ -4,6 +4,7 @@ using Quasaren.Common.Base.DataStream;
 using Quasaren.Common.Enums;
 using Quasaren.Common.Enums.PTZ;
 using Quasaren.Common.Interfaces.Devices;
+using Quasaren.Common.Interfaces.PTZ;
 using Quasaren.Devices.Camera;
 using Quasaren.Net.NvRTP.Rtp;
 

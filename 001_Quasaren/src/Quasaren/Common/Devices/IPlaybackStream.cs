@@ -6,6 +6,18 @@ using Quasaren.Common.Interfaces.Devices;
 namespace Quasaren.Common.Devices
 {
     /// <summary>
+    /// What a camera has recorded.
+    /// </summary>
+    public interface IRecordReader
+    {
+        /// <summary>Days (midnight) with recordings.</summary>
+        List<DateTime> GetAvailableDays();
+
+        /// <summary>Recorded seconds between the times, hour by hour.</summary>
+        RecRange GetRecordDetails(DateTime from, DateTime to);
+    }
+
+    /// <summary>
     /// A stream that plays a camera's recordings through its Player.
     /// </summary>
     public interface IPlaybackStream : ICameraStream
@@ -17,11 +29,8 @@ namespace Quasaren.Common.Devices
 
         DataFrame GetLastVideoKeyFrame();
 
-        /// <summary>Days (midnight) with recordings.</summary>
-        List<DateTime> GetAvailableDates();
-
-        /// <summary>Recorded seconds between the times, hour by hour.</summary>
-        RecRange GetRecRange(DateTime from, DateTime to);
+        /// <summary>What is recorded (days, seconds).</summary>
+        IRecordReader Reader { get; }
 
         /// <summary>Stops playing and frees the stream.</summary>
         void Release();

@@ -1,4 +1,3 @@
-using Quasaren.Common.Enums;
 
 namespace Quasaren.Common.Interfaces
 {

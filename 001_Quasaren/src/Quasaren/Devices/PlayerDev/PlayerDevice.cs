@@ -68,15 +68,8 @@ namespace Quasaren.Devices.PlayerDev
             return LastVideoKeyFrame;
         }
 
-        public List<DateTime> GetAvailableDates()
-        {
-            return (Record as Quasaren.FileSystem.Recorder.Recorder)?.GetAvailableDates() ?? new List<DateTime>();
-        }
-
-        public RecRange GetRecRange(DateTime from, DateTime to)
-        {
-            return (Record as Quasaren.FileSystem.Recorder.Recorder)?.GetRecRange(from, to) ?? new RecRange();
-        }
+        [XmlIgnore]
+        public IRecordReader Reader => Record as IRecordReader;
 
         public void Release()
         {

@@ -2,6 +2,7 @@ using System.Globalization;
 using Quasaren.Common.Base.DataStream;
 using Quasaren.Common.Base.Recorder;
 using Quasaren.Common.Base.Time;
+using Quasaren.Common.Devices;
 using Quasaren.Common.Enums;
 using Quasaren.Common.Interfaces.Devices;
 using Quasaren.Devices;
@@ -13,7 +14,7 @@ namespace Quasaren.FileSystem.Recorder
     /// with one line per chunk: start and end (ticks), frame count, codec and file name. Start
     /// records the camera's live frames (a chunk begins at a key frame); Open reads a folder.
     /// </summary>
-    public class Recorder : IRecorder
+    public class Recorder : IRecorder, IRecordReader
     {
         public const string IndexFileName = "index";
 
@@ -33,6 +34,9 @@ namespace Quasaren.FileSystem.Recorder
         }
 
         public string RootFolder { get; set; }
+
+        /// <summary>The recordings index of an extracted archive (its own folder).</summary>
+        public RecordDatabase Dbm { get; } = new RecordDatabase();
 
         /// <summary>Length of one chunk file.</summary>
         public TimeSpan ChunkLength { get; set; } = TimeSpan.FromMinutes(1);
@@ -146,7 +150,7 @@ namespace Quasaren.FileSystem.Recorder
         }
 
         /// <summary>Days (midnight) with recordings.</summary>
-        public List<DateTime> GetAvailableDates()
+        public List<DateTime> GetAvailableDays()
         {
             lock (sync)
             {
@@ -159,7 +163,7 @@ namespace Quasaren.FileSystem.Recorder
         }
 
         /// <summary>Recorded seconds between the times, hour by hour.</summary>
-        public RecRange GetRecRange(DateTime from, DateTime to)
+        public RecRange GetRecordDetails(DateTime from, DateTime to)
         {
             RecRange range = new RecRange();
             DateTime hourStart = new DateTime(from.Year, from.Month, from.Day, from.Hour, 0, 0, from.Kind);
@@ -184,6 +188,36 @@ namespace Quasaren.FileSystem.Recorder
                     range.Hours.Add(hour);
             }
             return range;
+        }
+    }
+
+    /// <summary>
+    /// The index of a recordings folder read on its own (e.g. the folder an archive was extracted to).
+    /// </summary>
+    public class RecordDatabase
+    {
+        private List<RecordSegment> segments = new List<RecordSegment>();
+
+        public string RootFolder { get; set; }
+
+        /// <summary>Reads the index of RootFolder; false when it has none.</summary>
+        public bool Open()
+        {
+            string index = Path.Combine(RootFolder ?? "", Recorder.IndexFileName);
+            segments = File.Exists(index) ? File.ReadAllLines(index).Select(RecordSegment.Parse).Where(s => s != null).ToList() : new List<RecordSegment>();
+            return File.Exists(index);
+        }
+
+        /// <summary>Start of the first recording of the folder within the times, or from when there is none.</summary>
+        public DateTime GetDateOfRecordingBegin(string folder, DateTime from, DateTime to)
+        {
+            if (folder != RootFolder)
+            {
+                RootFolder = folder;
+                Open();
+            }
+            var inRange = segments.Where(s => s.End >= from && s.Start <= to).Select(s => s.Start < from ? from : s.Start).ToList();
+            return inRange.Count > 0 ? inRange.Min() : from;
         }
     }
 

@@ -51,7 +51,11 @@ namespace Quasaren.Common.Base.Accounts
         /// <summary>Ids of the devices and cameras a non-administrator group may see.</summary>
         public List<int> AuthorizedObjects { get; set; } = new List<int>();
 
-        public PtzRights PTZ { get; set; } = new PtzRights();
+        /// <summary>PTZ rights per camera.</summary>
+        public CameraRights PTZ { get; set; } = new CameraRights();
+
+        /// <summary>Playback rights per camera.</summary>
+        public CameraRights Playback { get; set; } = new CameraRights();
 
         /// <summary>File of the group's dock layout, or null.</summary>
         [XmlIgnore]
@@ -253,9 +257,9 @@ namespace Quasaren.Common.Base.Accounts
     }
 
     /// <summary>
-    /// PTZ rights of a group per camera; a camera not listed has DefaultLevel.
+    /// Rights of a group per camera (PTZ, playback); a camera not listed has DefaultLevel.
     /// </summary>
-    public class PtzRights
+    public class CameraRights
     {
         public PtzAccessLevel DefaultLevel { get; set; } = PtzAccessLevel.Full;
 
@@ -267,7 +271,7 @@ namespace Quasaren.Common.Base.Accounts
             return c != null ? c.Level : DefaultLevel;
         }
 
-        /// <summary>True when the group may use the camera's PTZ at all.</summary>
+        /// <summary>True when the group may use the camera at all.</summary>
         public bool Access(int cameraId)
         {
             return Level(cameraId) != PtzAccessLevel.None;

@@ -78,9 +78,19 @@ namespace Quasaren.Common.Base.Devices
         public static readonly IDictionary<DeviceType, bool> Supported = Enum.GetValues(typeof(DeviceType)).Cast<DeviceType>().Distinct()
             .ToDictionary(t => t, t => t != DeviceType.Unknown && t != DeviceType.PCICard && t != DeviceType.PCIe202DA);
 
+        /// <summary>Shown name of every kind.</summary>
+        public static readonly IDictionary<DeviceType, string> Dictionary = Enum.GetValues(typeof(DeviceType)).Cast<DeviceType>().Distinct()
+            .ToDictionary(t => t, t => t == DeviceType.FileReader ? "File reader" : t.ToString());
+
+        /// <summary>The capture-card kinds this program can run.</summary>
+        public static List<DeviceType> GetSupportedPCIDevices()
+        {
+            return new[] { DeviceType.PCICard, DeviceType.PCIe202DA }.Where(t => Supported[t]).ToList();
+        }
+
         public override string ToString()
         {
-            return deviceType.ToString();
+            return Dictionary[deviceType];
         }
     }
 }

@@ -1,6 +1,5 @@
 using Quasaren.Common.Base.DataStream;
 using Quasaren.Common.Enums;
-using Quasaren.Common.Enums.PTZ;
 
 namespace Quasaren.Common.Interfaces.Devices
 {
@@ -45,22 +44,6 @@ namespace Quasaren.Common.Interfaces.Devices
 
         /// <summary>Areas of the picture hidden from the operator, or null.</summary>
         List<System.Drawing.Rectangle> MaskRectangles { get; set; }
-    }
-
-    /// <summary>
-    /// A camera that can pan, tilt and zoom.
-    /// </summary>
-    public interface ICameraPTZ
-    {
-        bool EnabledPtz { get; set; }
-
-        bool IsFisheye { get; set; }
-
-        bool PtzMove(int x, int y, int z, string userName);
-
-        bool PtzStop(string userName);
-
-        bool PtzFunction(PTZcameraFunction function, int value, string userName);
     }
 
     /// <summary>

@@ -1,4 +1,4 @@
-namespace Quasaren.Common.Enums
+namespace Quasaren.Common.Interfaces
 {
     /// <summary>
     /// Outcome of a start or close step. The launcher, the start splash and the closing splash name

@@ -51,6 +51,9 @@ namespace Quasaren.Common
         /// <summary>The web server's start module (server mode only).</summary>
         public static WebServer.WebServerModule WebServer { get; set; }
 
+        /// <summary>The server's stream sources for remote clients (server mode only).</summary>
+        public static global::Quasaren.Net.QuasarenServer.QuasarenServer_Engine.QuasarenServer QuasarenServer { get; set; }
+
         public static string AppName { get; set; } = "QUASAREN";
 
         public static string AppTitle => IsClientMode ? AppName + " Client" : AppName;

@@ -18,7 +18,7 @@ using Quasaren.LogSystem;
 using TalraRo.Logs;
 using Swashbuckle.AspNetCore.SwaggerGen;
 using Quasaren.Common.Interfaces.Licenses;
-using Quasaren.Common.Root;
+using static Quasaren.Common.Root;
 using Quasaren.Common.WebServer.Abstractions;
 using Quasaren.Common.WebServer.Abstractions.Sessions;
 using Quasaren.Common.WebServer.Models;
@@ -82,7 +82,7 @@ namespace WebServer.API
             _webSocketHandler = new WebSocketHandler(_logger, _webConfigurationProvider.Secret);
 
             _serverSettings.ServerSettingChanged += _serverSettings_ServerSettingChanged;
-            LogSystem_Engine.CurrentLogs.Instance.OnNewLog += HandleNewLog;
+            Quasaren.LogSystem.LogSystem_Engine.CurrentLogs.Instance.OnNewLog += HandleNewLog;
             _sessionManager.SessionsRemoved += _sessionManager_SessionsRemoved;
             
             _appIsRunning = false;

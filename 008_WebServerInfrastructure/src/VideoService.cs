@@ -9,6 +9,7 @@ using WebServer.Application.Abstractions;
 using WebServer.Application.DTO;
 using WebServer.Application.Exceptions;
 using WebServer.Common;
+using WebServer.Infrastructure.Abstractions;
 using WebServer.Video;
 
 namespace WebServer.Infrastructure
@@ -46,7 +47,7 @@ namespace WebServer.Infrastructure
 
             videoStreamSource.Initialize(param);
 
-            _videoStreamer.Setup(videoStreamId, sdpB64: Base64Converter.Base64ToString(streamDto.SdpBase64));
+            _videoStreamer.Setup(videoStreamId, sdpOffer: Base64Converter.Base64ToString(streamDto.SdpBase64));
 
             byte[] sdpbuffer = _videoStreamer.GetStreamConfiguration(videoStreamId);
             string base64SdpStr = sdpbuffer != null ? Convert.ToBase64String(sdpbuffer) : "";

@@ -1,4 +1,5 @@
 using System.Text.Json;
+using Microsoft.Extensions.Logging;
 using WebServer.Application.Exceptions;
 
 namespace WebServer.API.Middleware
@@ -37,7 +38,6 @@ namespace WebServer.API.Middleware
         {
             if (context.Response.HasStarted)
                 return;
-            context.Response.Clear();
             context.Response.StatusCode = statusCode;
             context.Response.ContentType = "application/json";
             await context.Response.WriteAsync(JsonSerializer.Serialize(new { statusCode, message }));

@@ -41,7 +41,7 @@ namespace WebServer.API.WebSockets.Converters
                     ConfirmationDate = string.IsNullOrWhiteSpace(log.ConfirmedBy) ? null : default(DateTime),
                     ConfirmationNote = log.ConfirmedNote,
                     ChannelName = log.ChannelName,
-                    Priority = log.Priority,
+                    Priority = (LogPriority)log.Priority,
                 };
 
                 return JsonSerializer.Serialize(logDto, _jsonSerializerOptions);

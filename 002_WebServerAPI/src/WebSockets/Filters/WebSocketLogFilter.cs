@@ -1,7 +1,7 @@
 using System;
 using Quasaren.Common.WebServer.Abstractions.Sessions;
 using Quasaren.Common.Enums.LogSystem;
-using Quasaren.Common.Root;
+using static Quasaren.Common.Root;
 using Quasaren.Common.WebServer.Abstractions;
 using Quasaren.LogSystem;
 using TalraRo.Logs;

@@ -1,15 +1,10 @@
 using Seldelor.Utilities.Date;
-using Codecs;
 using Common.Extension;
 using Microsoft.Extensions.Logging;
-using Quasaren.Common.Base.DataDetectors;
 using Quasaren.Common.Base.DataStream;
 using Quasaren.Common.Interfaces.Devices;
 using Quasaren.Devices.Camera;
-using Quasaren.Devices.Receiver;
 using TalraRo;
-using TalraRo.Devices;
-using TalraRo.Interfaces;
 using TalraRo.Server;
 using Serilog;
 using Serilog.Extensions.Logging;
@@ -22,7 +17,6 @@ using System.Net;
 using System.Net.NetworkInformation;
 using System.Net.Sockets;
 using System.Text;
-using WebServer.Video.Interfaces;
 using NetworkInterface = System.Net.NetworkInformation.NetworkInterface;
 
 namespace WebServer.Video;
@@ -62,7 +56,8 @@ public abstract class RTC_Stream : IWebStreamSource
             return _ls?.Stream;
         }
     }
-    const string STUN_URL = "stun.l.google.com:19302";
+    static string STUN_URL => Quasaren.Common.Root.ApplicationSettingsManager?.Configuration.StunServerUrl ?? Quasaren.Net.ApplicationServers.Common.ApplicationConfiguration.DefaultStunServerUrl;
+    static string PING_ADDRESS => Quasaren.Common.Root.ApplicationSettingsManager?.Configuration.PingAddress ?? Quasaren.Net.ApplicationServers.Common.ApplicationConfiguration.DefaultPingAddress;
     readonly DateTime _createTime = DateTime.Now;
     DateTime _timeLastFrame = DateTime.Now;
     bool _keepAlive = false;
@@ -193,7 +188,7 @@ public abstract class RTC_Stream : IWebStreamSource
         {
             using (var ping = new Ping())
             {
-                var reply = ping.Send("8.8.8.8", 500); // Google DNS IP
+                var reply = ping.Send(PING_ADDRESS, 500);
                 return reply.Status == IPStatus.Success;
             }
         }

@@ -12,7 +12,7 @@ using Quasaren.Common.Devices;
 using Quasaren.Common.Enums;
 using Quasaren.Common.Interfaces;
 using Quasaren.Common.Interfaces.Devices;
-using TalraRo.Devices;
+using Quasaren.Devices.Camera;
 using TalraRo.Server;
 using SharpMp4;
 using Aat.Utilities.Date;

@@ -21,7 +21,7 @@ namespace Quasaren.Common.WebServer
                 return;
             }
             Server.Run();
-            cmd?.AddText("Web server started", WarningsCode.OK, this);
+            cmd?.AddText("Web server starting", WarningsCode.OK, this);
         }
 
         public void CloseInit(ICmd cmd)

@@ -1,6 +1,5 @@
 using Seldelor.Utilities.Logger;
 using Quasaren.Common.Interfaces.Devices;
-using Quasaren.Common.Vss.Server;
 using WebServer.Infrastructure.Abstractions;
 using WebServer.Video;
 

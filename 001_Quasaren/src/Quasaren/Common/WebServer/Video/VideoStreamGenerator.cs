@@ -1,8 +1,6 @@
 using System.Collections.Concurrent;
-using Seldelor.Utilities.Interfaces.Logging;
 using Seldelor.Utilities.Logger;
 using Seldelor.Utilities.Threading;
-using Globalizator.Dependencies.Logging;
 using Quasaren.Common.Interfaces.Devices;
 using WebServer.Infrastructure.Abstractions;
 using WebServer.Video;

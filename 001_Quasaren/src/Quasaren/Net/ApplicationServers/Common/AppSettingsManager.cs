@@ -43,6 +43,10 @@ namespace Quasaren.Net.ApplicationServers.Common
         /// <summary>HMAC-SHA256 signing keys must be at least 256 bits.</summary>
         public const int MinSecretLength = 32;
 
+        /// <summary>This machine's STUN server (StunServer) and address, so nothing leaves the machine by default.</summary>
+        public const string DefaultStunServerUrl = "127.0.0.1:21250";
+        public const string DefaultPingAddress = "127.0.0.1";
+
         private int apiPort = 8080;
         private bool useHttps;
 
@@ -71,9 +75,9 @@ namespace Quasaren.Net.ApplicationServers.Common
         public int SessionTimeout { get; set; } = 30;
 
         /// <summary>Defaults to this machine; a public STUN server can be set here.</summary>
-        public string StunServerUrl { get; set; } = "127.0.0.1:21250";
+        public string StunServerUrl { get; set; } = DefaultStunServerUrl;
 
-        public string PingAddress { get; set; } = "127.0.0.1";
+        public string PingAddress { get; set; } = DefaultPingAddress;
 
         private void OnServerSettingChanged()
         {

@@ -1,0 +1,17 @@
+using Quasaren.Forms.NBase_GUI;
+
+namespace Quasaren.Forms
+{
+    /// <summary>
+    /// Test window of the main window's test menu (the first commit gives it no content).
+    /// </summary>
+    public class FormTest : FormBase
+    {
+        public FormTest()
+        {
+            Name = "FormTest";
+            Text = "FormTest";
+            ClientSize = new System.Drawing.Size(400, 300);
+        }
+    }
+}

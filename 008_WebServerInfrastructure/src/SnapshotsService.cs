@@ -53,7 +53,7 @@ namespace WebServer.Infrastructure
 
                 (streamDetails as ILiveStream).LoadFreshVideoKeyFrame(5000);
 
-                var pictureData = streamDetails.GetImageBytes(Quasaren.Common.Enums.ImageSize.FullScale);
+                var pictureData = (streamDetails as ILiveStream).GetImageBytes(Quasaren.Common.Enums.ImageSize.FullScale);
 
                 if (pictureData != null && pictureData.Length > 0)
                 {

@@ -4,7 +4,6 @@ using Quasaren.Common.Interfaces.Devices;
 using Quasaren.Common.Interfaces.Users;
 using Quasaren.Common.WebServer.Abstractions;
 using Quasaren.Devices;
-using Quasaren.Services;
 using WebServer.Application.Abstractions;
 using WebServer.Infrastructure.Abstractions;
 using WebServer.Video;

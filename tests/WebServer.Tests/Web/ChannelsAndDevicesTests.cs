@@ -1,0 +1,62 @@
+using System.Text.Json;
+using WebServer.API.Controllers;
+using WebServer.Application.DTO;
+using WebServer.Application.Exceptions;
+using Xunit;
+
+namespace WebServer.Tests.Web
+{
+    [Collection("Library data")]
+    public class ChannelsAndDevicesTests
+    {
+        [Fact]
+        public async Task VideoChannelsAndTheAllCamerasViewListTheUsersCameraOnly()
+        {
+            using var stack = new WebStack();
+
+            var channel = Assert.Single(await stack.Controller<VideoChannelsController>().Get());
+            Assert.Equal((stack.Camera.QuasarenId, "Gate", false), (channel.Id, channel.Name, channel.PtzAvailable));
+
+            var views = await stack.Controller<VideoViewsController>().Get(includeDefaultView: true);
+            var all = Assert.Single(views);
+            Assert.Equal((0, "AllCameras"), (all.Id, all.Name));
+            Assert.Equal(new[] { "Gate" }, all.Channels.Select(c => c.Name));
+        }
+
+        [Fact]
+        public async Task DevicesListTheUsersChannelsAndPtzCommandsReachTheCamera()
+        {
+            using var stack = new WebStack();
+            var devices = stack.Controller<DevicesController>();
+
+            var device = Assert.Single(await devices.Get());
+            Assert.Equal("Files", device.Name);
+            Assert.Equal(new[] { "Gate" }, device.Channels.Select(c => c.Name));
+
+            var move = JsonSerializer.Deserialize<Dictionary<string, object>>("{\"X\":1,\"Y\":-1,\"Z\":0}");
+            Assert.Equal(stack.Camera.PtzMove(1, -1, 0, "anna"), await devices.ExecuteCommand(stack.Camera.QuasarenId, "ptzmove", move));
+            Assert.False(await devices.ExecuteCommand(999999, "ptzstop", new()));
+
+            stack.Group.DevicesActive = false;
+            await Assert.ThrowsAsync<NoAuthorizationException>(() => devices.Get());
+        }
+
+        [Fact]
+        public async Task GroupRightsOfTheOwnGroupOnlyAndServerInformations()
+        {
+            using var stack = new WebStack();
+            var groups = stack.Controller<GroupsController>();
+
+            var rights = await groups.Get(stack.Group.QuasarenId);
+            Assert.Equal(("Operators", true, true, false), (rights.Name, rights.GeneralLogs, rights.GeneralPlayback, rights.GeneralScreenshot));
+            await Assert.ThrowsAsync<ElementDoesntExistException>(() => groups.Get(999999));
+
+            stack.Group.LogsActive = false;
+            var admins = Quasaren.Common.Root.BaseQuasarenRoot.UserManager.GetUserByName("root").OwnerGroup;
+            await Assert.ThrowsAsync<NoAuthorizationException>(() => groups.Get(admins.QuasarenId));
+
+            var info = await stack.Controller<ServerInformationsController>().Get();
+            Assert.Equal(Quasaren.Common.Static.Version.GetVersion(), info.Version);
+        }
+    }
+}

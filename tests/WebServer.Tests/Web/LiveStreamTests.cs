@@ -42,6 +42,30 @@ namespace WebServer.Tests.Web
         }
 
         [Fact]
+        public async Task RtcLiveStreamOffersTheCameraAndSendsRtpToTheAnsweringPeer()
+        {
+            using var stack = new WebStack();
+            stack.Device.RunAllCameras();
+            using var peer = new System.Net.Sockets.UdpClient(new System.Net.IPEndPoint(System.Net.IPAddress.Loopback, 0));
+            var controller = stack.Controller<LiveStreamController>();
+
+            var desc = await controller.CreateLiveStream(WebVideoType.RTC, new VideoStreamDto { ChannelId = stack.Camera.QuasarenId });
+            var offer = Encoding.UTF8.GetString(Convert.FromBase64String(desc.SdpBase64));
+            var payload = System.Text.RegularExpressions.Regex.Match(offer, @"a=rtpmap:(\d+) H264/90000").Groups[1].Value;
+            Assert.Contains("m=video", offer);
+            Assert.NotEmpty(payload);
+            var answer = $"v=0\r\no=- 1 1 IN IP4 127.0.0.1\r\ns=-\r\nt=0 0\r\nm=video {((System.Net.IPEndPoint)peer.Client.LocalEndPoint).Port} RTP/AVP {payload}\r\n"
+                + $"c=IN IP4 127.0.0.1\r\na=rtpmap:{payload} H264/90000\r\na=recvonly\r\n";
+
+            desc.SdpBase64 = Convert.ToBase64String(Encoding.UTF8.GetBytes(answer));
+            Assert.IsType<OkResult>(await controller.PlayLiveStream(desc.VideoId, desc));
+            var packet = (await peer.ReceiveAsync().WaitAsync(TimeSpan.FromSeconds(5))).Buffer;
+            Assert.Equal((2, int.Parse(payload)), (packet[0] >> 6, packet[1] & 0x7f));
+
+            Assert.IsType<OkObjectResult>(await controller.CloseStream(desc.VideoId));
+        }
+
+        [Fact]
         public async Task StreamOfACameraOutsideTheUsersGroupIsNotOpened()
         {
             using var stack = new WebStack();

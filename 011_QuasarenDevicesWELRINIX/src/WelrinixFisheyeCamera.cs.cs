@@ -1,5 +1,4 @@
 using Quasaren.Common;
-using Quasaren.Common.EventArguments;
 using Quasaren.Common.Interfaces.Devices;
 using System;
 using System.Xml.Serialization;

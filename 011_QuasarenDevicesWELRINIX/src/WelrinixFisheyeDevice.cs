@@ -1,6 +1,5 @@
 using Quasaren.Common;
 using Quasaren.Common.Base;
-using Quasaren.Common.EventArguments;
 using Quasaren.Common.Interfaces.Devices;
 using System;
 

@@ -50,7 +50,9 @@ namespace Quasaren.Devices
 
         public bool IsFisheye { get; set; }
 
-        public bool IsFisheyeFixed { get; set; }
+        /// <summary>A fixed fisheye camera: the same flag as IsFisheye, which the PTZ windows read.</summary>
+        [XmlIgnore]
+        public bool IsFisheyeFixed { get => IsFisheye; set => IsFisheye = value; }
 
         public bool IsFisheyeConfigurationEnabled { get; set; }
 

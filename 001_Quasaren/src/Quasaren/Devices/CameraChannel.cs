@@ -69,7 +69,7 @@ namespace Quasaren.Devices
         public CameraChannel Division { get; set; }
 
         [XmlIgnore]
-        public ICameraStream StreamDivision => Division;
+        public virtual ICameraStream StreamDivision => Division;
 
         /// <summary>Recordings of the camera; created on first use.</summary>
         [XmlIgnore]

@@ -12,11 +12,13 @@ namespace Quasaren.Root
     {
         private static UserManager userManager;
 
+        /// <summary>A new root reads the users anew (from the data folder in use) on first use.</summary>
         public QuasarenRoot()
         {
+            userManager = null;
         }
 
-        public QuasarenRoot(string name)
+        public QuasarenRoot(string name) : this()
         {
             Name = name;
         }

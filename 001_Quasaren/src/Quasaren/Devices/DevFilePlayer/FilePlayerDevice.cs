@@ -101,6 +101,10 @@ namespace Quasaren.Devices.DevFilePlayer
 
         public string FilePath { get; set; }
 
+        /// <summary>A file has one stream; it serves as the preview stream too.</summary>
+        [XmlIgnore]
+        public override ICameraStream StreamDivision => Division ?? (ICameraStream)this;
+
         public int FrameRate { get; set; } = 25;
 
         [XmlIgnore]

@@ -16,6 +16,9 @@ namespace Quasaren.Common.Interfaces.Devices
 
         /// <summary>Frame statistics of the stream (a StreamStats).</summary>
         IStreamStats Stats { get; }
+
+        /// <summary>The last key frame as an image file (the encoded access unit when no decoder is at hand).</summary>
+        byte[] GetImageBytes(ImageSize size);
     }
 
     public interface IStreamStats
@@ -58,9 +61,6 @@ namespace Quasaren.Common.Interfaces.Devices
 
         /// <summary>Waits up to the timeout for a key frame newer than the call and returns it (or the last one).</summary>
         DataFrame LoadFreshVideoKeyFrame(int timeoutMs = 5000);
-
-        /// <summary>The last key frame as an image file (the encoded access unit when no decoder is at hand).</summary>
-        byte[] GetImageBytes(ImageSize size);
     }
 
     /// <summary>

@@ -65,20 +65,30 @@ namespace Quasaren.Tests.Library
         }
 
         [Fact]
-        public void TimeChangeMonitorReportsAJumpOfTheClock()
+        public void TimeChangeMonitorFromTheLocatorLogsAJumpOfTheClock()
         {
-            FakeClock clock = new FakeClock { Now = new DateTime(2026, 1, 1, 12, 0, 0) };
-            TimeChangeMonitor monitor = new TimeChangeMonitor(clock) { Interval = TimeSpan.FromHours(1) };
-            TimeChangedEventArgs seen = null;
-            monitor.TimeChanged += (s, e) => seen = e;
-            monitor.Start();
-            monitor.Check();
-            Assert.Null(seen);
-            clock.Now = clock.Now.AddHours(-3);
-            monitor.Check();
-            monitor.Stop();
-            Assert.NotNull(seen);
-            Assert.Equal(clock.Now, seen.Current);
+            using (new DataFolder())
+            {
+                FakeClock clock = new FakeClock { Now = new DateTime(2026, 1, 1, 12, 0, 0) };
+                var logs = new Quasaren.LogSystem.LogSystem_Engine.LogSystemMain();
+                var collection = new Microsoft.Extensions.DependencyInjection.ServiceCollection();
+                Microsoft.Extensions.DependencyInjection.ServiceCollectionServiceExtensions.AddSingleton<IClock>(collection, clock);
+                Microsoft.Extensions.DependencyInjection.ServiceCollectionServiceExtensions.AddSingleton(collection, logs);
+                Microsoft.Extensions.DependencyInjection.ServiceCollectionServiceExtensions.AddSingleton<TimeChangeMonitor>(collection);
+                TimeChangeMonitor monitor = new Quasaren.Common.ServiceLocator.QuasarenServiceLocator(collection).GetService<TimeChangeMonitor>();
+                monitor.Interval = TimeSpan.FromHours(1);
+                TimeChangedEventArgs seen = null;
+                monitor.TimeChanged += (s, e) => seen = e;
+                monitor.Start();
+                monitor.Check();
+                Assert.Null(seen);
+                clock.Now = clock.Now.AddHours(-3);
+                monitor.Check();
+                monitor.Stop();
+                Assert.NotNull(seen);
+                Assert.Equal(clock.Now, seen.Current);
+                Assert.Equal(1, logs.CountLogApplication(new Quasaren.Common.Base.LogSystem.LogFilter(true)));
+            }
         }
 
         private class FakeClock : IClock

@@ -34,6 +34,7 @@ namespace WebServer.Tests.Library
             Assert.Equal(new byte[] { 0, 0, 0, 1, 0x67 }, key.data.Take(5));
             Assert.True(channel.Stats.FramesCount >= 10);
             Assert.True(channel.HasRecords);
+            Assert.True(Directory.Exists(Path.Combine(recorder.RootFolder, "index")));
 
             var reopened = new Recorder();
             Assert.True(reopened.Open(recorder.RootFolder));

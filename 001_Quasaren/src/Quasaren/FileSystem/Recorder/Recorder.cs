@@ -10,13 +10,14 @@ using Quasaren.Devices;
 namespace Quasaren.FileSystem.Recorder
 {
     /// <summary>
-    /// Recordings of a camera in a folder: chunk files of raw Annex-B video and an "index" file
-    /// with one line per chunk: start and end (ticks), frame count, codec and file name. Start
-    /// records the camera's live frames (a chunk begins at a key frame); Open reads a folder.
+    /// Recordings of a camera in a folder: chunk files of raw Annex-B video and an "index"
+    /// subfolder with one file per day (yyyyMMdd.idx) holding a line per chunk: start and end
+    /// (ticks), frame count, codec and file name. Start records the camera's live frames (a chunk
+    /// begins at a key frame); Open reads a folder.
     /// </summary>
     public class Recorder : IRecorder, IRecordReader
     {
-        public const string IndexFileName = "index";
+        public const string IndexFolderName = "index";
 
         private readonly object sync = new object();
         private readonly List<RecordSegment> segments = new List<RecordSegment>();
@@ -69,21 +70,25 @@ namespace Quasaren.FileSystem.Recorder
         public bool Open(string folder)
         {
             RootFolder = folder;
-            string index = Path.Combine(folder, IndexFileName);
             lock (sync)
             {
                 segments.Clear();
-                if (!File.Exists(index))
+                List<RecordSegment> read = ReadIndex(folder);
+                if (read == null)
                     return false;
-                foreach (string line in File.ReadAllLines(index))
-                {
-                    RecordSegment s = RecordSegment.Parse(line);
-                    if (s != null && File.Exists(Path.Combine(folder, s.FileName)))
-                        segments.Add(s);
-                }
-                segments.Sort((a, b) => a.Start.CompareTo(b.Start));
+                segments.AddRange(read.Where(s => File.Exists(Path.Combine(folder, s.FileName))));
             }
             return true;
+        }
+
+        /// <summary>The chunks listed in the folder's index, oldest first; null when it has no index.</summary>
+        public static List<RecordSegment> ReadIndex(string folder)
+        {
+            string index = Path.Combine(folder ?? "", IndexFolderName);
+            if (!Directory.Exists(index))
+                return null;
+            return Directory.GetFiles(index, "*.idx").SelectMany(File.ReadAllLines).Select(RecordSegment.Parse)
+                .Where(s => s != null).OrderBy(s => s.Start).ToList();
         }
 
         /// <summary>Starts recording the camera's live frames into RootFolder.</summary>
@@ -144,7 +149,9 @@ namespace Quasaren.FileSystem.Recorder
             chunk = null;
             if (current.Frames > 1)
                 current.End += TimeSpan.FromTicks((current.End - current.Start).Ticks / (current.Frames - 1));
-            File.AppendAllText(Path.Combine(RootFolder, IndexFileName), current.ToLine() + Environment.NewLine);
+            string index = Path.Combine(RootFolder, IndexFolderName);
+            Directory.CreateDirectory(index);
+            File.AppendAllText(Path.Combine(index, current.Start.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + ".idx"), current.ToLine() + Environment.NewLine);
             segments.Add(current);
             current = null;
         }
@@ -203,9 +210,10 @@ namespace Quasaren.FileSystem.Recorder
         /// <summary>Reads the index of RootFolder; false when it has none.</summary>
         public bool Open()
         {
-            string index = Path.Combine(RootFolder ?? "", Recorder.IndexFileName);
-            segments = File.Exists(index) ? File.ReadAllLines(index).Select(RecordSegment.Parse).Where(s => s != null).ToList() : new List<RecordSegment>();
-            return File.Exists(index);
+            segments = Recorder.ReadIndex(RootFolder);
+            bool found = segments != null;
+            segments = segments ?? new List<RecordSegment>();
+            return found;
         }
 
         /// <summary>Start of the first recording of the folder within the times, or from when there is none.</summary>

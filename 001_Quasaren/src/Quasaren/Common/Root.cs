@@ -43,6 +43,17 @@ namespace Quasaren.Common
 
         public static IQuasarenServiceLocator ServiceLocator { get; set; }
 
+        /// <summary>Settings of the application servers (web server), from the service locator.</summary>
+        public static global::Quasaren.Net.ApplicationServers.Common.AppSettingsManager ApplicationSettingsManager { get; set; }
+
+        public static Interfaces.Licenses.ILicensingManager LicenseManager { get; set; }
+
+        /// <summary>The web server's start module (server mode only).</summary>
+        public static WebServer.WebServerModule WebServer { get; set; }
+
+        /// <summary>The server's stream sources for remote clients (server mode only).</summary>
+        public static global::Quasaren.Net.QuasarenServer.QuasarenServer_Engine.QuasarenServer QuasarenServer { get; set; }
+
         public static string AppName { get; set; } = "QUASAREN";
 
         public static string AppTitle => IsClientMode ? AppName + " Client" : AppName;

@@ -19,6 +19,9 @@ namespace Quasaren.FileSystem.Recorder
     {
         public const string IndexFolderName = "index";
 
+        /// <summary>Name of a single index file in a folder (read like the index folder).</summary>
+        public const string IndexFileName = "index.idx";
+
         private readonly object sync = new object();
         private readonly List<RecordSegment> segments = new List<RecordSegment>();
         private readonly CameraChannel camera;
@@ -81,14 +84,32 @@ namespace Quasaren.FileSystem.Recorder
             return true;
         }
 
-        /// <summary>The chunks listed in the folder's index, oldest first; null when it has no index.</summary>
+        /// <summary>
+        /// The chunks listed in the folder's index (the index folder's .idx files, or an
+        /// index.idx file), oldest first; null when it has no index.
+        /// </summary>
         public static List<RecordSegment> ReadIndex(string folder)
         {
             string index = Path.Combine(folder ?? "", IndexFolderName);
-            if (!Directory.Exists(index))
+            string single = Path.Combine(folder ?? "", IndexFileName);
+            List<string> files = new List<string>();
+            if (Directory.Exists(index))
+                files.AddRange(Directory.GetFiles(index, "*.idx"));
+            if (File.Exists(single))
+                files.Add(single);
+            if (files.Count == 0 && !Directory.Exists(index))
                 return null;
-            return Directory.GetFiles(index, "*.idx").SelectMany(File.ReadAllLines).Select(RecordSegment.Parse)
+            return files.SelectMany(File.ReadAllLines).Select(RecordSegment.Parse)
                 .Where(s => s != null).OrderBy(s => s.Start).ToList();
+        }
+
+        /// <summary>Writes the index of a folder holding the chunks (e.g. an export), as the player reads it.</summary>
+        public static void WriteIndex(string folder, IEnumerable<RecordSegment> segments)
+        {
+            string index = Path.Combine(folder, IndexFolderName);
+            Directory.CreateDirectory(index);
+            foreach (var day in segments.GroupBy(s => s.Start.Date))
+                File.WriteAllLines(Path.Combine(index, day.Key.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + ".idx"), day.Select(s => s.ToLine()));
         }
 
         /// <summary>Starts recording the camera's live frames into RootFolder.</summary>

@@ -3,21 +3,21 @@ using Seldelor.Utilities.Logger;
 namespace Seldelor.Utilities.Threading
 {
     /// <summary>
-    /// Runs an action again and again on a background thread until Stop; an exception of the
-    /// action is logged and the loop goes on.
+    /// Runs an action over and over on a background thread of its own until Stop; an exception
+    /// of one pass is logged and the next pass follows (the action paces itself).
     /// </summary>
     public class ThreadRunner
     {
         private readonly string name;
-        private readonly Action body;
+        private readonly Action action;
         private readonly ILogger logger;
-        private Thread thread;
         private volatile bool running;
+        private Thread thread;
 
-        public ThreadRunner(string name, Action body, ILogger logger)
+        public ThreadRunner(string name, Action action, ILogger logger)
         {
             this.name = name;
-            this.body = body;
+            this.action = action;
             this.logger = logger;
         }
 
@@ -28,16 +28,13 @@ namespace Seldelor.Utilities.Threading
             if (running)
                 return;
             running = true;
-            thread = new Thread(Loop) { IsBackground = true, Name = name };
+            thread = new Thread(Loop) { Name = name, IsBackground = true };
             thread.Start();
         }
 
         public void Stop()
         {
             running = false;
-            if (thread != null && thread != Thread.CurrentThread)
-                thread.Join(2000);
-            thread = null;
         }
 
         private void Loop()
@@ -46,7 +43,7 @@ namespace Seldelor.Utilities.Threading
             {
                 try
                 {
-                    body();
+                    action();
                 }
                 catch (Exception ex)
                 {

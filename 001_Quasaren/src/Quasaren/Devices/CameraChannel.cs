@@ -50,7 +50,9 @@ namespace Quasaren.Devices
 
         public bool IsFisheye { get; set; }
 
-        public bool IsFisheyeFixed { get; set; }
+        /// <summary>A fixed fisheye camera: the same flag as IsFisheye, which the PTZ windows read.</summary>
+        [XmlIgnore]
+        public bool IsFisheyeFixed { get => IsFisheye; set => IsFisheye = value; }
 
         public bool IsFisheyeConfigurationEnabled { get; set; }
 
@@ -69,7 +71,7 @@ namespace Quasaren.Devices
         public CameraChannel Division { get; set; }
 
         [XmlIgnore]
-        public ICameraStream StreamDivision => Division;
+        public virtual ICameraStream StreamDivision => Division;
 
         /// <summary>Recordings of the camera; created on first use.</summary>
         [XmlIgnore]

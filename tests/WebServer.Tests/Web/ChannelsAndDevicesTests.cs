@@ -24,6 +24,21 @@ namespace WebServer.Tests.Web
         }
 
         [Fact]
+        public async Task SnapshotOfTheCamerasPreviewForAGroupWithTheScreenshotRight()
+        {
+            using var stack = new WebStack();
+            stack.Device.RunAllCameras();
+            var snapshots = stack.Controller<SnapshotsController>();
+
+            Assert.Null(await snapshots.Get(stack.Camera.QuasarenId));
+            stack.Group.Screenshot = true;
+            var snapshot = await snapshots.Get(stack.Camera.QuasarenId);
+
+            Assert.Equal((stack.Camera.QuasarenId, "Gate"), (snapshot.Id, snapshot.Name));
+            Assert.Equal(new byte[] { 0, 0, 0, 1, 0x67 }, snapshot.Data.Take(5));
+        }
+
+        [Fact]
         public async Task DevicesListTheUsersChannelsAndPtzCommandsReachTheCamera()
         {
             using var stack = new WebStack();

@@ -63,6 +63,8 @@ namespace Quasaren.Forms
             TableLayoutPanel panelButtons = new TableLayoutPanel { Dock = DockStyle.Top, Height = 180, ColumnCount = 3, RowCount = 5 };
             for (int i = 0; i < 3; i++)
                 panelButtons.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 33.3F));
+            for (int i = 0; i < 5; i++)
+                panelButtons.RowStyles.Add(new RowStyle(SizeType.Absolute, 34));
             AddMoveButton(panelButtons, "↑", 1, 0, 0, 1, 0);
             AddMoveButton(panelButtons, "←", 0, 1, -1, 0, 0);
             AddFunctionButton(panelButtons, "Home", 1, 1, PTZcameraFunction.Home);

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using Aat.WinFormsUI.Docking;
 using Quasaren.Common.Enums.PTZ;
 using Quasaren.Common.Interfaces.Devices;
-using Quasaren.Devices;
+using Quasaren.Common.Interfaces.PTZ;
 using Quasaren.Forms.NBase_GUI.CalsavexPalette;
 
 namespace Quasaren.Forms
@@ -32,13 +32,13 @@ namespace Quasaren.Forms
             var devices = Quasaren.Common.Root.BaseQuasarenRoot?.Devices;
             if (devices == null)
                 return;
-            foreach (ICamera camera in devices.GetCameraList().Where(c => c is CameraChannel ptz && ptz.EnabledPtz))
+            foreach (ICamera camera in devices.GetCameraList().Where(c => c is ICameraPTZ ptz && ptz.EnabledPtz))
                 comboBoxCameras.Items.Add(camera);
             if (comboBoxCameras.Items.Count > 0)
                 comboBoxCameras.SelectedIndex = 0;
         }
 
-        private CameraChannel Camera => comboBoxCameras.SelectedItem as CameraChannel;
+        private ICameraPTZ Camera => comboBoxCameras.SelectedItem as ICameraPTZ;
 
         private static string UserName => Quasaren.Common.Root.BaseQuasarenRoot?.CurrentLogin?.User?.Name ?? "";
 

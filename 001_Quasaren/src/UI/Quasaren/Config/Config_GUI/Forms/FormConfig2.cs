@@ -20,6 +20,9 @@ namespace Quasaren.Config.Config_GUI.Forms
         {
             InitializeComponent();
             Text = StaticTexts.text_applicationSettings;
+            // The free-space limits open in the grid as their own fields.
+            System.ComponentModel.TypeDescriptor.AddAttributes(typeof(Quasaren.Common.Configuration.QuasarenSetup.FreeSpace),
+                new System.ComponentModel.TypeConverterAttribute(typeof(System.ComponentModel.ExpandableObjectConverter)));
             propertyGridSettings.SelectedObject = Quasaren.Common.Root.Setup;
         }
 

@@ -65,7 +65,9 @@ namespace Quasaren.Map.Maps.Forms
 
         private void panelMap_MouseDown(object sender, MouseEventArgs e)
         {
-            dragged = Map.Points.LastOrDefault(p => IconBounds(p).Contains(e.Location));
+            // A camera is taken by its icon or by its name under the icon.
+            dragged = Map.Points.LastOrDefault(p => System.Drawing.Rectangle.Union(IconBounds(p),
+                new System.Drawing.Rectangle(p.X, p.Y, 80, IconBounds(p).Height + Font.Height + 2)).Contains(e.Location));
             if (dragged != null)
                 dragOffset = new System.Drawing.Point(e.X - dragged.X, e.Y - dragged.Y);
         }

@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using Aat.WinFormsUI.Docking;
 using Quasaren.Common.Enums.PTZ;
 using Quasaren.Common.Interfaces.Devices;
-using Quasaren.Devices;
+using Quasaren.Common.Interfaces.PTZ;
 using Quasaren.Forms.NBase_GUI.CalsavexPalette;
 
 namespace Quasaren.Forms
@@ -32,13 +32,13 @@ namespace Quasaren.Forms
             var devices = Quasaren.Common.Root.BaseQuasarenRoot?.Devices;
             if (devices == null)
                 return;
-            foreach (ICamera camera in devices.GetCameraList().Where(c => c is CameraChannel ptz && ptz.EnabledPtz))
+            foreach (ICamera camera in devices.GetCameraList().Where(c => c is ICameraPTZ ptz && ptz.EnabledPtz))
                 comboBoxCameras.Items.Add(camera);
             if (comboBoxCameras.Items.Count > 0)
                 comboBoxCameras.SelectedIndex = 0;
         }
 
-        private CameraChannel Camera => comboBoxCameras.SelectedItem as CameraChannel;
+        private ICameraPTZ Camera => comboBoxCameras.SelectedItem as ICameraPTZ;
 
         private static string UserName => Quasaren.Common.Root.BaseQuasarenRoot?.CurrentLogin?.User?.Name ?? "";
 
@@ -63,6 +63,8 @@ namespace Quasaren.Forms
             TableLayoutPanel panelButtons = new TableLayoutPanel { Dock = DockStyle.Top, Height = 180, ColumnCount = 3, RowCount = 5 };
             for (int i = 0; i < 3; i++)
                 panelButtons.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 33.3F));
+            for (int i = 0; i < 5; i++)
+                panelButtons.RowStyles.Add(new RowStyle(SizeType.Absolute, 34));
             AddMoveButton(panelButtons, "↑", 1, 0, 0, 1, 0);
             AddMoveButton(panelButtons, "←", 0, 1, -1, 0, 0);
             AddFunctionButton(panelButtons, "Home", 1, 1, PTZcameraFunction.Home);

@@ -128,29 +128,65 @@ namespace Quasaren.Save
             return file.Devices;
         }
 
-        /// <summary>A serializer knowing every device and camera class of the loaded assemblies.</summary>
+        private static readonly object serializerSync = new object();
+        private static XmlSerializer devicesSerializer;
+        private static int serializerAssemblies;
+
+        /// <summary>
+        /// A serializer knowing every device and camera class of the loaded assemblies (a class
+        /// XmlSerializer cannot handle is left out and logged); rebuilt when assemblies are loaded.
+        /// </summary>
         private static XmlSerializer DevicesSerializer()
         {
-            List<Type> types = new List<Type>();
-            foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
+            Assembly[] assemblies = AppDomain.CurrentDomain.GetAssemblies();
+            lock (serializerSync)
             {
-                Type[] all;
+                if (devicesSerializer != null && serializerAssemblies == assemblies.Length)
+                    return devicesSerializer;
+                List<Type> types = new List<Type>();
+                foreach (Assembly assembly in assemblies)
+                {
+                    Type[] all;
+                    try
+                    {
+                        all = assembly.GetTypes();
+                    }
+                    catch (ReflectionTypeLoadException ex)
+                    {
+                        all = ex.Types.Where(t => t != null).ToArray();
+                    }
+                    catch (Exception)
+                    {
+                        continue;
+                    }
+                    types.AddRange(all.Where(t => t.IsPublic && !t.IsAbstract && !t.IsGenericTypeDefinition && t.GetConstructor(Type.EmptyTypes) != null &&
+                        (typeof(DeviceBase).IsAssignableFrom(t) || typeof(CameraChannel).IsAssignableFrom(t))));
+                }
+                types = types.Distinct().ToList();
                 try
                 {
-                    all = assembly.GetTypes();
+                    devicesSerializer = new XmlSerializer(typeof(DevicesFile), types.ToArray());
                 }
-                catch (ReflectionTypeLoadException ex)
+                catch (InvalidOperationException)
                 {
-                    all = ex.Types.Where(t => t != null).ToArray();
+                    List<Type> usable = new List<Type>();
+                    foreach (Type t in types)
+                    {
+                        try
+                        {
+                            new XmlSerializer(typeof(DevicesFile), usable.Concat(new[] { t }).ToArray());
+                            usable.Add(t);
+                        }
+                        catch (InvalidOperationException ex)
+                        {
+                            Quasaren.Common.Root.LogException("Devices cannot be saved of type " + t.FullName + ": " + ex.Message);
+                        }
+                    }
+                    devicesSerializer = new XmlSerializer(typeof(DevicesFile), usable.ToArray());
                 }
-                catch (Exception)
-                {
-                    continue;
-                }
-                types.AddRange(all.Where(t => t.IsPublic && !t.IsAbstract && !t.IsGenericTypeDefinition && t.GetConstructor(Type.EmptyTypes) != null &&
-                    (typeof(DeviceBase).IsAssignableFrom(t) || typeof(CameraChannel).IsAssignableFrom(t))));
+                serializerAssemblies = assemblies.Length;
+                return devicesSerializer;
             }
-            return new XmlSerializer(typeof(DevicesFile), types.Distinct().ToArray());
         }
 
         public class DevicesFile

@@ -58,9 +58,11 @@ namespace Quasaren.Common.Base
                 ReserveId(state.LastId);
         }
 
+        /// <summary>Saves the last id given; an id saved by another program that is higher stays.</summary>
         public static bool SaveQuasarenObject()
         {
-            return TalraRo.Configuration.Storage.Save(StorageName, new State { LastId = LastId });
+            State saved = TalraRo.Configuration.Storage.Load<State>(StorageName);
+            return TalraRo.Configuration.Storage.Save(StorageName, new State { LastId = Math.Max(LastId, saved?.LastId ?? 0) });
         }
 
         public class State

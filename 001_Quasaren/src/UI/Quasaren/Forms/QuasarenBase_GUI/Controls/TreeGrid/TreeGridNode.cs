@@ -46,6 +46,16 @@ namespace Quasaren.Forms.QuasarenBase_GUI.Controls.TreeGrid
         {
         }
 
+        /// <summary>Sets the value of the node's cell in the named column, when the grid has that column.</summary>
+        protected void SetCell(string columnName, object value)
+        {
+            if (Grid == null || Index < 0 || !Grid.Columns.Contains(columnName))
+                return;
+            DataGridViewCell cell = Cells[Grid.Columns[columnName].Index];
+            if (!Equals(cell.Value, value))
+                cell.Value = value;
+        }
+
         public bool IsExpanded
         {
             get { return isExpanded; }

@@ -52,7 +52,7 @@ namespace Quasaren.Forms.QuasarenBase_GUI.Controls.TreeGrid
 
         internal void InsertNodeRows(TreeGridNode node, int index)
         {
-            foreach (TreeGridNode n in node.SelfAndDescendants())
+            foreach (TreeGridNode n in node.SelfAndDescendants().ToList())
             {
                 n.Grid = this;
                 if (n.Cells.Count == 0)

@@ -6,7 +6,6 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
-using Quasaren.Common.Win32;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Windows.Threading;

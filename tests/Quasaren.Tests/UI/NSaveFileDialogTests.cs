@@ -6,6 +6,7 @@ using Xunit;
 
 namespace Quasaren.Tests.UI
 {
+    [Collection("Modal windows")]
     public class NSaveFileDialogTests
     {
         /// <summary>Shows the dialog and, once it is open, lets the user's action run on it.</summary>

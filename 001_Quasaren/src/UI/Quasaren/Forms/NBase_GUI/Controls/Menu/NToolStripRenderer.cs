@@ -21,6 +21,16 @@ namespace Quasaren.Forms.NBase_GUI.Controls.Menu
         {
         }
 
+        protected override void OnRenderItemImage(ToolStripItemImageRenderEventArgs e)
+        {
+            // A disabled NToolStripButton shows its own ImageDisabled, not a greyed copy.
+            var button = e.Item as NToolStripButton;
+            if (button != null && !button.Enabled && button.ImageDisabled != null && e.Image != null)
+                e.Graphics.DrawImage(button.ImageDisabled, e.ImageRectangle);
+            else
+                base.OnRenderItemImage(e);
+        }
+
         protected override void OnRenderButtonBackground(ToolStripItemRenderEventArgs e)
         {
             // NToolStripButton shows its state through its images; other buttons keep the default look.

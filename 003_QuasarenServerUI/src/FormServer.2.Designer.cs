@@ -1,4 +1,3 @@
-using Control=Quasaren.VideoTec.Control;
 namespace Quasaren.ServerUI
 {
   using System;

@@ -1,6 +1,7 @@
 using System.Windows.Forms;
 
 using Quasaren.Forms.NBase_GUI;
+using CalsavexPalette = Quasaren.Forms.NBase_GUI.CalsavexPalette;
 
 using Quasaren.Common.Interfaces;
 

@@ -8,24 +8,8 @@ using Quasaren.Common.Enums;
 using Quasaren.Common.Interfaces;
 using Quasaren.Common.Static;
 using Quasaren.Forms;
-using Quasaren.PlaybackServer;
-using Quasaren.Rtsp;
-using Quasaren.Server;
-using Quasaren.Timer;
-using Quasaren.VideotecClasses.Common;
-using Quasaren.VideotecClasses.VideoEngines;
-using Quasaren.WebServer.Share;
-using Quasaren.WebServer.Share.Commands.PublishScreenshots;
 using System.Security.Policy;
 using System.Security.Permissions;
-using Quasaren.WebXml;
-using Quasaren.Server.Entities;
-using Quasaren.WebServer.Infrastructure.Infrastructure;
-using Quasaren.WebServer.Share.ViewModels;
-using Quasaren.WebServer.Share.Commands.Logs;
-using Quasaren.WebServer.Share.Commands.Start;
-using Quasaren.WebXml.Entities;
-using Quasaren.VideoLog;
 using Root = Quasaren.Common.Root;
 
 namespace Quasaren.ServerUI
@@ -436,7 +420,7 @@ namespace Quasaren.ServerUI
         /// </summary>
         private void FormServer_MouseClick(object sender, MouseEventArgs e)
         {
-            Forms.Root.SelectedObject = null;
+            Quasaren.Forms.Root.SelectedObject = null;
         }
         
         /// <summary>

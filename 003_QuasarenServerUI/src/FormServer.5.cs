@@ -18,24 +18,12 @@ using Quasaren.Net.QuasarenServer.QuasarenServer_GUI;
 using Quasaren.Net.PlaybackServer.PlaybackServer_GUI;
 using Quasaren.Net.QuasarenRtspServer.QuasarenRtspServer_GUI;
 using static Quasaren.Common.Root;
-using Quasaren.Forms.ImportDevice;
 using Quasaren.InputOutputModule.InputOutput_GUI.Forms;
 using Quasaren.Config.Config_GUI.Forms;
 using Quasaren.Pos.Forms;
 using WebAppDiagnostics;
-using Quasaren.Net.QuasarenRtspServer.Engine;
-using Quasaren.Forms.PTZ;
 using Quasaren.ServerUI;
-using Quasaren.Primitive;
-using Quasaren.WebServer.Common.Infrastructure;
-using Quasaren.Common.Infrastructure;
-using Quasaren.Common.Forms.Menu3d;
-using ServerUI.Controls.IncomingTrains;
-using ServerUI.Services;
-using Quasaren.Common.Infrastructure.Repositories;
 using Quasaren.Common;
-using ServerUI.Records;
-using ServerUI.Records.Model.Trains;
 
 namespace Quasaren.ServerUI
 {

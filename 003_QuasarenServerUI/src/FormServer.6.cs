@@ -1,68 +1,25 @@
 using Aat.WinFormsUI.Docking;
-using Quasaren.Analytics.Attendance.Forms;
-using Quasaren.Analytics.Firewall.Forms;
-using Quasaren.BackUpWriter.Forms;
-using Quasaren.BackUpWriter.Forms.Warning;
-using Quasaren.BackUpWriter.Old;
 using Quasaren.Common;
-using Quasaren.Common.Base.Logger;
-using Quasaren.Common.Distribution;
 using Quasaren.Common.Enums;
-using Quasaren.Common.Events;
 using Quasaren.Common.Interfaces;
 using Quasaren.Common.Interfaces.Devices;
-using Quasaren.Common.Interfaces.Settings.Devices;
-using Quasaren.Common.Lang;
-using Quasaren.Common.Root;
-using Quasaren.Common.Security;
-using Quasaren.Common.Security.Users.Entities;
-using Quasaren.Common.Security.Users.Interfaces;
-using Quasaren.Common.Security.Users.Providers;
+using static Quasaren.Common.Root;
 using Quasaren.Common.Static;
-using Quasaren.Common.Types;
-using Quasaren.Distribution;
-using Quasaren.Engines.ChimeEngine;
-using Quasaren.Engines.FastExportEngine;
 using Quasaren.Forms;
-using Quasaren.Forms.CustomForms;
-using Quasaren.Forms.Diagnostics;
 using Quasaren.Forms.FileDialog;
 using Quasaren.Forms.NBase_GUI;
 using Quasaren.Forms.NBase_GUI.Controls.Menu;
 using Quasaren.Forms.QuasarenBase_GUI;
-using Quasaren.Forms.TalraRo_GUI;
-using Quasaren.Forms.Settings;
 using Quasaren.Forms.Wizard;
 using Quasaren.InputOutputModule.InputOutput_GUI.Forms;
 using Quasaren.LogSystem.LogSystem_GUI.Forms;
-using Quasaren.LogSystem.LogSystem_SAL.Service;
-using Quasaren.QuasarenRtspServer_Engine;
-using Quasaren.QuasarenServer_Engine;
 using Quasaren.Pos.Forms;
-using Quasaren.Services;
-using Quasaren.Settings.Settings;
-using Quasaren.ShareScreenClient.Services.ShareScreenClient;
-using Quasaren.ShareScreenServer.Server;
-using Quasaren.Systems;
-using Quasaren.UIForms;
-using Quasaren.UIForms.Controls.DeviceHelpers;
-using Quasaren.UIForms.Controls.OsdAttr;
-using Quasaren.UIForms.Managed;
-using Quasaren.UIForms.Services;
 using Quasaren.Video.VideoLog;
-using Quasaren.VideoStreaming;
-using Quasaren.VideoStreaming.Infrastructure.Services.VideoStreamingServer;
-using Quasaren.VideoStreaming.InfrastructureAbstractions.Services.Connectivity;
-using Quasaren.VideoStreaming.InfrastructureAbstractions.Services.VideoStreamingServer;
-using Quasaren.VideoStreaming.InfrastructureAbstractions.Streaming;
 using System;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
-using Quasaren.DevicesFeatures;
 using frm = Quasaren.Forms;
 using Licensing.GUI.Forms;
-using Quasaren.Licensing.Extensions;
-using Quasaren.Licensing.Abstractions.Services;
 
 namespace Quasaren.ServerUI
 {
@@ -438,7 +395,7 @@ namespace Quasaren.ServerUI
             get
             {
                 CreateFormVideoWindowController();
-                return Forms.Root.FormVideoController;
+                return Quasaren.Forms.Root.FormVideoController;
             }
         }
 

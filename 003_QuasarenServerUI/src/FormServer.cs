@@ -8,55 +8,24 @@ using Quasaren.Common.Static;
 using Quasaren.Codecs;
 
 using Quasaren.Forms.NBase_GUI.CalsavexPalette;
+using Quasaren.Forms.NBase_GUI;
+using Quasaren.Controller.Common.Commands;
 using Quasaren.Forms;
 using Quasaren.ServerUI.Forms;
-using Quasaren.VideoLog.ServerUI.Forms;
-using Quasaren.MW.Forms;
-using Quasaren.AviBackup.Forms;
 
 using Aat.WinFormsUI.Docking;
-using Quasaren.ConfigGUI;
-using QuasarenMDIDemo;
-using Quasaren.Recorder;
-using Quasaren.NPlayer;
 
-using Quasaren.RecordBackup.ServerUI.Forms;
-using Quasaren.Firewall.Forms;
-using Quasaren.BackUpWriter.Client.Forms.UserControls;
-using Quasaren.Recorder.Recorder_Local.Forms;
 using Quasaren.Devices;
-using Quasaren.Common.Base.Classes;
 using Quasaren.Common;
 
 
-using Quasaren.BackUpWriterConsts;
-using Quasaren.BackUpWriterConsts.Enums;
 
-using Quasaren.ApplicationServers.Forms;
 
-using Quasaren.Controller.MD1_Controller;
 using System.Drawing.Imaging;
 using System.IO;
 using Quasaren.VssCommon;
 using System.Threading;
-using Quasaren.BackUpWriter.Client.Forms;
-using Quasaren.CheckSystem;
 using NBase = Quasaren.Forms.NBase_GUI;
-using Quasaren.Common.Base.Interfaces;
-using Quasaren.AudioObjects.Forms;
-using Quasaren.Inputs.ServerUI.Forms;
-using Quasaren.Outputs.ServerUI.Forms;
-using Quasaren.RecordBackup.ServerUI;
-using Quasaren.Exporter.Forms;
-using NRecorder_GUI_2;
-using Quasaren.VideoRecordsExporter.Forms;
-using Quasaren.WebSingleMonitor.UserControls;
-using Quasaren.Forms.Web;
-using Quasaren.Licensing.Gui.Forms;
-using Quasaren.Common.Forms.Panic;
-using Quasaren.Controller.Common.Commands;
-using Quasaren.Devices.GUI.Forms;
-using Quasaren.ImageEventWindow.Forms;
 using System.Windows.Forms.VisualStyles;
 
 namespace Quasaren.ServerUI

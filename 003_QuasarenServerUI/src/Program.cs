@@ -20,7 +20,6 @@ using Quasaren.ServerUI.Login;
 using System.Security.Principal;
 using Quasaren.Common.Interfaces;
 using Quasaren.Common.Enums;
-using Quasaren.Common.Diagnostic;
 using Quasaren.ServerUI.Forms;
 using System.Diagnostics;
 using System.Runtime.ExceptionServices;

@@ -1,6 +1,5 @@
 using Quasaren.Common.Base;
 using Quasaren.Common.Interfaces;
-using Quasaren.Common.Login;
 using Quasaren.Common.Enums;
 using Quasaren.Common.Static;
 using Quasaren.Common.Configuration;
@@ -15,7 +14,7 @@ namespace Quasaren.ServerUI
     /// Static holder for UI objects shared across the server console. Each property is a plain
     /// field that whoever creates the object sets.
     /// </summary>
-    public class Root
+    public class Root : Quasaren.Common.Root
     {
         static NPropertyGrid nPropertyGrid;
         static Aat.WinFormsUI.Docking.DockPanel dockPanelOnTheServer;

@@ -1,10 +1,8 @@
 using Quasaren.Forms.FileDialog;
 using Quasaren.Common.Static;
 using Quasaren.Forms.NBase_GUI.Controls;
-using Quasaren.Forms.NBase_GUI.Enum;
 using Quasaren.Forms.NBase_GUI.Forms;
 using Quasaren.Forms.NBase_GUI.CalsavexPalette;
-using Quasaren.Common.Compression;
 using System;
 using System.ComponentModel;
 using System.IO;

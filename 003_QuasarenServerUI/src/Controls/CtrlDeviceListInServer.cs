@@ -12,6 +12,7 @@ using Quasaren.Devices.Nve;
 using Quasaren.Forms;
 using Quasaren.Forms.Controls;
 using Quasaren.Forms.NBase_GUI;
+using CalsavexPalette = Quasaren.Forms.NBase_GUI.CalsavexPalette;
 using Quasaren.Forms.NBase_GUI.Controls.Menu;
 using Quasaren.Forms.QuasarenBase_GUI.Controls.TreeGrid;
 using Quasaren.Globalizator;

@@ -23,6 +23,7 @@ using Quasaren.Common.Enums;
 using Quasaren.Common.Static;
 
 using Quasaren.Forms.NBase_GUI;
+using CalsavexPalette = Quasaren.Forms.NBase_GUI.CalsavexPalette;
 using Quasaren.Forms.NBase_GUI.Controls.DataGrid;
 
 namespace Quasaren.ServerUI.Controls

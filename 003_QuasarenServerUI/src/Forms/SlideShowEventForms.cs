@@ -1,12 +1,8 @@
-using Quasaren.Forms.QuasarenOne.Controls;
-using Quasaren.Forms.QuasarenOne.Manager;
 using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Aat.WinFormsUI.Docking;
 using Quasaren.Common;
-using Quasaren.Common.VssCommon.VideoEvents.Data;
-using Quasaren.QuasarenOne.CommonInterfaces;
 using Quasaren.Common.Static;
 
 namespace Quasaren.ServerUI.Forms

@@ -3,11 +3,8 @@ using System.Windows.Forms;
 using Quasaren.Common.Static;
 using Aat.WinFormsUI.Docking;
 using Quasaren.Forms.Controls;
-using Quasaren.Forms.Controls.Enums;
 using Quasaren.Forms.NBase_GUI.Controls;
-using Quasaren.Forms.NBase_GUI.Enum;
 using Quasaren.Common.Interfaces.Devices;
-using Quasaren.Common.Interfaces.Streams;
 
 namespace Quasaren.ServerUI.Forms
 {

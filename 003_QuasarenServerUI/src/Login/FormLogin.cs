@@ -24,6 +24,7 @@ using TalraRo.Enums;
 using Quasaren.AccountManager;
 using ACommon = Quasaren.Common;
 using ACommonStatic = Quasaren.Common.Static;
+using CalsavexPalette = Quasaren.Forms.NBase_GUI.CalsavexPalette;
 
 namespace Quasaren.ServerUI.Login;
 

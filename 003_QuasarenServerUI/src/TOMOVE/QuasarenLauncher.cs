@@ -15,7 +15,6 @@ using Quasaren.Common.Interfaces.IntegrityManager;
 using Quasaren.Common.Interfaces.Licenses;
 using Quasaren.Common.Interfaces.ServiceLocator;
 using Quasaren.Common.Interfaces.WatchDog;
-using Quasaren.Common.Interfaces.WindowsOS;
 using Quasaren.Common.QuasarenLogger;
 using Quasaren.Common.ServiceLocator;
 using Quasaren.Common.Static;
@@ -278,6 +277,7 @@ namespace Quasaren.ServerUI.TOMOVE
                     .AddSingleton<TimeChangeMonitor>();
 
                 collection.AddSingleton<AppSettingsManager>();
+#if NET
                 // IWebConfigurationProvider and IWebServerSettings both resolve to the same
                 // AppSettingsManager.Configuration instance.
                 collection.AddSingleton<IWebConfigurationProvider, IWebConfigurationProvider>(p => p.GetRequiredService<AppSettingsManager>().Configuration);
@@ -297,15 +297,18 @@ namespace Quasaren.ServerUI.TOMOVE
                 collection.AddSingleton<ICertificateProvider, SSLCertificateProvider>();
 
                 collection.AddSingleton<IWebServerSettings, IWebServerSettings>(p => p.GetRequiredService<AppSettingsManager>().Configuration);
+#endif
                 collection.AddSingleton<Seldelor.Utilities.Logger.ILogger>(QuasarenLogger.Instance.System);
 
                 
+#if NET
                 collection.AddMediatR(cfg =>
                 {
                     cfg.RegisterServicesFromAssemblyContaining<WebServer.Application.DTO.DeviceDto>();
                 });
 
                 collection.AddSingleton<Quasaren.Common.WebServer.Abstractions.IWebServer, WebServer.API.WebServer>();
+#endif
                 
                 collection.AddSingleton<IIntegrityJobManager, IntegrityChecker.IntegrityJobManager>();
 

@@ -13,5 +13,13 @@ namespace Quasaren.Forms
 
         /// <summary>The object selected in the windows; null when nothing is.</summary>
         public static object SelectedObject { get; set; }
+
+        /// <summary>The PTZ keyboard the video windows follow.</summary>
+        public static Quasaren.Controller.Common.Commands.ControllerType ControllerRef { get; private set; }
+
+        public static void SetControllerRef(Quasaren.Controller.Common.Commands.ControllerType controllerType)
+        {
+            ControllerRef = controllerType;
+        }
     }
 }

@@ -1,0 +1,23 @@
+using Quasaren.Common.Interfaces;
+
+namespace Quasaren.Net.Firewall
+{
+    /// <summary>The server's firewall module (which addresses may connect); one per program.</summary>
+    public class Firewall : IInit
+    {
+        public static Firewall Instance { get; } = new Firewall();
+
+        /// <summary>True between OpenInit and CloseInit.</summary>
+        public bool IsRunning { get; private set; }
+
+        public void OpenInit(ICmd cmd)
+        {
+            IsRunning = true;
+        }
+
+        public void CloseInit(ICmd cmd)
+        {
+            IsRunning = false;
+        }
+    }
+}

@@ -9,13 +9,14 @@ using Quasaren.Devices;
 namespace Quasaren.FileSystem.Recorder
 {
     /// <summary>
-    /// Recordings of a camera in a folder: chunk files of raw Annex-B video and an "index" file
-    /// with one line per chunk: start and end (ticks), frame count, codec and file name. Start
-    /// records the camera's live frames (a chunk begins at a key frame); Open reads a folder.
+    /// Recordings of a camera in a folder: chunk files of raw Annex-B video and an "index"
+    /// subfolder (Dbm) whose "*.nbase" files have one line per chunk: start and end (ticks), frame
+    /// count, codec and file name. Start records the camera's live frames (a chunk begins at a key
+    /// frame); Open reads a folder.
     /// </summary>
     public class Recorder : IRecorder
     {
-        public const string IndexFileName = "index";
+        public const string IndexFileName = RecordDbm.IndexFolderName;
 
         private readonly object sync = new object();
         private readonly List<RecordSegment> segments = new List<RecordSegment>();
@@ -61,25 +62,28 @@ namespace Quasaren.FileSystem.Recorder
             get { lock (sync) return segments.Count > 0; }
         }
 
-        /// <summary>Reads the index of the folder; false when it has none.</summary>
+        /// <summary>The index of the recordings (the folder's own unless opened elsewhere before Open).</summary>
+        public RecordDbm Dbm { get; } = new RecordDbm();
+
+        /// <summary>
+        /// Reads the index of the folder (or of the Dbm opened before, whose chunks are then not
+        /// looked for in the folder); false when it has none.
+        /// </summary>
         public bool Open(string folder)
         {
             RootFolder = folder;
-            string index = Path.Combine(folder, IndexFileName);
+            if (!Dbm.IsOpen)
+            {
+                Dbm.RootFolder = folder;
+                Dbm.Open();
+            }
+            bool own = Dbm.RootFolder == folder;
             lock (sync)
             {
                 segments.Clear();
-                if (!File.Exists(index))
-                    return false;
-                foreach (string line in File.ReadAllLines(index))
-                {
-                    RecordSegment s = RecordSegment.Parse(line);
-                    if (s != null && File.Exists(Path.Combine(folder, s.FileName)))
-                        segments.Add(s);
-                }
-                segments.Sort((a, b) => a.Start.CompareTo(b.Start));
+                segments.AddRange(Dbm.Segments.Where(s => !own || File.Exists(Path.Combine(folder, s.FileName))));
             }
-            return true;
+            return Dbm.IsOpen;
         }
 
         /// <summary>Starts recording the camera's live frames into RootFolder.</summary>
@@ -140,7 +144,7 @@ namespace Quasaren.FileSystem.Recorder
             chunk = null;
             if (current.Frames > 1)
                 current.End += TimeSpan.FromTicks((current.End - current.Start).Ticks / (current.Frames - 1));
-            File.AppendAllText(Path.Combine(RootFolder, IndexFileName), current.ToLine() + Environment.NewLine);
+            RecordDbm.Append(RootFolder, current);
             segments.Add(current);
             current = null;
         }

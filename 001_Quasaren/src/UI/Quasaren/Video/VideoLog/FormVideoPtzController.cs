@@ -1,0 +1,18 @@
+using Quasaren.Forms;
+
+namespace Quasaren.Video.VideoLog
+{
+    /// <summary>
+    /// The video window steered from a PTZ keyboard controller.
+    /// </summary>
+    public class FormVideoPtzController : FormVideoWindow
+    {
+        public FormVideoPtzController()
+        {
+            Text = "Video controller";
+            TabText = Text;
+            videoPtzControl1.VideoWindowName = Text;
+            videoPtzControl1.PtzEnabled = true;
+        }
+    }
+}

@@ -11,7 +11,7 @@ namespace Quasaren.QuasarenPlayer
     /// <summary>
     /// Contains static methods and properties to be used on program environment.
     /// </summary>
-    public class Root
+    public class Root : Common.Root
     {
         /// <summary>
         /// Refers to property grid used to customize general config.

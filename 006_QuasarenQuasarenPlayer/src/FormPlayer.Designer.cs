@@ -6,9 +6,7 @@ using Aat.WinFormsUI.Docking;
 using Quasaren.Common.Interfaces.Devices;
 using Quasaren.Forms.NBase_GUI.Controls.Menu;
 using Quasaren.Globalizator;
-using Quasaren.Management;
 using Quasaren.QuasarenPlayer.Properties;
-using Quasaren.Security;
 using Quasaren.Video.VideoLog;
 
 namespace Quasaren.QuasarenPlayer

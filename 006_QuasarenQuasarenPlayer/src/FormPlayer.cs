@@ -6,32 +6,19 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 
-using Seldelor.Utilities.App;
-using Seldelor.Utilities.Arguments;
-using Seldelor.Utilities.Security;
 using Seldelor.Utilities.Serializers;
-using Seldelor.Utilities.Serializers.Container;
 using Aat.WinFormsUI.Docking;
 
 using Quasaren.Codecs;
 using Quasaren.Common;
-using Quasaren.Common.Base.Events.Security;
-using Quasaren.Common.Base.Events.Users;
 using Quasaren.Common.Base.Events.Device;
-using Quasaren.Common.Base.Events.Playback;
 using Quasaren.Common.Enums;
 using Quasaren.Common.Interfaces;
 using Quasaren.Common.Interfaces.Devices;
 using Quasaren.Common.Interfaces.PTZ;
-using Quasaren.Common.Interfaces.Security;
-using Quasaren.Common.Interfaces.Streaming;
 using Quasaren.Common.Static;
-using Quasaren.Common.User;
-using Quasaren.Configuration;
 using Quasaren.Devices;
 using Quasaren.Devices.PlayerDev;
-using Quasaren.Devices.Stream;
-using Quasaren.Exceptions;
 using Quasaren.FileSystem.Player;
 using Quasaren.FileSystem.Recorder;
 using Quasaren.Forms;
@@ -39,20 +26,14 @@ using Quasaren.Forms.FileDialog;
 using Quasaren.Forms.NBase_GUI;
 using Quasaren.Forms.NBase_GUI.Controls.Menu;
 using Quasaren.Forms.NBase_GUI.Forms;
-using Quasaren.Forms.Recorder.FFMpeg.ExportAvi;
 using Quasaren.Globalizator;
 using Quasaren.QuasarenPlayer.Exceptions;
-using Quasaren.Management;
 using Quasaren.QuasarenPlayer.Forms;
 using Quasaren.QuasarenPlayer.Properties;
-using Quasaren.Playback;
 using Quasaren.Pos.Forms;
 using Quasaren.Root;
-using Quasaren.Security;
-using Quasaren.Utils.GuiDockHelper;
 using Quasaren.Video.VideoLog;
 
-using VideoLog.Play;
 #pragma warning disable CS1591
 
 namespace Quasaren.QuasarenPlayer

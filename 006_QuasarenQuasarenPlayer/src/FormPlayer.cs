@@ -24,6 +24,7 @@ using Quasaren.FileSystem.Recorder;
 using Quasaren.Forms;
 using Quasaren.Forms.FileDialog;
 using Quasaren.Forms.NBase_GUI;
+using CalsavexPalette = Quasaren.Forms.NBase_GUI.CalsavexPalette;
 using Quasaren.Forms.NBase_GUI.Controls.Menu;
 using Quasaren.Forms.NBase_GUI.Forms;
 using Quasaren.Globalizator;
@@ -260,8 +261,8 @@ namespace Quasaren.QuasarenPlayer
         {
             try
             {             
-                ((QuasarenRoot)global::Root.RootObj).Devices.DeviceAdded -= DevicesIp_DeviceAdded;
-                ((QuasarenRoot)global::Root.RootObj).Devices.DeviceRemoved -= DevicesIp_DeviceRemoved;
+                ((QuasarenRoot)Root.RootObj).Devices.DeviceAdded -= DevicesIp_DeviceAdded;
+                ((QuasarenRoot)Root.RootObj).Devices.DeviceRemoved -= DevicesIp_DeviceRemoved;
 
                 Quasaren.Forms.Root.FormDockPanel = null;
 

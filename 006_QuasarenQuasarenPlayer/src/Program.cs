@@ -153,7 +153,7 @@ namespace Quasaren.QuasarenPlayer
             {
                 // Broadcasts to every top-level window, so the running copy only reacts if its
                 // window handles WM_SHOWFIRSTINSTANCE.
-                WinApi.PostMessage((nint)WinApi.HWND_BROADCAST, WM_SHOWFIRSTINSTANCE, nint.Zero, nint.Zero);
+                WinApi.PostMessage((nint)WinApi.HWND_BROADCAST, WM_SHOWFIRSTINSTANCE, IntPtr.Zero, IntPtr.Zero);
             }
 
             /// <summary>

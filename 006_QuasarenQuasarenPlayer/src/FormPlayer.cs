@@ -884,7 +884,7 @@ namespace Quasaren.QuasarenPlayer
                 // TMP into a flat folder whose name encodes the entry's original directory.
                 if (elem.path.Substring(elem.path.Length - 6, 6) == ".nbase")
                 {
-                    string aaa = Path.GetDirectoryName(elem.path);
+                    string aaa = elem.path.Substring(0, elem.path.LastIndexOf('\\'));
                     // Drops the last six characters of the entry's directory, then turns ':' into
                     // '_' and '\' into '#', and puts an "index" subfolder under the result.
                     // Example: "C:\rec\cam1\abcdef\x.nbase" becomes
@@ -893,7 +893,7 @@ namespace Quasaren.QuasarenPlayer
                     string bbb = aaa.Replace(@":", "_");
                     bbb = Path.Combine(bbb.Replace(@"\", "#"), "index");
                     string ccc = Path.Combine(tmpPath, bbb);
-                    string ddd = Path.GetFileName(elem.path);
+                    string ddd = elem.path.Substring(elem.path.LastIndexOf('\\') + 1);
                     string target = Path.Combine(tmpPath, bbb, ddd);
                     // Writes only when the computed target stays under TMP. Entries that would
                     // resolve elsewhere are skipped without notice.
@@ -912,7 +912,7 @@ namespace Quasaren.QuasarenPlayer
                 if (filename == "log.mtxt" || filename == "mess.mdat" || filename == "rec3.fdb" || filename == "tmp.dat")
                     if (lastSlash >= 0)
                     {
-                        string aaa = Path.GetDirectoryName(elem.path);
+                        string aaa = elem.path;
                         // Keeps the directory part of the entry path and flattens it the same way,
                         // with no "index" subfolder. Example: "C:\rec\cam1\log.mtxt" becomes
                         // TMP\"C_#rec#cam1"\log.mtxt.
@@ -920,7 +920,7 @@ namespace Quasaren.QuasarenPlayer
                         string bbb = aaa.Replace(@":", "_");
                         bbb = bbb.Replace(@"\", "#");
                         string ccc = Path.Combine(tmpPath, bbb);
-                        string ddd = Path.GetFileName(elem.path);
+                        string ddd = filename;
                         string target = Path.Combine(tmpPath, bbb, ddd);
                         if (IsInsideFolder(tmpPath, target))
                         {
@@ -956,7 +956,7 @@ namespace Quasaren.QuasarenPlayer
                         // The camera folder is flattened the same way as the extracted entries, so
                         // the database opens the files that were just written under TMP. If either
                         // naming scheme changes, the other must change with it.
-                        string path_fend = Path.GetFullPath((cam).Folder);
+                        string path_fend = (cam).Folder;
                         string fff = path_fend.Replace(@":", "_");
                         fff = fff.Replace(@"\", "#");
                         string ddd_fend = Path.Combine(tmpPath, fff);

@@ -61,6 +61,11 @@ namespace Quasaren.Video
                 Cameras.Add(new WindowCamera());
         }
 
+        /// <summary>The layout of a video window's division: the smallest square grid holding its tiles.</summary>
+        public WindowParams(Quasaren.Common.Enums.Division division) : this((int)Math.Ceiling(Math.Sqrt((int)division)))
+        {
+        }
+
         public string Name { get; set; }
 
         public int Division { get; set; } = 1;

@@ -1,7 +1,8 @@
 namespace Quasaren.Common.Enums
 {
     /// <summary>
-    /// Layout of a video window: the value is the number of tiles.
+    /// Layout of a video window for up to the value's number of cameras (shown in the smallest
+    /// square grid that holds them).
     /// </summary>
     public enum Division
     {

@@ -36,9 +36,6 @@ namespace Quasaren.FileSystem.Recorder
 
         public string RootFolder { get; set; }
 
-        /// <summary>The recordings index of an extracted archive (its own folder).</summary>
-        public RecordDatabase Dbm { get; } = new RecordDatabase();
-
         /// <summary>Length of one chunk file.</summary>
         public TimeSpan ChunkLength { get; set; } = TimeSpan.FromMinutes(1);
 
@@ -192,36 +189,6 @@ namespace Quasaren.FileSystem.Recorder
                     range.Hours.Add(hour);
             }
             return range;
-        }
-    }
-
-    /// <summary>
-    /// The index of a recordings folder read on its own (e.g. the folder an archive was extracted to).
-    /// </summary>
-    public class RecordDatabase
-    {
-        private List<RecordSegment> segments = new List<RecordSegment>();
-
-        public string RootFolder { get; set; }
-
-        /// <summary>Reads the index of RootFolder; false when it has none.</summary>
-        public bool Open()
-        {
-            string index = Path.Combine(RootFolder ?? "", Recorder.IndexFileName);
-            segments = File.Exists(index) ? File.ReadAllLines(index).Select(RecordSegment.Parse).Where(s => s != null).ToList() : new List<RecordSegment>();
-            return File.Exists(index);
-        }
-
-        /// <summary>Start of the first recording of the folder within the times, or from when there is none.</summary>
-        public DateTime GetDateOfRecordingBegin(string folder, DateTime from, DateTime to)
-        {
-            if (folder != RootFolder)
-            {
-                RootFolder = folder;
-                Open();
-            }
-            var inRange = segments.Where(s => s.End >= from && s.Start <= to).Select(s => s.Start < from ? from : s.Start).ToList();
-            return inRange.Count > 0 ? inRange.Min() : from;
         }
     }
 

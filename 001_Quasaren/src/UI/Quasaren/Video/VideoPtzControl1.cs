@@ -29,7 +29,7 @@ namespace Quasaren.Video
         public VideoPanel DsPanel => WindowActive;
 
         /// <summary>Most tiles (streams) the control shows at once.</summary>
-        public int MaxStreams { get; set; } = (int)Division.ThirtyFour;
+        public int MaxStreams { get; set; } = 36;
 
         /// <summary>The cameras may be steered from the tiles.</summary>
         public bool PtzEnabled { get; set; }
@@ -38,11 +38,11 @@ namespace Quasaren.Video
 
         public IReadOnlyList<VideoPanel> Panels => panels;
 
-        /// <summary>Sets the layout: tiles up to the division's count (at most MaxStreams) keep their cameras.</summary>
+        /// <summary>Sets the layout (division x division tiles, at most MaxStreams); tiles that stay keep their cameras.</summary>
         public void DivisionSet(WindowParams newParams)
         {
             windowParams = newParams;
-            int count = Math.Min(newParams.Count, MaxStreams);
+            int count = Math.Min(newParams.Division * newParams.Division, MaxStreams);
             SuspendLayout();
             while (panels.Count > count)
             {
@@ -129,8 +129,8 @@ namespace Quasaren.Video
         {
             if (windowParams == null || panels.Count == 0)
                 return;
-            int columns = windowParams.Columns;
-            int rows = windowParams.Rows;
+            int columns = windowParams.Division;
+            int rows = (panels.Count + columns - 1) / columns;
             int width = ClientSize.Width / columns;
             int height = ClientSize.Height / rows;
             for (int i = 0; i < panels.Count; i++)

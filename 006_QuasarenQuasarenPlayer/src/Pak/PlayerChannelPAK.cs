@@ -33,6 +33,11 @@ namespace Quasaren.QuasarenPlayer
 
         IPlayer IPlaybackStream.Player => player ?? (player = new RecordPlayer(Unpacked, PushFrame));
 
+        void IPlaybackStream.Release()
+        {
+            player?.Stop();
+        }
+
         /// <summary>The recordings with their chunks taken out of the archive (once).</summary>
         private Recorder Unpacked()
         {

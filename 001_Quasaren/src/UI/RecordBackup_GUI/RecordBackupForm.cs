@@ -59,7 +59,7 @@ namespace RecordBackup_GUI
             Directory.CreateDirectory(folder);
             foreach (RecordSegment segment in segments)
                 File.Copy(Path.Combine(recorder.RootFolder, segment.FileName), Path.Combine(folder, segment.FileName), true);
-            File.WriteAllLines(Path.Combine(folder, Recorder.IndexFileName), segments.Select(s => s.ToLine()));
+            File.WriteAllLines(Path.Combine(Directory.CreateDirectory(Path.Combine(folder, RecordDbm.IndexFolderName)).FullName, RecordDbm.IndexFile), segments.Select(s => s.ToLine()));
             return segments.Count;
         }
 

@@ -13,6 +13,14 @@ namespace Quasaren.Video.VideoLog
             TabText = Text;
             videoPtzControl1.VideoWindowName = Text;
             videoPtzControl1.PtzEnabled = true;
+            Forms.Root.FormVideoController = this;
+        }
+
+        protected override void OnFormClosed(System.Windows.Forms.FormClosedEventArgs e)
+        {
+            if (Forms.Root.FormVideoController == this)
+                Forms.Root.FormVideoController = null;
+            base.OnFormClosed(e);
         }
     }
 }

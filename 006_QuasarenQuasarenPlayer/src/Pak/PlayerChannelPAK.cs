@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using Quasaren.Common.Devices;
@@ -47,7 +48,7 @@ namespace Quasaren.QuasarenPlayer
             using (PAKstream pak = new PAKstream(PakFile, FileMode.Open, FileAccess.Read))
             {
                 pak.GetPAKDetails();
-                foreach (RecordSegment segment in ((Recorder)Record).Dbm.Segments)
+                foreach (RecordSegment segment in Recorder.ReadIndex(target) ?? new List<RecordSegment>())
                 {
                     PAKFileEntry entry = pak.fileList.FirstOrDefault(e => e.path == Folder + "\\" + segment.FileName);
                     string file = Path.Combine(target, Path.GetFileName(segment.FileName));

@@ -11,13 +11,16 @@ namespace Quasaren.FileSystem.Recorder
 {
     /// <summary>
     /// Recordings of a camera in a folder: chunk files of raw Annex-B video and an "index"
-    /// subfolder (Dbm) whose "*.nbase" files have one line per chunk: start and end (ticks), frame
-    /// count, codec and file name. Start records the camera's live frames (a chunk begins at a key
-    /// frame); Open reads a folder.
+    /// subfolder with one file per day (yyyyMMdd.nbase) holding a line per chunk: start and end
+    /// (ticks), frame count, codec and file name. Start records the camera's live frames (a chunk
+    /// begins at a key frame); Open reads a folder.
     /// </summary>
     public class Recorder : IRecorder, IRecordReader
     {
-        public const string IndexFileName = RecordDbm.IndexFolderName;
+        public const string IndexFolderName = "index";
+
+        /// <summary>Name of a single index file in a folder (read like the index folder).</summary>
+        public const string IndexFileName = "index.idx";
 
         private readonly object sync = new object();
         private readonly List<RecordSegment> segments = new List<RecordSegment>();
@@ -35,6 +38,9 @@ namespace Quasaren.FileSystem.Recorder
         }
 
         public string RootFolder { get; set; }
+
+        /// <summary>The recordings index of an extracted archive (its own folder).</summary>
+        public RecordDatabase Dbm { get; } = new RecordDatabase();
 
         /// <summary>Length of one chunk file.</summary>
         public TimeSpan ChunkLength { get; set; } = TimeSpan.FromMinutes(1);
@@ -63,28 +69,50 @@ namespace Quasaren.FileSystem.Recorder
             get { lock (sync) return segments.Count > 0; }
         }
 
-        /// <summary>The index of the recordings (the folder's own unless opened elsewhere before Open).</summary>
-        public RecordDbm Dbm { get; } = new RecordDbm();
-
         /// <summary>
-        /// Reads the index of the folder (or of the Dbm opened before, whose chunks are then not
-        /// looked for in the folder); false when it has none.
+        /// Reads the index of the folder, or of Dbm's folder when set (an archive's index unpacked
+        /// apart from its chunks, which are then not looked for); false when it has none.
         /// </summary>
         public bool Open(string folder)
         {
             RootFolder = folder;
-            if (!Dbm.IsOpen)
-            {
-                Dbm.RootFolder = folder;
-                Dbm.Open();
-            }
-            bool own = Dbm.RootFolder == folder;
             lock (sync)
             {
                 segments.Clear();
-                segments.AddRange(Dbm.Segments.Where(s => !own || File.Exists(Path.Combine(folder, s.FileName))));
+                List<RecordSegment> read = ReadIndex(Dbm.RootFolder ?? folder);
+                if (read == null)
+                    return false;
+                segments.AddRange(read.Where(s => Dbm.RootFolder != null || File.Exists(Path.Combine(folder, s.FileName))));
             }
-            return Dbm.IsOpen;
+            return true;
+        }
+
+        /// <summary>
+        /// The chunks listed in the folder's index (the index folder's .nbase files, or an
+        /// index.idx file), oldest first; null when it has no index.
+        /// </summary>
+        public static List<RecordSegment> ReadIndex(string folder)
+        {
+            string index = Path.Combine(folder ?? "", IndexFolderName);
+            string single = Path.Combine(folder ?? "", IndexFileName);
+            List<string> files = new List<string>();
+            if (Directory.Exists(index))
+                files.AddRange(Directory.GetFiles(index, "*.nbase"));
+            if (File.Exists(single))
+                files.Add(single);
+            if (files.Count == 0 && !Directory.Exists(index))
+                return null;
+            return files.SelectMany(File.ReadAllLines).Select(RecordSegment.Parse)
+                .Where(s => s != null).OrderBy(s => s.Start).ToList();
+        }
+
+        /// <summary>Writes the index of a folder holding the chunks (e.g. an export), as the player reads it.</summary>
+        public static void WriteIndex(string folder, IEnumerable<RecordSegment> segments)
+        {
+            string index = Path.Combine(folder, IndexFolderName);
+            Directory.CreateDirectory(index);
+            foreach (var day in segments.GroupBy(s => s.Start.Date))
+                File.WriteAllLines(Path.Combine(index, day.Key.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + ".nbase"), day.Select(s => s.ToLine()));
         }
 
         /// <summary>Starts recording the camera's live frames into RootFolder.</summary>
@@ -145,7 +173,9 @@ namespace Quasaren.FileSystem.Recorder
             chunk = null;
             if (current.Frames > 1)
                 current.End += TimeSpan.FromTicks((current.End - current.Start).Ticks / (current.Frames - 1));
-            RecordDbm.Append(RootFolder, current);
+            string index = Path.Combine(RootFolder, IndexFolderName);
+            Directory.CreateDirectory(index);
+            File.AppendAllText(Path.Combine(index, current.Start.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + ".nbase"), current.ToLine() + Environment.NewLine);
             segments.Add(current);
             current = null;
         }
@@ -189,6 +219,37 @@ namespace Quasaren.FileSystem.Recorder
                     range.Hours.Add(hour);
             }
             return range;
+        }
+    }
+
+    /// <summary>
+    /// The index of a recordings folder read on its own (e.g. the folder an archive was extracted to).
+    /// </summary>
+    public class RecordDatabase
+    {
+        private List<RecordSegment> segments = new List<RecordSegment>();
+
+        public string RootFolder { get; set; }
+
+        /// <summary>Reads the index of RootFolder; false when it has none.</summary>
+        public bool Open()
+        {
+            segments = Recorder.ReadIndex(RootFolder);
+            bool found = segments != null;
+            segments = segments ?? new List<RecordSegment>();
+            return found;
+        }
+
+        /// <summary>Start of the first recording of the folder within the times, or from when there is none.</summary>
+        public DateTime GetDateOfRecordingBegin(string folder, DateTime from, DateTime to)
+        {
+            if (folder != RootFolder)
+            {
+                RootFolder = folder;
+                Open();
+            }
+            var inRange = segments.Where(s => s.End >= from && s.Start <= to).Select(s => s.Start < from ? from : s.Start).ToList();
+            return inRange.Count > 0 ? inRange.Min() : from;
         }
     }
 

@@ -1,19 +1,28 @@
 using Aat.WinFormsUI.Docking;
-using Quasaren.Video.VideoLog;
 
 namespace Quasaren.Forms
 {
     /// <summary>
-    /// What the windows share: the main window's dock panel, the object selected last and the
-    /// open video controller window.
+    /// UI objects shared by the windows of a program: the dock panel of its main window and the
+    /// object selected last (a device, a camera, ...). Each is a plain value its owner sets.
     /// </summary>
     public static class Root
     {
+        /// <summary>The main window's dock panel; null while no main window is open.</summary>
         public static DockPanel FormDockPanel { get; set; }
 
+        /// <summary>The object selected in the windows; null when nothing is.</summary>
         public static object SelectedObject { get; set; }
 
+        /// <summary>The PTZ keyboard the video windows follow.</summary>
+        public static Quasaren.Controller.Common.Commands.ControllerType ControllerRef { get; private set; }
+
+        public static void SetControllerRef(Quasaren.Controller.Common.Commands.ControllerType controllerType)
+        {
+            ControllerRef = controllerType;
+        }
+
         /// <summary>The video window steered by the PTZ keyboard controller (null when closed).</summary>
-        public static FormVideoPtzController FormVideoController { get; set; }
+        public static Quasaren.Video.VideoLog.FormVideoPtzController FormVideoController { get; set; }
     }
 }

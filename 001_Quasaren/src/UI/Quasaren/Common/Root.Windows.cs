@@ -40,6 +40,8 @@ namespace Quasaren.Common
             CreateFormRtspDiagnostic, CreateFormQuasarenServerDiagnostic, CreateFormRecordingsInfo, CreateFormScreenshotsViewer;
 
         public Form PlayerForm { get => Get(); set => Set(value); }
+        /// <summary>The playback navigator in the player slot.</summary>
+        public Interfaces.IPlayerNavigator Player => PlayerForm as Interfaces.IPlayerNavigator;
         public Form Video1Form { get => Get(); set => Set(value); }
         public Form Video2Form { get => Get(); set => Set(value); }
         /// <summary>The second video window, read under this name by the main forms.</summary>

@@ -5,7 +5,6 @@ namespace Quasaren.QuasarenPlayer
     using System.IO;
     using System.Windows.Forms;
     using Common;
-    using Common.Diagnostic;
     using Common.QuasarenLogger;
     using Common.Static;
     using IntegrityChecker;

@@ -16,7 +16,7 @@ using Quasaren.Forms.Controls;
 using Quasaren.Forms.NBase_GUI;
 using Quasaren.Forms.QuasarenBase_GUI.Controls.TreeGrid;
 using Quasaren.Forms.NBase_GUI.Controls.Menu;
-using Quasaren.Forms.NBase_GUI.Components;
+using CalsavexPalette = Quasaren.Forms.NBase_GUI.CalsavexPalette;
 using Quasaren.Globalizator;
 using System.Net;
 using Quasaren.Root;
@@ -211,7 +211,7 @@ namespace Quasaren.QuasarenPlayer.Controls
             IDeviceIP devIp = creator.CreateDevice(adrToCheck);
             if (devIp != null)
             {
-                ((Root.QuasarenRoot)Root.RootObj).Devices.Add(devIp);
+                ((Quasaren.Root.QuasarenRoot)Root.RootObj).Devices.Add(devIp);
                 rc = ReturnCode.Ok;
             }
             else
@@ -272,7 +272,7 @@ namespace Quasaren.QuasarenPlayer.Controls
 
             if (devIp != null)
             {
-                ((Root.QuasarenRoot)Root.RootObj).Devices.Add(devIp);
+                ((Quasaren.Root.QuasarenRoot)Root.RootObj).Devices.Add(devIp);
                 // Only auto-detected devices are connected right after being added; manual ones
                 // are added without connecting, and channels start only when the connect returns
                 // Ok.
@@ -340,7 +340,7 @@ namespace Quasaren.QuasarenPlayer.Controls
                     device.AddFileChannel(ch);
             }
             // Ok only when the root device collection accepts the device.
-            if (((Root.QuasarenRoot)Root.RootObj).Devices.Add(device) == true)
+            if (((Quasaren.Root.QuasarenRoot)Root.RootObj).Devices.Add(device) == true)
                 return ReturnCode.Ok;
             return ReturnCode.GeneralError;
         }
@@ -436,7 +436,7 @@ namespace Quasaren.QuasarenPlayer.Controls
                 // when the loop ends.
                 while (lst.Count > 0)
                 {
-                    ((Root.QuasarenRoot)Root.RootObj).Devices.Remove(lst[0].Device as IDeviceIP);
+                    ((Quasaren.Root.QuasarenRoot)Root.RootObj).Devices.Remove(lst[0].Device as IDeviceIP);
                     if (treeGridView1.InvokeRequired)
                         treeGridView1.Invoke(new DelegateRemoveDeviceNode(RemoveDeviceNode), lst[0]);
                     else
@@ -451,7 +451,7 @@ namespace Quasaren.QuasarenPlayer.Controls
             TreeGridNodeDev node = ((object[])arg)[0] as TreeGridNodeDev;
             if (node != null)
             {
-                ((Root.QuasarenRoot)Root.RootObj).Devices.Remove((IDevice)node.Device);
+                ((Quasaren.Root.QuasarenRoot)Root.RootObj).Devices.Remove((IDevice)node.Device);
                 // Invoke blocks the worker until the node is gone from the grid, so removedCnt
                 // grows only after the node is removed.
                 if (treeGridView1.InvokeRequired)

@@ -7,7 +7,7 @@ using Quasaren.Common.Base;
 using Quasaren.Common.Base.Devices;
 using Quasaren.Common.Enums;
 using Quasaren.Common.Interfaces;
-using Quasaren.Common.Static.UserRights;
+using Quasaren.Forms;
 using Quasaren.Forms.Controls;
 using Quasaren.Forms.NBase_GUI.Controls;
 using Quasaren.Forms.NBase_GUI.Controls.Menu;

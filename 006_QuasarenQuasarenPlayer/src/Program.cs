@@ -5,7 +5,6 @@ namespace Quasaren.QuasarenPlayer
     using System.IO;
     using System.Windows.Forms;
     using Common;
-    using Common.Diagnostic;
     using Common.QuasarenLogger;
     using Common.Static;
     using IntegrityChecker;
@@ -153,7 +152,7 @@ namespace Quasaren.QuasarenPlayer
             {
                 // Broadcasts to every top-level window, so the running copy only reacts if its
                 // window handles WM_SHOWFIRSTINSTANCE.
-                WinApi.PostMessage((nint)WinApi.HWND_BROADCAST, WM_SHOWFIRSTINSTANCE, nint.Zero, nint.Zero);
+                WinApi.PostMessage((nint)WinApi.HWND_BROADCAST, WM_SHOWFIRSTINSTANCE, IntPtr.Zero, IntPtr.Zero);
             }
 
             /// <summary>

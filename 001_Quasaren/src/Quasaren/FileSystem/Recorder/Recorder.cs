@@ -11,7 +11,7 @@ namespace Quasaren.FileSystem.Recorder
 {
     /// <summary>
     /// Recordings of a camera in a folder: chunk files of raw Annex-B video and an "index"
-    /// subfolder with one file per day (yyyyMMdd.idx) holding a line per chunk: start and end
+    /// subfolder with one file per day (yyyyMMdd.nbase) holding a line per chunk: start and end
     /// (ticks), frame count, codec and file name. Start records the camera's live frames (a chunk
     /// begins at a key frame); Open reads a folder.
     /// </summary>
@@ -69,23 +69,26 @@ namespace Quasaren.FileSystem.Recorder
             get { lock (sync) return segments.Count > 0; }
         }
 
-        /// <summary>Reads the index of the folder; false when it has none.</summary>
+        /// <summary>
+        /// Reads the index of the folder, or of Dbm's folder when set (an archive's index unpacked
+        /// apart from its chunks, which are then not looked for); false when it has none.
+        /// </summary>
         public bool Open(string folder)
         {
             RootFolder = folder;
             lock (sync)
             {
                 segments.Clear();
-                List<RecordSegment> read = ReadIndex(folder);
+                List<RecordSegment> read = ReadIndex(Dbm.RootFolder ?? folder);
                 if (read == null)
                     return false;
-                segments.AddRange(read.Where(s => File.Exists(Path.Combine(folder, s.FileName))));
+                segments.AddRange(read.Where(s => Dbm.RootFolder != null || File.Exists(Path.Combine(folder, s.FileName))));
             }
             return true;
         }
 
         /// <summary>
-        /// The chunks listed in the folder's index (the index folder's .idx files, or an
+        /// The chunks listed in the folder's index (the index folder's .nbase files, or an
         /// index.idx file), oldest first; null when it has no index.
         /// </summary>
         public static List<RecordSegment> ReadIndex(string folder)
@@ -94,7 +97,7 @@ namespace Quasaren.FileSystem.Recorder
             string single = Path.Combine(folder ?? "", IndexFileName);
             List<string> files = new List<string>();
             if (Directory.Exists(index))
-                files.AddRange(Directory.GetFiles(index, "*.idx"));
+                files.AddRange(Directory.GetFiles(index, "*.nbase"));
             if (File.Exists(single))
                 files.Add(single);
             if (files.Count == 0 && !Directory.Exists(index))
@@ -109,7 +112,7 @@ namespace Quasaren.FileSystem.Recorder
             string index = Path.Combine(folder, IndexFolderName);
             Directory.CreateDirectory(index);
             foreach (var day in segments.GroupBy(s => s.Start.Date))
-                File.WriteAllLines(Path.Combine(index, day.Key.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + ".idx"), day.Select(s => s.ToLine()));
+                File.WriteAllLines(Path.Combine(index, day.Key.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + ".nbase"), day.Select(s => s.ToLine()));
         }
 
         /// <summary>Starts recording the camera's live frames into RootFolder.</summary>
@@ -172,7 +175,7 @@ namespace Quasaren.FileSystem.Recorder
                 current.End += TimeSpan.FromTicks((current.End - current.Start).Ticks / (current.Frames - 1));
             string index = Path.Combine(RootFolder, IndexFolderName);
             Directory.CreateDirectory(index);
-            File.AppendAllText(Path.Combine(index, current.Start.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + ".idx"), current.ToLine() + Environment.NewLine);
+            File.AppendAllText(Path.Combine(index, current.Start.ToString("yyyyMMdd", CultureInfo.InvariantCulture) + ".nbase"), current.ToLine() + Environment.NewLine);
             segments.Add(current);
             current = null;
         }

@@ -21,5 +21,8 @@ namespace Quasaren.Forms
         {
             ControllerRef = controllerType;
         }
+
+        /// <summary>The video window steered by the PTZ keyboard controller (null when closed).</summary>
+        public static Quasaren.Video.VideoLog.FormVideoPtzController FormVideoController { get; set; }
     }
 }

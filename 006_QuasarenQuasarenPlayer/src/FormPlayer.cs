@@ -6,53 +6,35 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 
-using Seldelor.Utilities.App;
-using Seldelor.Utilities.Arguments;
-using Seldelor.Utilities.Security;
 using Seldelor.Utilities.Serializers;
-using Seldelor.Utilities.Serializers.Container;
 using Aat.WinFormsUI.Docking;
 
 using Quasaren.Codecs;
 using Quasaren.Common;
-using Quasaren.Common.Base.Events.Security;
-using Quasaren.Common.Base.Events.Users;
 using Quasaren.Common.Base.Events.Device;
-using Quasaren.Common.Base.Events.Playback;
 using Quasaren.Common.Enums;
 using Quasaren.Common.Interfaces;
 using Quasaren.Common.Interfaces.Devices;
 using Quasaren.Common.Interfaces.PTZ;
-using Quasaren.Common.Interfaces.Security;
-using Quasaren.Common.Interfaces.Streaming;
 using Quasaren.Common.Static;
-using Quasaren.Common.User;
-using Quasaren.Configuration;
 using Quasaren.Devices;
 using Quasaren.Devices.PlayerDev;
-using Quasaren.Devices.Stream;
-using Quasaren.Exceptions;
 using Quasaren.FileSystem.Player;
 using Quasaren.FileSystem.Recorder;
 using Quasaren.Forms;
 using Quasaren.Forms.FileDialog;
 using Quasaren.Forms.NBase_GUI;
+using CalsavexPalette = Quasaren.Forms.NBase_GUI.CalsavexPalette;
 using Quasaren.Forms.NBase_GUI.Controls.Menu;
 using Quasaren.Forms.NBase_GUI.Forms;
-using Quasaren.Forms.Recorder.FFMpeg.ExportAvi;
 using Quasaren.Globalizator;
 using Quasaren.QuasarenPlayer.Exceptions;
-using Quasaren.Management;
 using Quasaren.QuasarenPlayer.Forms;
 using Quasaren.QuasarenPlayer.Properties;
-using Quasaren.Playback;
 using Quasaren.Pos.Forms;
 using Quasaren.Root;
-using Quasaren.Security;
-using Quasaren.Utils.GuiDockHelper;
 using Quasaren.Video.VideoLog;
 
-using VideoLog.Play;
 #pragma warning disable CS1591
 
 namespace Quasaren.QuasarenPlayer
@@ -279,8 +261,8 @@ namespace Quasaren.QuasarenPlayer
         {
             try
             {             
-                ((QuasarenRoot)global::Root.RootObj).Devices.DeviceAdded -= DevicesIp_DeviceAdded;
-                ((QuasarenRoot)global::Root.RootObj).Devices.DeviceRemoved -= DevicesIp_DeviceRemoved;
+                ((QuasarenRoot)Root.RootObj).Devices.DeviceAdded -= DevicesIp_DeviceAdded;
+                ((QuasarenRoot)Root.RootObj).Devices.DeviceRemoved -= DevicesIp_DeviceRemoved;
 
                 Quasaren.Forms.Root.FormDockPanel = null;
 
@@ -902,7 +884,7 @@ namespace Quasaren.QuasarenPlayer
                 // TMP into a flat folder whose name encodes the entry's original directory.
                 if (elem.path.Substring(elem.path.Length - 6, 6) == ".nbase")
                 {
-                    string aaa = Path.GetDirectoryName(elem.path);
+                    string aaa = elem.path.Substring(0, elem.path.LastIndexOf('\\'));
                     // Drops the last six characters of the entry's directory, then turns ':' into
                     // '_' and '\' into '#', and puts an "index" subfolder under the result.
                     // Example: "C:\rec\cam1\abcdef\x.nbase" becomes
@@ -911,7 +893,7 @@ namespace Quasaren.QuasarenPlayer
                     string bbb = aaa.Replace(@":", "_");
                     bbb = Path.Combine(bbb.Replace(@"\", "#"), "index");
                     string ccc = Path.Combine(tmpPath, bbb);
-                    string ddd = Path.GetFileName(elem.path);
+                    string ddd = elem.path.Substring(elem.path.LastIndexOf('\\') + 1);
                     string target = Path.Combine(tmpPath, bbb, ddd);
                     // Writes only when the computed target stays under TMP. Entries that would
                     // resolve elsewhere are skipped without notice.
@@ -930,7 +912,7 @@ namespace Quasaren.QuasarenPlayer
                 if (filename == "log.mtxt" || filename == "mess.mdat" || filename == "rec3.fdb" || filename == "tmp.dat")
                     if (lastSlash >= 0)
                     {
-                        string aaa = Path.GetDirectoryName(elem.path);
+                        string aaa = elem.path;
                         // Keeps the directory part of the entry path and flattens it the same way,
                         // with no "index" subfolder. Example: "C:\rec\cam1\log.mtxt" becomes
                         // TMP\"C_#rec#cam1"\log.mtxt.
@@ -938,7 +920,7 @@ namespace Quasaren.QuasarenPlayer
                         string bbb = aaa.Replace(@":", "_");
                         bbb = bbb.Replace(@"\", "#");
                         string ccc = Path.Combine(tmpPath, bbb);
-                        string ddd = Path.GetFileName(elem.path);
+                        string ddd = filename;
                         string target = Path.Combine(tmpPath, bbb, ddd);
                         if (IsInsideFolder(tmpPath, target))
                         {
@@ -974,7 +956,7 @@ namespace Quasaren.QuasarenPlayer
                         // The camera folder is flattened the same way as the extracted entries, so
                         // the database opens the files that were just written under TMP. If either
                         // naming scheme changes, the other must change with it.
-                        string path_fend = Path.GetFullPath((cam).Folder);
+                        string path_fend = (cam).Folder;
                         string fff = path_fend.Replace(@":", "_");
                         fff = fff.Replace(@"\", "#");
                         string ddd_fend = Path.Combine(tmpPath, fff);

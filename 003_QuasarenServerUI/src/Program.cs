@@ -21,6 +21,7 @@ using System.Security.Principal;
 using Quasaren.Common.Interfaces;
 using Quasaren.Common.Enums;
 using Quasaren.ServerUI.Forms;
+using Quasaren.Services;
 using System.Diagnostics;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;

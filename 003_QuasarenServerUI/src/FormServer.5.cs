@@ -624,6 +624,7 @@ namespace Quasaren.ServerUI
 
         private void OnFormDeviceListInServerCreated(EventArgs e)
         {
+            FormDeviceListInServer.DevicesControl.Devices = BaseQuasarenRoot.Devices;
             nToolStripButtonDevices.Checked = true;
         }
         #endregion

@@ -87,6 +87,7 @@ namespace Quasaren.ServerUI.Controls
                 this.menuDevice.DropDownItems.Add(this.nContextMenuDeviceManage.Items[0]);
             }
             this.cMenu.Items.Add(nToolStripSeparator1);
+            this.cMenu.Items.Add(this.menuDevice);
             this.ColWatcherCount.Visible = false;
             ColOwner.Visible = false;
             // The layout is restored before the column menu items refresh their checked state, so

@@ -39,6 +39,7 @@ namespace Quasaren.ServerUI.Controls
         /// ms interval set in the constructor.
         /// </summary>
         NveCreator nveCreator = new NveCreator();
+        IDeviceSearch searcher = new RsDeviceSearch();
         System.Timers.Timer timerRefresh = new System.Timers.Timer(1000);
 
         /// <summary>
@@ -175,6 +176,7 @@ namespace Quasaren.ServerUI.Controls
             timerRefresh.Elapsed += new System.Timers.ElapsedEventHandler(timerRefresh_Elapsed);
             timerRefresh.Interval = 500;
             timerRefresh.Start();
+            HandleCreated += (s, e) => InitSearch(searcher);
         }
 
         /// <summary>
@@ -606,6 +608,7 @@ namespace Quasaren.ServerUI.Controls
             // Stops the refresh timer first, so no further label updates are posted during
             // teardown.
             timerRefresh.Stop();
+            DeInit(searcher);
 
             nveCreator.Dispose();
         }
@@ -749,6 +752,7 @@ namespace Quasaren.ServerUI.Controls
         {   
             ClearList();
             OnSearchStarted();
+            searcher.Start();
         }
 
         /// <summary>

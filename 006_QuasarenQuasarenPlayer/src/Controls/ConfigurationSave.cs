@@ -6,6 +6,7 @@ using System.IO;
 using Quasaren.Forms.FileDialog;
 using Quasaren.Common.Interfaces;
 using Quasaren.Forms.NBase_GUI.Forms;
+using Quasaren.Common.Compression;
 
 namespace Quasaren.QuasarenPlayer.Controls
 {

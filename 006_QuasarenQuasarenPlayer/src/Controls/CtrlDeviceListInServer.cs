@@ -352,7 +352,7 @@ namespace Quasaren.QuasarenPlayer.Controls
             CtrlAddDeviceIP ctrl = sender as CtrlAddDeviceIP;
             if (ctrl != null)
                 // Создание экземпляра параллельно, чтобы создание устройства не привело к задержке закрытия окна
-                ThreadPool.QueueUserWorkItem(AddDevice, new object[] { ctrl, ctrl.TypeOfDevice });
+                ThreadPool.QueueUserWorkItem(AddDevice, new object[] { e.Diff });
         }
 
         private void adrCtrl_EscapeKeyPressed(object sender, KeyEventArgs e)

@@ -1,9 +1,13 @@
-// Stand-in for ZipStorer (a single-file ZIP library, not served on NuGet): the members the
-// console's configuration export calls, over System.IO.Compression. Comments are not stored.
 using System;
 using System.IO;
 using System.IO.Compression;
 
+namespace Quasaren.Common.Compression
+{
+/// <summary>
+/// ZIP package writer of the configuration export, handing on to System.IO.Compression.
+/// Comments are not stored.
+/// </summary>
 public class ZipStorer : IDisposable
 {
     private readonly ZipArchive archive;
@@ -43,4 +47,5 @@ public class ZipStorer : IDisposable
     {
         Close();
     }
+}
 }

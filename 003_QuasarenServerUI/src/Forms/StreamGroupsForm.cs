@@ -23,6 +23,7 @@ namespace Quasaren.ServerUI.Forms
             // name and the localized caption has to overwrite it.
             InitializeComponent();
             LoadText();
+            ctrlStreamsGroupsList1.Devices = Quasaren.Common.Root.BaseQuasarenRoot?.Devices;
         }
 
         private void LoadText()

@@ -173,7 +173,10 @@ namespace Quasaren.Forms.QuasarenBase_GUI.Controls.TreeGrid
         {
             if (!File.Exists(path))
                 return;
-            XElement root = XElement.Load(path);
+            // Read through File, so a path joined with '\' opens under MONO_IOMAP as File.Exists found it.
+            XElement root;
+            using (Stream stream = File.OpenRead(path))
+                root = XElement.Load(stream);
             var order = new System.Collections.Generic.List<System.Tuple<DataGridViewColumn, int>>();
             foreach (XElement e in root.Elements("Column"))
             {

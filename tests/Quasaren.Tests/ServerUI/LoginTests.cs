@@ -1,6 +1,8 @@
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Quasaren.Common;
+using Quasaren.Common.Base.Accounts;
 using Quasaren.Common.Crypt;
 using Quasaren.Common.QuasarenLogger;
 using Quasaren.Common.Static;
@@ -68,6 +70,41 @@ namespace Quasaren.Tests.ServerUI
                 Assert.False(FormLogin.TryLogin("", N_MD5.EncodePassword(FormLogin.DefaultPassword), false));
 
                 Assert.Equal(2, System.IO.File.ReadAllLines(log).Length);
+            }
+        }
+
+        [Fact]
+        public void AGroupThatNeedsConfirmationLogsInOnlyWithASecondPersonsPassword()
+        {
+            using (new DataFolder())
+            {
+                StartLikeTheLauncher();
+                Group supervisors = new Group { Name = "Supervisors" };
+                Group operators = new Group { Name = "Operators", NeedsConfirmation = true };
+                operators.ConfirmationGroups.Add(supervisors);
+                SQuasarenRoot.USER_MANAGER.AddGroup(supervisors);
+                SQuasarenRoot.USER_MANAGER.AddGroup(operators);
+                new User(supervisors, "sup").Password.SetPassword("sup1", true);
+                new User(operators, "op").Password.SetPassword("op1", true);
+
+                int tries = 0;
+                using (Timer timer = new Timer { Interval = 200 })
+                {
+                    timer.Tick += (s, e) =>
+                    {
+                        FormSecondPassword dialog = Application.OpenForms.OfType<FormSecondPassword>().FirstOrDefault();
+                        if (dialog == null)
+                            return;
+                        tries++;
+                        dialog.Controls.Find("nTextBoxLogin", true)[0].Text = "sup";
+                        dialog.Controls.Find("nTextBoxPassword", true)[0].Text = tries == 1 ? "wrong" : "sup1";
+                        typeof(FormSecondPassword).GetMethod("TryLogin", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, null);
+                    };
+                    timer.Start();
+                    Assert.True(FormLogin.TryLogin("op", N_MD5.EncodePassword("op1"), false));
+                }
+                Assert.Equal(2, tries);
+                Assert.Equal("op", QRoot.BaseQuasarenRoot.CurrentLogin.User.Login.UserName);
             }
         }
     }

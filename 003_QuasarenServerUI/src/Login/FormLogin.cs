@@ -331,6 +331,7 @@ public class FormLogin : FormBase
                             {
                                 RootUser.Password.SetPassword(ChangePassDlg.Password, true);
                                 ACommon.Root.BaseQuasarenRoot.UserManager.Save();
+                                pass = RootUser.Password.Passwd;
                             }
                         }
 

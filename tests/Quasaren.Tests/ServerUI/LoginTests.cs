@@ -58,6 +58,36 @@ namespace Quasaren.Tests.ServerUI
         }
 
         [Fact]
+        public void ForcedPasswordChangeStoresTheNewPasswordAndGoesOnToTheLogin()
+        {
+            using (new DataFolder())
+            {
+                StartLikeTheLauncher();
+                using (Timer timer = new Timer { Interval = 200 })
+                {
+                    timer.Tick += (s, e) =>
+                    {
+                        foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                            if (form is ChangePassword)
+                            {
+                                TextBox[] boxes = form.Controls.OfType<TextBox>().ToArray();
+                                boxes[0].Text = FormLogin.DefaultPassword;
+                                boxes[1].Text = boxes[2].Text = "n3w";
+                                ((Button)form.AcceptButton).PerformClick();
+                            }
+                    };
+                    timer.Start();
+                    Assert.True(FormLogin.TryLogin(FormLogin.DefaultUsername, N_MD5.EncodePassword(FormLogin.DefaultPassword), false));
+                }
+
+                Assert.Equal("root", QRoot.BaseQuasarenRoot.CurrentLogin.User.Login.UserName);
+                QRoot.BaseQuasarenRoot = new SQuasarenRoot();
+                Assert.True(SQuasarenRoot.USER_MANAGER.CheckUserLogin("root", N_MD5.EncodePassword("n3w")));
+                Assert.False(SQuasarenRoot.USER_MANAGER.CheckUserLogin("root", N_MD5.EncodePassword(FormLogin.DefaultPassword)));
+            }
+        }
+
+        [Fact]
         public void WrongPasswordAndEmptyUserAreRefusedAndLogged()
         {
             using (new DataFolder())

@@ -17,7 +17,7 @@ namespace Quasaren.Common.WebServer
             Server = Root.ServiceLocator?.GetService<IWebServer>();
             if (Server == null)
             {
-                cmd?.AddText("Web server is not registered", WarningsCode.Warning, this);
+                cmd?.AddText("The web server runs as its own program here (WebServer.Host)", WarningsCode.OK, this);
                 return;
             }
             Server.Run();

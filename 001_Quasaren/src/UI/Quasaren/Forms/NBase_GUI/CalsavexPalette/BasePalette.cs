@@ -5,7 +5,7 @@ namespace Quasaren.Forms.NBase_GUI.CalsavexPalette
     /// <summary>Colours of the Calsavex skin shared by every form and control.</summary>
     public static class BasePalette
     {
-        public static readonly Color Transparent = Color.Magenta;
+        public static readonly Color Transparent = Color.Transparent;
         public static readonly Color Graphite = Color.FromArgb(45, 45, 48);
         public static readonly Color GraphiteLight = Color.FromArgb(62, 62, 66);
         public static readonly Color BlackLight = Color.FromArgb(30, 30, 30);

@@ -657,14 +657,12 @@ namespace Quasaren.ServerUI
             if (sender is Form)
                 ((Form)sender).FormClosed -= OnStreamGroupsFormInServerClosed;
 
-            // Clears the same menu item as the image events window, so closing either window
-            // unchecks it.
-            imageEventWindowMenuItem.Checked = false;
+            menuItemStreamsGroups.Checked = false;
         }
 
         private void OnFormDevicesGroupsListInServerCreated(EventArgs e)
         {
-            imageEventWindowMenuItem.Checked = true;
+            menuItemStreamsGroups.Checked = true;
         }
         #endregion
 

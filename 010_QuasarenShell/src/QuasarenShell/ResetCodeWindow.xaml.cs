@@ -1,8 +1,5 @@
 using System;
-using System.IO;
-using System.Linq;
 using System.Security.Cryptography;
-using System.Text;
 using System.Windows;
 using System.Windows.Input;
 using Quasaren.Common.Static;
@@ -11,8 +8,8 @@ namespace QuasarenShell
 {
     /// <summary>
     /// Unlocks the service menu. The window shows a request code made for this opening; the
-    /// maker's support answers it with the reset code computed from the device's service key.
-    /// Without a service key file on the device no code is accepted.
+    /// maker's support answers it with a reset code. Here that support service is a refusing
+    /// stand-in: no code is accepted.
     /// </summary>
     public partial class ResetCodeWindow : Window
     {
@@ -28,47 +25,13 @@ namespace QuasarenShell
         }
 
         /// <summary>
-        /// The service key the maker installs on the device and keeps for its support.
-        /// </summary>
-        public static string ServiceKeyFile
-        {
-            get { return Paths.GetConfigurationPath("ServiceKey.txt"); }
-        }
-
-        /// <summary>
-        /// The reset code for a request code of this device: the first four bytes of
-        /// HMAC-SHA256(service key, machine name + request code) as eight digits.
-        /// </summary>
-        public static string ComputeResetCode(string serviceKey, string machineName, string request)
-        {
-            using (var hmac = new HMACSHA256(Encoding.UTF8.GetBytes(serviceKey)))
-            {
-                var hash = hmac.ComputeHash(Encoding.UTF8.GetBytes(machineName.ToUpperInvariant() + request));
-                uint value = ((uint)hash[0] << 24) | ((uint)hash[1] << 16) | ((uint)hash[2] << 8) | hash[3];
-                return (value % 100000000).ToString("D8");
-            }
-        }
-
-        /// <summary>
-        /// Only the digits of the entry count, so "1234 5678" and "1234-5678" are the same code.
+        /// Reset codes are issued by the maker's support service for the request code shown;
+        /// that service is not part of this build (a refusing stand-in), so no code is accepted
+        /// and the service menu stays locked.
         /// </summary>
         private bool CheckCode(string entered)
         {
-            try
-            {
-                if (!File.Exists(ServiceKeyFile))
-                    return false;
-                var key = File.ReadAllText(ServiceKeyFile).Trim();
-                if (key.Length == 0)
-                    return false;
-                var digits = new string(entered.Where(char.IsDigit).ToArray());
-                return digits == ComputeResetCode(key, Environment.MachineName, requestCode);
-            }
-            catch (Exception e)
-            {
-                Log.Error("ResetCodeWindow: " + e.ToString());
-                return false;
-            }
+            return false;
         }
 
         private void Apply()

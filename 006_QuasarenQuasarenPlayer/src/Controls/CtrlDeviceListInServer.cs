@@ -91,6 +91,7 @@ namespace Quasaren.QuasarenPlayer.Controls
                 menuDevice.DropDownItems.Add(nContextMenuDeviceManage.Items[0]);
 
             cMenu.Items.Add(nToolStripSeparator1);
+            cMenu.Items.Add(menuDevice);
             foreach (NToolStripMenuItemGridColumn item in contextMenuColumns.Items)
                 item.UpdateChecked();
 

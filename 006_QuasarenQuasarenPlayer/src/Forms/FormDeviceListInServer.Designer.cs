@@ -43,7 +43,7 @@ namespace Quasaren.QuasarenPlayer.Forms
             this.nToolStrip1.Size = new System.Drawing.Size(553, 28);
             this.nToolStrip1.TabIndex = 1;
             this.nToolStrip1.Text = "nToolStrip1";
-            this.nToolStrip1.Visible = false;
+            this.nToolStrip1.Visible = true;
             // 
             // nToolStripButtonAddDevice
             // 

@@ -47,10 +47,13 @@ namespace Quasaren.Forms.FileDialog
             set { dialog.FileName = value; }
         }
 
+        /// <summary>Window that owns the dialog when it is a Windows Forms window (IWin32Window).</summary>
+        public object Owner { get; set; }
+
         /// <summary>Shows the dialog; true when the user accepted a file.</summary>
         public bool ShowDialog()
         {
-            return dialog.ShowDialog() == DialogResult.OK;
+            return (Owner is IWin32Window owner ? dialog.ShowDialog(owner) : dialog.ShowDialog()) == DialogResult.OK;
         }
 
         protected override void Dispose(bool disposing)

@@ -125,9 +125,9 @@ namespace WebServer.Infrastructure
                 $"Video{windowId}_user4.xml",
             };
 
-            // Folder name is the owner group's id, e.g. group 7 gives Users\7 under the
-            // configuration directory.
-            var userConfPath = @"Users\" + user?.OwnerGroup.QuasarenId.ToString();
+            // Folder name is the owner group's id, e.g. group 7 gives Users/7 (Users\7 on Windows)
+            // under the configuration directory.
+            var userConfPath = Path.Combine("Users", user?.OwnerGroup.QuasarenId.ToString());
 
             var configDirectory = Path.Combine(Paths.ConfigurationDirectory, userConfPath);
 

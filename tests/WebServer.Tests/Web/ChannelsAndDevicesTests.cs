@@ -1,4 +1,6 @@
 using System.Text.Json;
+using Quasaren.Common.Static;
+using Quasaren.Video;
 using WebServer.API.Controllers;
 using WebServer.Application.DTO;
 using WebServer.Application.Exceptions;
@@ -21,6 +23,20 @@ namespace WebServer.Tests.Web
             var all = Assert.Single(views);
             Assert.Equal((0, "AllCameras"), (all.Id, all.Name));
             Assert.Equal(new[] { "Gate" }, all.Channels.Select(c => c.Name));
+        }
+
+        [Fact]
+        public async Task VideoViewSavedInTheGroupsFolderIsListed()
+        {
+            using var stack = new WebStack();
+            var view = new SettingsVideo { ButtonName = "Screen1" };
+            view.WindowSet.WindowParamsList.Add(new WindowParams(2) { Name = "2x2" });
+            view.WindowSet.WindowParamsList[0].Cameras[0].CameraId = stack.Camera.QuasarenId;
+            view.Save(Path.Combine(Paths.UsersConfigurationDirectory, stack.Group.QuasarenId.ToString(), "Video1_2x2.xml"));
+
+            var saved = Assert.Single(await stack.Controller<VideoViewsController>().Get());
+            Assert.Equal("Screen1-2x2", saved.Name);
+            Assert.Equal(new[] { "Gate" }, saved.Channels.Select(c => c.Name));
         }
 
         [Fact]

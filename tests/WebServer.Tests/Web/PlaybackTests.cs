@@ -59,6 +59,29 @@ namespace WebServer.Tests.Web
             Assert.Null(stack.Service<IVideoPlaybackStreamGenerator>().GetPlaybackSource(desc.VideoId));
         }
 
+        [Fact]
+        public async Task CameraLoadedWithItsRecordFolderKnowsTheRecordingsThere()
+        {
+            using var stack = new WebStack();
+            var now = DateTime.Now;
+            var folder = Path.Combine(stack.Folder, "saved");
+            var chunks = new[] { DateTime.Today.AddDays(-1).AddHours(10), Minute(now.AddMinutes(-2)) }
+                .Select(t => new RecordSegment { Start = t, End = t.AddSeconds(2), Frames = 50, Codec = VideoCodecType.H264, FileName = t.Ticks + ".h264" }).ToList();
+            Directory.CreateDirectory(folder);
+            chunks.ForEach(c => File.WriteAllBytes(Path.Combine(folder, c.FileName), WebStack.H264(50, 5)));
+            Recorder.WriteIndex(folder, chunks);
+            stack.Camera.RecordFolder = folder;
+            Assert.True(Quasaren.Save.Configuration.SaveDevices());
+            Assert.True(Quasaren.Save.Configuration.LoadDevices(null));
+            var open = stack.Controller<PlaybackStreamController>();
+
+            var desc = await open.CreateLiveStream(WebVideoType.MSE, new VideoStreamDto { ChannelId = stack.Camera.QuasarenId });
+            var dates = (List<string>)((OkObjectResult)await open.GetAvailableDates(desc.VideoId)).Value;
+            Assert.Equal(chunks.Select(c => c.Start.ToString("yyyy-MM-dd")).Distinct(), dates);
+            var timeline = (List<TimelineSegmentDto>)((OkObjectResult)await open.GetTimelineSegments(desc.VideoId, chunks[0].Start.Date, now)).Value;
+            Assert.Equal(chunks.Select(c => c.Start), timeline.Select(t => t.Start));
+        }
+
         private static bool Ok(IActionResult result) => (bool)((OkObjectResult)result).Value;
 
         private static DateTime Minute(DateTime t) => new DateTime(t.Year, t.Month, t.Day, t.Hour, t.Minute, 0);

@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.Net;
 using System.Net.Http.Headers;
 using System.Net.Sockets;
@@ -8,6 +9,7 @@ using MediatR;
 using Quasaren.Common.Interfaces.Licenses;
 using Quasaren.Common.WebServer.Abstractions;
 using Quasaren.Common.WebServer.Abstractions.Sessions;
+using Quasaren.Net.ApplicationServers.Common;
 using Xunit;
 using QRoot = Quasaren.Common.Root;
 
@@ -16,6 +18,14 @@ namespace WebServer.Tests.Web
     [Collection("Library data")]
     public class WebServerTests
     {
+        [Fact]
+        public void LicenseAcceptedIsNoRowOfTheServersSettingsGrid()
+        {
+            var rows = TypeDescriptor.GetProperties(typeof(ApplicationConfiguration), new Attribute[] { BrowsableAttribute.Yes }).Cast<PropertyDescriptor>().Select(p => p.Name);
+            Assert.Contains("ApiPort", rows);
+            Assert.DoesNotContain("LicenseAccepted", rows);
+        }
+
         [Fact]
         public async Task LicensedWebServerLogsInServesTheApiAndNotifiesTheEndOfASession()
         {

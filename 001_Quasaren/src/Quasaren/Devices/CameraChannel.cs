@@ -81,11 +81,11 @@ namespace Quasaren.Devices
             set { record = value; }
         }
 
-        /// <summary>Folder of the camera's recordings, as saved.</summary>
+        /// <summary>Folder of the camera's recordings, as saved; setting it reads the recordings already there.</summary>
         public string RecordFolder
         {
             get { return record?.RootFolder; }
-            set { if (!string.IsNullOrEmpty(value)) Record.RootFolder = value; }
+            set { if (!string.IsNullOrEmpty(value)) Record.Open(value); }
         }
 
         [XmlIgnore]

@@ -52,6 +52,7 @@ namespace Quasaren.Net.ApplicationServers.Common
 
         public event EventHandler<WebServerSettings> ServerSettingChanged;
 
+        [System.ComponentModel.Browsable(false)]
         public bool LicenseAccepted { get; set; }
 
         public string Secret { get; set; }

@@ -26,8 +26,8 @@ namespace Quasaren.Forms.NBase_GUI.Controls
 namespace Quasaren.Forms.Controls
 {
     /// <summary>
-    /// The streams of the devices grouped by device; in DragMode.streams a stream can be dragged
-    /// (onto a video window).
+    /// The streams of the devices grouped by device, kept in step with the devices the container
+    /// adds and removes; in DragMode.streams a stream can be dragged (onto a video window).
     /// </summary>
     public class CtrlStreamsGroupsList : UserControl
     {
@@ -53,10 +53,17 @@ namespace Quasaren.Forms.Controls
             get { return devices; }
             set
             {
+                if (devices != null)
+                {
+                    devices.DeviceAdded -= Devices_Changed;
+                    devices.DeviceRemoved -= Devices_Changed;
+                }
                 devices = value;
                 tree.Nodes.Clear();
                 if (devices == null)
                     return;
+                devices.DeviceAdded += Devices_Changed;
+                devices.DeviceRemoved += Devices_Changed;
                 foreach (IDevice device in devices.Devices)
                 {
                     TreeNode group = tree.Nodes.Add(device.Name);
@@ -66,6 +73,22 @@ namespace Quasaren.Forms.Controls
                 }
                 tree.ExpandAll();
             }
+        }
+
+        /// <summary>Lists the devices again when the container adds or removes one, on the control's thread.</summary>
+        private void Devices_Changed(object sender, EventArgs e)
+        {
+            if (InvokeRequired)
+                BeginInvoke(new EventHandler(Devices_Changed), sender, e);
+            else
+                Devices = devices;
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+                Devices = null;
+            base.Dispose(disposing);
         }
 
         protected override void OnBackColorChanged(EventArgs e)

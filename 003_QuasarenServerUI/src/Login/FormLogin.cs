@@ -226,6 +226,19 @@ public class FormLogin : FormBase
     private void SaveSettingsFile()
     {
         setting.RememberUser = checkBox_rememberUser.Checked;
+        // A successful login with the box ticked keeps its user and MD5 password for the next
+        // start's auto-login (Program.cs); with the box unticked both are cleared.
+        User? loggedIn = ACommon.Root.BaseQuasarenRoot.CurrentLogin?.User;
+        if (!setting.RememberUser)
+        {
+            setting.LastUser = null;
+            setting.Password = "";
+        }
+        else if (State == LoginResult.Login && loggedIn is not null)
+        {
+            setting.LastUser = loggedIn.Name;
+            setting.Password = loggedIn.Password.Passwd;
+        }
         ConfigFormLogin.Save(setting);
 
         System.Threading.Thread.Sleep(100);

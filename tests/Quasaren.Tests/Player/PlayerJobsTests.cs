@@ -27,7 +27,7 @@ namespace Quasaren.Tests.Player
         private static readonly DateTime Early = new DateTime(2026, 3, 4, 8, 0, 0);
         private static readonly DateTime Late = new DateTime(2026, 3, 4, 9, 0, 0);
 
-        private sealed class RunningPlayer : IDisposable
+        internal sealed class RunningPlayer : IDisposable
         {
             public readonly FormPlayer Form;
             public readonly PlayerDevice Device = new PlayerDevice();

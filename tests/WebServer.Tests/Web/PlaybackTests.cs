@@ -71,7 +71,7 @@ namespace WebServer.Tests.Web
             Directory.CreateDirectory(recorder.RootFolder);
             var segment = new RecordSegment { Start = start, End = start.AddSeconds(2), Frames = 50, Codec = VideoCodecType.H264, FileName = start.Ticks + ".h264" };
             File.WriteAllBytes(Path.Combine(recorder.RootFolder, segment.FileName), WebStack.H264(50, 5));
-            File.AppendAllText(Path.Combine(recorder.RootFolder, Recorder.IndexFileName), segment.ToLine() + Environment.NewLine);
+            Recorder.WriteIndex(recorder.RootFolder, recorder.Segments.Append(segment));
             recorder.Open(recorder.RootFolder);
             return segment;
         }

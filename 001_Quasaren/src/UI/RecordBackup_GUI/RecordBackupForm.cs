@@ -33,18 +33,26 @@ namespace RecordBackup_GUI
                 comboBoxCameras.SelectedIndex = 0;
         }
 
+        /// <summary>
+        /// The chunks of the chosen camera that overlap the span go to the target the window asks
+        /// for; no camera or no chunk in the span gives the alert with a count of 0.
+        /// </summary>
         private void buttonExport_Click(object sender, EventArgs e)
         {
             Recorder recorder = (comboBoxCameras.SelectedItem as ICamera)?.Record as Recorder;
-            if (recorder == null)
+            List<RecordSegment> segments = recorder?.Segments.Where(s => s.Start < dateTimePickerTo.Value && s.End > dateTimePickerFrom.Value).ToList();
+            if (segments == null || segments.Count == 0)
+            {
+                Messager.MsgShow(this, Text + ": 0", MessageType.Alert);
                 return;
-            NFolderBrowserDialog dialog = new NFolderBrowserDialog { SelectedPath = Paths.DefaultExportPath };
-            if (!dialog.ShowDialog())
+            }
+            string target = ChooseTarget();
+            if (target == null)
                 return;
             try
             {
-                int count = Export(recorder, dateTimePickerFrom.Value, dateTimePickerTo.Value, dialog.SelectedPath);
-                Messager.MsgShow(this, StaticTexts.text_RecordExportQuasaren + ": " + count, count > 0 ? MessageType.Ok : MessageType.Alert);
+                int count = Export(recorder, segments, target);
+                Messager.MsgShow(this, Text + ": " + count, count > 0 ? MessageType.Ok : MessageType.Alert);
             }
             catch (Exception ex)
             {
@@ -53,13 +61,20 @@ namespace RecordBackup_GUI
             }
         }
 
-        private static int Export(Recorder recorder, DateTime from, DateTime to, string folder)
+        /// <summary>The folder the user chooses for the export; null when he cancels.</summary>
+        protected virtual string ChooseTarget()
         {
-            List<RecordSegment> segments = recorder.Segments.Where(s => s.Start < to && s.End > from).ToList();
+            NFolderBrowserDialog dialog = new NFolderBrowserDialog { SelectedPath = Paths.DefaultExportPath };
+            return dialog.ShowDialog() ? dialog.SelectedPath : null;
+        }
+
+        /// <summary>Writes the segments into the target; the count written (here the chunks copied, indexed as the recorder indexes them).</summary>
+        protected virtual int Export(Recorder recorder, List<RecordSegment> segments, string folder)
+        {
             Directory.CreateDirectory(folder);
             foreach (RecordSegment segment in segments)
                 File.Copy(Path.Combine(recorder.RootFolder, segment.FileName), Path.Combine(folder, segment.FileName), true);
-            File.WriteAllLines(Path.Combine(folder, Recorder.IndexFileName), segments.Select(s => s.ToLine()));
+            Recorder.WriteIndex(folder, segments);
             return segments.Count;
         }
 

@@ -19,9 +19,6 @@ namespace Quasaren.FileSystem.Recorder
     {
         public const string IndexFolderName = "index";
 
-        /// <summary>Name of a single index file in a folder (read like the index folder).</summary>
-        public const string IndexFileName = "index.idx";
-
         private readonly object sync = new object();
         private readonly List<RecordSegment> segments = new List<RecordSegment>();
         private readonly CameraChannel camera;
@@ -88,21 +85,15 @@ namespace Quasaren.FileSystem.Recorder
         }
 
         /// <summary>
-        /// The chunks listed in the folder's index (the index folder's .nbase files, or an
-        /// index.idx file), oldest first; null when it has no index.
+        /// The chunks listed in the folder's index (the index folder's .nbase files), oldest first;
+        /// null when it has no index.
         /// </summary>
         public static List<RecordSegment> ReadIndex(string folder)
         {
             string index = Path.Combine(folder ?? "", IndexFolderName);
-            string single = Path.Combine(folder ?? "", IndexFileName);
-            List<string> files = new List<string>();
-            if (Directory.Exists(index))
-                files.AddRange(Directory.GetFiles(index, "*.nbase"));
-            if (File.Exists(single))
-                files.Add(single);
-            if (files.Count == 0 && !Directory.Exists(index))
+            if (!Directory.Exists(index))
                 return null;
-            return files.SelectMany(File.ReadAllLines).Select(RecordSegment.Parse)
+            return Directory.GetFiles(index, "*.nbase").SelectMany(File.ReadAllLines).Select(RecordSegment.Parse)
                 .Where(s => s != null).OrderBy(s => s.Start).ToList();
         }
 

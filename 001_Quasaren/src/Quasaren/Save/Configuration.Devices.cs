@@ -75,8 +75,8 @@ namespace Quasaren.Save
         }
 
         /// <summary>
-        /// Adds the devices of an exported XML file to the root object as new devices (new ids);
-        /// gives how many were added, 0 when the file cannot be read.
+        /// Adds the devices of an exported XML file to the root object as new devices (new ids) and
+        /// starts them; gives how many were added, 0 when the file cannot be read.
         /// </summary>
         public static int LoadDevicesFromXML(string fileName)
         {
@@ -100,7 +100,12 @@ namespace Quasaren.Save
                 foreach (ICamera camera in device.Cameras)
                     camera.QuasarenId = Quasaren.Common.Base.QuasarenObject.NewId();
                 if (root.Devices.Add(device))
+                {
                     count++;
+                    // Started as a device of the Add dialog: connected, then its cameras run.
+                    if (device.Connect() == Quasaren.Common.Enums.ReturnCode.Ok)
+                        device.RunAllCameras();
+                }
             }
             return count;
         }

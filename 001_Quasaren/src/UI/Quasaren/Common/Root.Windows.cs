@@ -1,5 +1,6 @@
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
+using Aat.WinFormsUI.Docking;
 using Quasaren.Common.Interfaces.Devices;
 
 namespace Quasaren.Common
@@ -131,7 +132,8 @@ namespace Quasaren.Common
         /// Calls the creator (it makes the window once and fills its slot) and brings the window
         /// up. Nothing happens before Run, after Stop, without a creator, or when the creator
         /// refuses (the user's group lacks the right). The slot is read after the call, because
-        /// the creator fills it.
+        /// the creator fills it. A dock window taken out of its panel and kept (a layout load
+        /// that did not restore it) is docked again where it was last.
         /// </summary>
         private void Show(CreateFormDelegate create, Func<Form> slot)
         {
@@ -141,6 +143,8 @@ namespace Quasaren.Common
             Form form = slot();
             if (form != null && !form.IsDisposed)
             {
+                if (form is DockContent content && content.DockPanel != null && form.Parent == null)
+                    content.Show(content.DockPanel);
                 if (form.WindowState == FormWindowState.Minimized)
                     form.WindowState = FormWindowState.Normal;
                 form.Activate();

@@ -65,6 +65,10 @@ namespace Quasaren.Forms.QuasarenBase_GUI.Controls.TreeGrid
 
         internal void RemoveNodeRows(TreeGridNode node)
         {
+            // Mono's grid keeps the current cell on a removed row and throws when it later leaves
+            // that cell, so a current cell on the rows going away is cleared first.
+            if (CurrentRow is TreeGridNode && node.SelfAndDescendants().Contains((TreeGridNode)CurrentRow))
+                CurrentCell = null;
             foreach (TreeGridNode n in node.SelfAndDescendants().Reverse().ToList())
                 if (n.Index >= 0 && n.DataGridView == this)
                     Rows.Remove(n);

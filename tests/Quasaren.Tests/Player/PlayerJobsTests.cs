@@ -129,5 +129,18 @@ namespace Quasaren.Tests.Player
             Assert.Empty(player.Device.Cameras);
             Assert.False(Directory.Exists(Path.Combine(Paths.AppDataDirectory, "TMP")));
         }
+
+        [Fact]
+        public void CleanRunsToTheEndAfterThePlaybackDeviceIsRemoved()
+        {
+            using var data = new DataFolder();
+            using var player = new RunningPlayer();
+            Directory.CreateDirectory(Path.Combine(Paths.AppDataDirectory, "TMP"));
+            Common.Root.BaseQuasarenRoot.Devices.Remove(player.Device);
+
+            player.Call("Clean");
+
+            Assert.False(Directory.Exists(Path.Combine(Paths.AppDataDirectory, "TMP")));
+        }
     }
 }

@@ -13,9 +13,10 @@ namespace Quasaren.Devices.DeviceContainer
 
         public List<IDevice> Devices { get; } = new List<IDevice>();
 
+        /// <summary>The device at the index; null when there is none there.</summary>
         public IDevice this[int index]
         {
-            get { lock (sync) return Devices[index]; }
+            get { lock (sync) return index >= 0 && index < Devices.Count ? Devices[index] : null; }
         }
 
         public int Count

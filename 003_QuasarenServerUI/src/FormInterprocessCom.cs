@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.Windows.Forms;
+using Quasaren.Common.Diagnostic;
 
 namespace Quasaren.ServerUI
 {
@@ -8,7 +9,8 @@ namespace Quasaren.ServerUI
     /// Hidden window through which the console tells the watchdog program what it is doing. Each
     /// notification is the registered window message WM_QUASAREN_WATCHDOG broadcast with the
     /// notification in wParam and this process's id in lParam; while the program runs, an alive
-    /// notification follows every AliveInterval unless RefTimer restarted the count.
+    /// notification follows every AliveInterval unless RefTimer restarted the count. On the same
+    /// message it takes the shell's requests (MessagesChannel): ShutdownRequest and UsersConfigChanged.
     /// </summary>
     public class FormInterprocessCom : Form
     {
@@ -52,6 +54,24 @@ namespace Quasaren.ServerUI
             LastNotification = notification;
             LastArgument = argument;
             Program.WinApi.PostMessage((IntPtr)Program.WinApi.HWND_BROADCAST, message, (IntPtr)(int)notification, (IntPtr)(argument != 0 ? argument : Process.GetCurrentProcess().Id));
+        }
+
+        /// <summary>
+        /// ShutdownRequest closes the program as Turn off does: the open login or main window closes with
+        /// the exit flag set, so Program goes on to the closing splash. UsersConfigChanged reads the users anew.
+        /// </summary>
+        protected override void WndProc(ref Message m)
+        {
+            if (m.Msg == message && (int)m.WParam == (int)AppNotification.ShutdownRequest)
+            {
+                Root.QuasarenExit();
+                Form open = Root.WindowMain ?? Root.LoginWindow;
+                if (open?.IsDisposed == false)
+                    open.Close();
+            }
+            else if (m.Msg == message && (int)m.WParam == (int)AppNotification.UsersConfigChanged)
+                global::Quasaren.Root.SQuasarenRoot.USER_MANAGER.Load();
+            base.WndProc(ref m);
         }
 
         /// <summary>Restarts the count to the next alive notification (after a long modal step).</summary>

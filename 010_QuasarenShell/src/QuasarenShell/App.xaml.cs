@@ -26,6 +26,7 @@ namespace QuasarenShell
             // System log.
             QuasarenLogger.Initialize(Paths.GetLogPath("logs.txt"));
             TalraRo.Configuration.Storage = new Quasaren.Common.ConfigurationStorage(Paths.ConfigurationDirectory, QuasarenLogger.Instance.System, true);
+            Root.LogSystemObject = new Quasaren.LogSystem.LogSystem_Engine.LogSystemMain();
             base.OnStartup(e);
         }
     }

@@ -562,6 +562,7 @@ namespace QuasarenShell
       try {
         if (!SingleInstance.Start()) {
           SingleInstance.ShowFirstInstance();
+          App.ReturnCode = 3;
           Application.Current.Shutdown(3);
           return;
         }

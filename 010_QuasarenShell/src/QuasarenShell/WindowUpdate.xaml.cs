@@ -493,7 +493,7 @@ namespace QuasarenShell
             {
                 string name = System.IO.Path.GetFileNameWithoutExtension(filename);
 
-                if (name.Contains("QUASAREN") && name.Contains("VSS") && name.Contains("update"))
+                if (name.StartsWith("TALRARO_update", StringComparison.OrdinalIgnoreCase))
                 {
                     Regex r = new Regex(@"\d+(\.\d+)+");
                     var ret = r.Match(name);

@@ -66,8 +66,12 @@ namespace Quasaren.Common
         /// <summary>Set when the program is to be started again after it ends.</summary>
         public static bool restartQuasaren;
 
-        /// <summary>The program runs on an embedded unit (its operator logs on to Windows itself).</summary>
-        public static bool IsEmbedded { get; set; }
+        private const string WindowsVersionKey = @"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows NT\CurrentVersion";
+
+        /// <summary>The program runs on an embedded unit (its operator logs on to Windows itself): this Windows is an
+        /// Embedded edition (ProductName or EditionID); false where there is no such key (Linux).</summary>
+        public static bool IsEmbedded => Environment.OSVersion.Platform == PlatformID.Win32NT
+            && ($"{Microsoft.Win32.Registry.GetValue(WindowsVersionKey, "ProductName", null)}" + Microsoft.Win32.Registry.GetValue(WindowsVersionKey, "EditionID", null)).Contains("Embedded");
 
         public static bool IsLoginCorrect { get; set; }
 

@@ -5,14 +5,15 @@ namespace Quasaren.Common.Diagnostic
 {
     /// <summary>
     /// Channel between the shell and the server console: the registered window message
-    /// WM_QUASAREN_WATCHDOG|TalraRo broadcast to all top-level windows, with the notification in
-    /// wParam and the sender's process id in lParam (as the console's FormInterprocessCom sends it).
+    /// WM_QUASAREN_WATCHDOG|TalraRo (TalraRoClient in client mode, as the console names itself) broadcast
+    /// to all top-level windows, with the notification in wParam and the sender's process id in lParam
+    /// (as the console's FormInterprocessCom sends it).
     /// </summary>
     public class MessagesChannel
     {
         private const int HWND_BROADCAST = 0xffff;
 
-        [DllImport("user32", CharSet = CharSet.Unicode)]
+        [DllImport("user32")]
         private static extern int RegisterWindowMessage(string message);
 
         [DllImport("user32")]
@@ -23,7 +24,7 @@ namespace Quasaren.Common.Diagnostic
 
         public MessagesChannel()
         {
-            WatchdogId = RegisterWindowMessage("WM_QUASAREN_WATCHDOG|TalraRo");
+            WatchdogId = RegisterWindowMessage(Root.IsClientMode ? "WM_QUASAREN_WATCHDOG|TalraRoClient" : "WM_QUASAREN_WATCHDOG|TalraRo");
         }
 
         /// <summary>Broadcasts a notification to the console.</summary>

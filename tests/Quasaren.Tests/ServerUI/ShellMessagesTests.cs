@@ -1,6 +1,8 @@
 using System;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using Quasaren.AccountManager;
+using Quasaren.Common.Crypt;
 using Quasaren.Common.Diagnostic;
 using Quasaren.Common.Enums;
 using Quasaren.Common.QuasarenLogger;
@@ -39,7 +41,7 @@ namespace Quasaren.Tests.ServerUI
                 {
                     QRoot.LoginWindow = login;
                     login.Shown += (s, e) => PostMessage(com.Handle, shell.WatchdogId, (IntPtr)(int)AppNotification.ShutdownRequest, IntPtr.Zero);
-                    giveUp.Tick += (s, e) => Application.ExitThread();
+                    giveUp.Tick += (s, e) => Application.ExitThread();   // a request not taken leaves the login open
                     giveUp.Start();
                     Application.Run(login);
                     bool exit = login.State == FormLogin.LoginResult.Exit && QRoot.closeQuasaren;
@@ -48,6 +50,33 @@ namespace Quasaren.Tests.ServerUI
                     // Program leaves its loop on Exit and runs the closing splash (StartTests covers that splash).
                     Assert.True(exit);
                 }
+            }
+        }
+
+        [Fact]
+        public void ShellUsersConfigChangedReloadsTheUsers()
+        {
+            using (new DataFolder())
+            {
+                QuasarenLogger.Initialize(Paths.GetLogPath("logs.txt"));
+                QRoot.BaseQuasarenRoot = new SQuasarenRoot();
+                QRoot.ModeRun = ApplicationMode.ModeStandalone;
+                // The users are saved below: into this data folder, not into one an earlier test fixed the storage to.
+                TalraRo.Configuration.Storage = null;
+                Assert.True(SQuasarenRoot.USER_MANAGER.CheckUserLogin("root", N_MD5.EncodePassword("pass")));
+                FormInterprocessCom com = FormInterprocessCom.Instance;
+                com.Show();
+                com.Hide();
+                // The shell's password change (ChangePassWindow.SetPassword): its own user manager, saved.
+                UserManager shellUsers = new UserManager();
+                shellUsers.OpenInit(null);
+                shellUsers.GetUserByName("root").Password.SetPassword("n3w", true);
+                shellUsers.Save();
+
+                PostMessage(com.Handle, new MessagesChannel().WatchdogId, (IntPtr)(int)AppNotification.UsersConfigChanged, IntPtr.Zero);
+                Application.DoEvents();
+
+                Assert.True(SQuasarenRoot.USER_MANAGER.CheckUserLogin("root", N_MD5.EncodePassword("n3w")));
             }
         }
     }

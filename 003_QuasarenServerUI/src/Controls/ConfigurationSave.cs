@@ -81,7 +81,7 @@ namespace Quasaren.ServerUI.Controls
 		/// Copies the configuration files of the ticked parts (root, database, forms, users,
 		/// display, camera) into the staging folder path.
 		/// </summary>
-		public void CopyTickedParts(string path)
+		private void CopyTickedParts(string path)
 		{
 			CheckBox[] parts = { checkBox_root, checkBox_database, checkBox_forms, checkBox_users, checkBox_display, checkBox_windows };
 			for (int i = 0; i < parts.Length; i++)

@@ -1,4 +1,4 @@
-using Aat.Utilities.Date;
+using Seldelor.Utilities.Date;
 using QuasarenShell.Basic;
 using System;
 using System.CodeDom.Compiler;

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -9,9 +10,11 @@ using Quasaren.Common.Base;
 using Quasaren.Common.CtrlsProperty;
 using Quasaren.Common.Enums;
 using Quasaren.Common.Interfaces.Devices.IP;
+using Quasaren.Forms.NBase_GUI.Forms;
 using Quasaren.Forms.QuasarenBase_GUI.Controls.TreeGrid;
 using Quasaren.ServerUI.Controls;
 using Quasaren.Tests.Library;
+using Quasaren.Tests.Menus;
 using Xunit;
 using QRoot = Quasaren.Common.Root;
 
@@ -146,7 +149,7 @@ namespace Quasaren.Tests.DeviceList
         }
 
         [Fact]
-        public void Export_takes_only_the_ticked_parts_of_the_configuration()
+        public void Export_packs_only_the_ticked_parts_of_the_configuration_into_the_chosen_file()
         {
             using (var data = new DataFolder())
             using (var save = new ConfigurationSave())
@@ -155,17 +158,32 @@ namespace Quasaren.Tests.DeviceList
                 Directory.CreateDirectory(config);
                 File.WriteAllText(Path.Combine(config, "Users.nconfig"), "users");
                 File.WriteAllText(Path.Combine(config, "Devices.nconfig"), "devices");
-                string staging = Path.Combine(data.Path, "staging");
-                Directory.CreateDirectory(staging);
-
-                Call(save, "ctrlNPicture3_Click", save, EventArgs.Empty);
-                Field<CheckBox>(save, "checkBox_users").Checked = true;
-                save.CopyTickedParts(staging);
-                Assert.Equal(new[] { "Users.nconfig" }, Directory.GetFiles(staging).Select(Path.GetFileName));
+                string package = Path.Combine(data.Path, "conf.nPAK");
+                string report = null;
 
                 Call(save, "ctrlNPicture2_Click", save, EventArgs.Empty);
-                save.CopyTickedParts(staging);
-                Assert.Equal(new[] { "Devices.nconfig", "Users.nconfig" }, Directory.GetFiles(staging).Select(Path.GetFileName).OrderBy(n => n));
+                Field<CheckBox>(save, "checkBox_root").Checked = false;
+                // The user names the file in the save dialog, then reads the report and closes it.
+                using (var timer = new Timer { Interval = 300 })
+                {
+                    timer.Tick += (s, e) =>
+                    {
+                        foreach (Form open in Application.OpenForms.Cast<Form>().ToList())
+                            if (open is NMessageBox)
+                            {
+                                report = open.Controls.OfType<Label>().Single().Text;
+                                open.Close();
+                            }
+                            else
+                                MainWindowMenuTests.FileName(package)(open);
+                    };
+                    timer.Start();
+                    Call(save, "ctrlNPicture_export_Click", save, EventArgs.Empty);
+                }
+
+                Assert.Equal("save", report);
+                using (var zip = new ZipArchive(File.OpenRead(package)))
+                    Assert.Equal(new[] { "Users.nconfig", "readme.txt" }, zip.Entries.Select(z => z.FullName));
             }
         }
     }

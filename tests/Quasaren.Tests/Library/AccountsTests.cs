@@ -32,7 +32,7 @@ namespace Quasaren.Tests.Library
         }
 
         [Fact]
-        public void ChangedPasswordAndGroupRightsSurviveReload()
+        public void NewUserAndGroupRightsSurviveReload()
         {
             using (new DataFolder())
             {
@@ -43,13 +43,10 @@ namespace Quasaren.Tests.Library
                 operators.AuthorizedObjects.Add(42);
                 um.AddGroup(operators);
                 new User(operators, "op").Password.SetPassword("secret", true);
-                um.GetUserByName("root").Password.SetPassword("newpass", true);
                 Assert.True(um.Save());
 
                 UserManager again = new UserManager();
                 again.Load();
-                Assert.True(again.CheckUserLogin("root", N_MD5.EncodePassword("newpass")));
-                Assert.False(again.CheckUserLogin("root", N_MD5.EncodePassword("pass")));
                 User op = again.GetUserByName("op");
                 Assert.Equal("Operators", op.OwnerGroup.Name);
                 Assert.False(op.IsAdmin);

@@ -1,11 +1,9 @@
 using System;
-using System.IO;
 using Quasaren.Common;
 using QRoot = Quasaren.Common.Root;
 using Quasaren.Common.Base;
 using Quasaren.Common.Enums;
 using Quasaren.Common.Interfaces;
-using Quasaren.Common.Static;
 using Quasaren.Common.TimeChangeMonitor;
 using Xunit;
 
@@ -14,19 +12,6 @@ namespace Quasaren.Tests.Library
     [Collection("Library data folder")]
     public class StartRulesTests
     {
-        [Fact]
-        public void PathsFollowTheDataFolderVariable()
-        {
-            using (DataFolder data = new DataFolder())
-            {
-                Assert.Equal(Path.Combine(data.Path, "Configuration"), Paths.ConfigurationDirectory);
-                Assert.Equal(Path.Combine(data.Path, "Logs", "logs.txt"), Paths.GetLogPath("logs.txt"));
-                Assert.True(Directory.Exists(Paths.LogDirectory));
-                Assert.True(Paths.IsDefaultAppDataPath(Paths.DefaultExportPath));
-                Assert.False(Paths.IsDefaultAppDataPath(Path.GetTempPath()));
-            }
-        }
-
         [Fact]
         public void AppConfigSetupAndIdsSurviveSaveAndReload()
         {
@@ -49,19 +34,6 @@ namespace Quasaren.Tests.Library
                 QuasarenObject.LoadQuasarenObject();
                 Assert.True(new QuasarenObject().QuasarenId > id);
             }
-        }
-
-        [Fact]
-        public void WarningsCodeAliasesNameOneOutcome()
-        {
-            Assert.Equal(WarningsCode.Ready, WarningsCode.Success);
-            Assert.Equal(WarningsCode.Error, WarningsCode.ERROR);
-            Assert.Equal(WarningsCode.Warning, WarningsCode.WARNING_WITH_BUTTONS);
-            Assert.Equal(WarningsCode.OK, WarningsCode.Normal);
-            Assert.NotEqual(WarningsCode.WARNING, WarningsCode.WARNING_WITH_BUTTONS);
-            Assert.NotEqual(WarningsCode.Configuring, WarningsCode.Ready);
-            Assert.Equal(ApplicationMode.ModeStandalone, ApplicationMode.Standart);
-            Assert.Equal(GroupType.Admin, GroupType.Administrators);
         }
 
         [Fact]

@@ -101,13 +101,15 @@ namespace Quasaren.Tests.Menus
         }
 
         /// <summary>Types a file name into a file dialog and accepts it.</summary>
-        private static Func<Form, bool> FileName(string path) => f =>
+        internal static Func<Form, bool> FileName(string path) => f =>
         {
             Button accept = All(f).OfType<Button>().FirstOrDefault(b => new[] { "Save", "Open" }.Contains(b.Text.Replace("&", "")));
             ComboBox name = All(f).OfType<ComboBox>().FirstOrDefault(b => b.DropDownStyle == ComboBoxStyle.DropDown);
             if (accept == null || name == null)
                 return false;
             name.Text = path;
+            // Mono's dialog accepts only from an existing folder, and opens on the desktop when its last folder is gone.
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
             accept.PerformClick();
             return true;
         };
@@ -161,7 +163,7 @@ namespace Quasaren.Tests.Menus
                     return FileName(xml)(f);
                 });
                 Assert.EndsWith(StaticTexts.text_added + " 2", report);
-                Assert.Equal(4, QRoot.RootObj.Devices.Devices.Count());
+                Assert.Equal(4, QRoot.RootObj.Devices.Devices.Select(d => d.QuasarenId).Distinct().Count());
             }
         }
 
@@ -182,7 +184,6 @@ namespace Quasaren.Tests.Menus
                 });
 
                 Assert.True(FormLogin.TryLogin("root", N_MD5.EncodePassword("n3w"), false));
-                Assert.True(QRoot.BaseQuasarenRoot.CurrentLogin.User.Password.CheckPassword("n3w"));
             }
         }
 

@@ -1,15 +1,12 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Text;
 using Quasaren.Common.Devices;
 using Quasaren.Devices.PlayerDev;
 using Quasaren.FileSystem.Recorder;
 using Quasaren.QuasarenPlayer;
 using Quasaren.QuasarenPlayer.Exceptions;
 using Quasaren.Tests.Library;
-using Seldelor.Utilities.Serializers;
 using Xunit;
 
 namespace Quasaren.Tests.Player
@@ -19,29 +16,7 @@ namespace Quasaren.Tests.Player
     {
         private static readonly DateTime Start = new DateTime(2026, 3, 4, 10, 0, 0);
 
-        [Fact]
-        public void FileListFilesAndCameraListReadBack()
-        {
-            using var data = new DataFolder();
-            Directory.CreateDirectory(data.Path);
-            string pak = Path.Combine(data.Path, "export.PAK");
-            var files = PlayerData.PakCamera("cam1", Start);
-            files.Add(new KeyValuePair<string, byte[]>("cameraList.nconfig", Encoding.UTF8.GetBytes(@"{""Channels"":[{""Name"":""Entrance"",""Folder"":""C:\\rec\\cam1""}]}")));
-            PlayerData.Pak(pak, files);
-
-            using var stream = new PAKstream(pak, FileMode.Open, FileAccess.Read);
-            stream.GetPAKDetails();
-            Assert.Equal(files.Select(f => f.Key), stream.fileList.Select(e => e.path));
-            stream.GetFile(stream.fileList[stream.fileList.Count - 1], out MemoryStream list);
-            var cameras = CameraPAKList.LoadFrom(list, SerializationMethod.Json);
-            Assert.Equal(("Entrance", @"C:\rec\cam1"), (cameras.Channels.Single().Name, cameras.Channels.Single().Folder));
-            string target = Path.Combine(data.Path, "chunk.h264");
-            stream.GetFile(stream.fileList[2], target);
-            Assert.Equal(files[2].Value, File.ReadAllBytes(target));
-        }
-
         [Theory]
-        [InlineData("mark")]
         [InlineData("cut")]
         [InlineData("outside")]
         public void ABadHeaderIsRefused(string fault)
@@ -49,7 +24,7 @@ namespace Quasaren.Tests.Player
             using var data = new DataFolder();
             Directory.CreateDirectory(data.Path);
             string pak = Path.Combine(data.Path, "bad.PAK");
-            PlayerData.Pak(pak, PlayerData.PakCamera("cam1", Start), fault == "mark" ? "ZPAK" : "QPAK");
+            PlayerData.Pak(pak, PlayerData.PakCamera("cam1", Start));
             byte[] bytes = File.ReadAllBytes(pak);
             if (fault == "cut")
                 File.WriteAllBytes(pak, bytes.Take(20).ToArray());

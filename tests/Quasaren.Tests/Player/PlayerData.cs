@@ -13,27 +13,6 @@ namespace Quasaren.Tests.Player
     /// </summary>
     public static class PlayerData
     {
-        /// <summary>A raw H.264 chunk: key frame every five frames.</summary>
-        public static byte[] H264(int frames)
-        {
-            var ms = new MemoryStream();
-            byte[] start = { 0, 0, 0, 1 };
-            for (int i = 0; i < frames; i++)
-            {
-                if (i % 5 == 0)
-                {
-                    ms.Write(start, 0, 4); ms.Write(new byte[] { 0x67, 0x42, 0xc0, 0x1f, 0xda }, 0, 5);
-                    ms.Write(start, 0, 4); ms.Write(new byte[] { 0x68, 0xce, 0x3c, 0x80 }, 0, 4);
-                    ms.Write(start, 0, 4); ms.Write(new byte[] { 0x65, 0x88, 0x84, (byte)i, 0x21 }, 0, 5);
-                }
-                else
-                {
-                    ms.Write(start, 0, 4); ms.Write(new byte[] { 0x41, 0x9a, 0x02, (byte)i, 0x11 }, 0, 5);
-                }
-            }
-            return ms.ToArray();
-        }
-
         public static RecordSegment Segment(DateTime start, string file)
         {
             return new RecordSegment { Start = start, End = start.AddSeconds(1), Frames = 10, Codec = VideoCodecType.H264, FileName = file };
@@ -47,7 +26,7 @@ namespace Quasaren.Tests.Player
             foreach (DateTime start in starts)
             {
                 RecordSegment s = Segment(start, start.ToString("yyyyMMdd_HHmmss") + ".h264");
-                File.WriteAllBytes(Path.Combine(folder, s.FileName), H264(10));
+                File.WriteAllBytes(Path.Combine(folder, s.FileName), H264Sample.Frames(10, 5));
                 lines.AppendLine(s.ToLine());
             }
             File.WriteAllText(Path.Combine(folder, "index", "rec.nbase"), lines.ToString());
@@ -88,7 +67,7 @@ namespace Quasaren.Tests.Player
             {
                 new KeyValuePair<string, byte[]>(folder + @"\index\rec.nbase", Encoding.UTF8.GetBytes(s.ToLine() + Environment.NewLine)),
                 new KeyValuePair<string, byte[]>(folder + @"\rec3.fdb", new byte[0]),
-                new KeyValuePair<string, byte[]>(folder + @"\chunk.h264", H264(10)),
+                new KeyValuePair<string, byte[]>(folder + @"\chunk.h264", H264Sample.Frames(10, 5)),
             };
         }
     }

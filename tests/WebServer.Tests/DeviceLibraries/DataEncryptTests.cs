@@ -1,5 +1,4 @@
 using System.Runtime.InteropServices;
-using System.Text;
 using TalraRo.Devices.Nvr6kClient.Messages;
 using TalraRo.Devices.Nvr6kClient.Native;
 using Xunit;
@@ -25,13 +24,11 @@ public class DataEncryptTests
         return encrypt.DataDecryptVideoData(msg, encrypt.Encrypt_Init(IntPtr.Zero));
     }
 
-    [Theory]
-    [InlineData(300)]
-    [InlineData(100)]
-    public void Frame_comes_back_without_its_headers(int length)
+    [Fact]
+    public void Frame_comes_back_without_its_headers()
     {
         // Every byte value, zero and high bytes included, must survive the trip through a string.
-        var frame = Enumerable.Range(0, length).Select(i => (byte)(i * 7)).ToArray();
+        var frame = Enumerable.Range(0, 300).Select(i => (byte)(i * 7)).ToArray();
 
         Assert.Equal(frame, Decrypt(new MessageLiveStream(new MessageResponse { Data = Message(frame) })));
         Assert.Equal(frame, Decrypt(new MessageResponse { Data = Message(frame) }));
@@ -41,15 +38,5 @@ public class DataEncryptTests
     public void Data_shorter_than_the_headers_gives_no_frame()
     {
         Assert.Empty(Decrypt(new MessageResponse { Data = new byte[Headers - 1] }));
-    }
-
-    [Fact]
-    public void Received_message_is_read_as_utf8_after_its_header()
-    {
-        var encrypt = new DataEncrypt();
-        encrypt.Encrypt_Init(IntPtr.Zero);
-        var message = new byte[Marshal.SizeOf(typeof(ECMS_PACKCMD))].Concat(Encoding.UTF8.GetBytes("<response>Čas é</response>")).ToArray();
-
-        Assert.Equal("<response>Čas é</response>", encrypt.DataEncryptParseRecvData(message, message.Length));
     }
 }

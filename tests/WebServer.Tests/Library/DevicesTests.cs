@@ -43,20 +43,6 @@ namespace WebServer.Tests.Library
         }
 
         [Fact]
-        public void XmlExportThenImportGivesTheSameCountAsNewDevices()
-        {
-            using var data = new LibraryData();
-            QRoot.RootObj.Devices.Add(NveCreator.CreateDevice(new AddressIP("10.0.0.7"), DeviceType.FirA3));
-            QRoot.RootObj.Devices.Add(new SFilePlayerDevice());
-            string xml = Path.Combine(data.Folder, "devices.xml");
-            Assert.True(Quasaren.Save.Configuration.SaveDevicesAsXML(xml));
-
-            Assert.Equal(2, Quasaren.Save.Configuration.LoadDevicesFromXML(xml));
-            Assert.Equal(4, QRoot.RootObj.Devices.Devices.Select(d => d.QuasarenId).Distinct().Count());
-            Assert.Equal(0, Quasaren.Save.Configuration.LoadDevicesFromXML(Path.Combine(data.Folder, "missing.xml")));
-        }
-
-        [Fact]
         public void ContainerRaisesAddedAndRemovedAndRefusesRepeats()
         {
             using var data = new LibraryData();

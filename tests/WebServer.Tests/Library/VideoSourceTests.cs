@@ -15,7 +15,7 @@ namespace WebServer.Tests.Library
             using var data = new LibraryData();
             string file = Path.Combine(data.Folder, "cam.h264");
             Directory.CreateDirectory(data.Folder);
-            File.WriteAllBytes(file, LibraryData.H264(20, 5));
+            File.WriteAllBytes(file, Quasaren.Tests.H264Sample.Frames(20, 5));
             var device = new SFilePlayerDevice();
             var channel = (FilePlayerChannel)device.CreateFileChannel(file);
             channel.FrameRate = 50;

@@ -48,8 +48,11 @@ namespace WebServer.Tests.Web
             Assert.Equal("Files", device.Name);
             Assert.Equal(new[] { "Gate" }, device.Channels.Select(c => c.Name));
 
+            stack.Camera.EnabledPtz = true;
+            stack.Device.Connect();
             var move = JsonSerializer.Deserialize<Dictionary<string, object>>("{\"X\":1,\"Y\":-1,\"Z\":0}");
-            Assert.Equal(stack.Camera.PtzMove(1, -1, 0, "anna"), await devices.ExecuteCommand(stack.Camera.QuasarenId, "ptzmove", move));
+            Assert.True(await devices.ExecuteCommand(stack.Camera.QuasarenId, "ptzmove", move));
+            Assert.Equal("move 1 -1 0 anna", stack.Camera.LastPtzCommand);
             Assert.False(await devices.ExecuteCommand(999999, "ptzstop", new()));
 
             stack.Group.DevicesActive = false;

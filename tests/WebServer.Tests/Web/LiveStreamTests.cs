@@ -71,7 +71,8 @@ namespace WebServer.Tests.Web
             using var stack = new WebStack();
             var open = stack.Controller<LiveStreamController>();
 
-            await Assert.ThrowsAnyAsync<Exception>(() => open.CreateLiveStream(WebVideoType.MSE, new VideoStreamDto { ChannelId = stack.Hidden.QuasarenId }));
+            // The generator gives no stream for the camera, and OpenStream then initializes a source that is not there.
+            await Assert.ThrowsAsync<NullReferenceException>(() => open.CreateLiveStream(WebVideoType.MSE, new VideoStreamDto { ChannelId = stack.Hidden.QuasarenId }));
             Assert.IsType<BadRequestResult>(await open.GetStreamParameters(stack.Hidden.QuasarenId, false));
         }
 

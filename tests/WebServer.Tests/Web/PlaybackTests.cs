@@ -70,7 +70,7 @@ namespace WebServer.Tests.Web
             recorder.RootFolder ??= Path.Combine(stack.Folder, "rec");
             Directory.CreateDirectory(recorder.RootFolder);
             var segment = new RecordSegment { Start = start, End = start.AddSeconds(2), Frames = 50, Codec = VideoCodecType.H264, FileName = start.Ticks + ".h264" };
-            File.WriteAllBytes(Path.Combine(recorder.RootFolder, segment.FileName), WebStack.H264(50, 5));
+            File.WriteAllBytes(Path.Combine(recorder.RootFolder, segment.FileName), Quasaren.Tests.H264Sample.Frames(50, 5));
             File.AppendAllText(Path.Combine(recorder.RootFolder, Recorder.IndexFileName), segment.ToLine() + Environment.NewLine);
             recorder.Open(recorder.RootFolder);
             return segment;

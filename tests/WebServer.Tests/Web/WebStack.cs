@@ -4,6 +4,7 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Quasaren.Common.Base.Accounts;
 using Quasaren.Devices.DevFilePlayer;
+using Quasaren.Tests;
 using WebServer.Host;
 using WebServer.Tests.Library;
 using QRoot = Quasaren.Common.Root;
@@ -34,7 +35,7 @@ namespace WebServer.Tests.Web
 
             string file = Path.Combine(Folder, "gate.h264");
             Directory.CreateDirectory(Folder);
-            File.WriteAllBytes(file, H264(50, 5));
+            File.WriteAllBytes(file, H264Sample.Frames(50, 5));
             Device = new SFilePlayerDevice { Name = "Files" };
             Camera = (FilePlayerChannel)Device.CreateFileChannel(file);
             Camera.Name = "Gate";
@@ -73,30 +74,6 @@ namespace WebServer.Tests.Web
             }, "Bearer"));
             controller.ControllerContext = new ControllerContext { HttpContext = context };
             return controller;
-        }
-
-        /// <summary>
-        /// A raw H.264 stream, a key frame (SPS, PPS, IDR) every gop frames; the SPS is a whole one
-        /// (Baseline, level 3.0, 64x64) as an MP4 writer reads it.
-        /// </summary>
-        public static byte[] H264(int frames, int gop)
-        {
-            var ms = new MemoryStream();
-            byte[] start = { 0, 0, 0, 1 };
-            for (int i = 0; i < frames; i++)
-            {
-                if (i % gop == 0)
-                {
-                    ms.Write(start); ms.Write(new byte[] { 0x67, 0x42, 0xc0, 0x1e, 0xda, 0x10, 0x99 });
-                    ms.Write(start); ms.Write(new byte[] { 0x68, 0xce, 0x3c, 0x80 });
-                    ms.Write(start); ms.Write(new byte[] { 0x65, 0x88, 0x84, (byte)i, 0x21 });
-                }
-                else
-                {
-                    ms.Write(start); ms.Write(new byte[] { 0x41, 0x9a, 0x02, (byte)i, 0x11 });
-                }
-            }
-            return ms.ToArray();
         }
 
         public void Dispose()

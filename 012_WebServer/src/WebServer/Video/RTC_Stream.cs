@@ -201,7 +201,7 @@ public abstract class RTC_Stream : IWebStreamSource
     public List<RTCIceServer> GetIceServers()
     {
         List<RTCIceServer> list = new List<RTCIceServer>();
-        // The public STUN server is always listed first.
+        // The configured STUN server (the StunServerUrl setting) is always listed first.
         list.Add(new RTCIceServer() { urls = STUN_URL });
 
         if (!IsConnectedToInternet())

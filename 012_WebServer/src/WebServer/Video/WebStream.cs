@@ -15,7 +15,7 @@ using Quasaren.Common.Interfaces.Devices;
 using Quasaren.Devices.Camera;
 using TalraRo.Server;
 using SharpMp4;
-using Aat.Utilities.Date;
+using Seldelor.Utilities.Date;
 
 namespace WebServer.Video
 {

@@ -4,8 +4,9 @@ using Quasaren.Common.Interfaces.InputOutput.IO;
 namespace Quasaren.InputOutputModule.InputOutputEngine
 {
     /// <summary>
-    /// The engine of the digital inputs and outputs: a module of the start; the program starts it
-    /// (its inputs, then its thread) once the splash has closed, and CloseInit stops it.
+    /// The engine of the digital inputs and outputs: opened and closed with the program; once the
+    /// splash has closed the program calls Init of its inputs and StartThread, which only mark it
+    /// started. Nothing else of it is called.
     /// </summary>
     public class InputOutputEngine : IInputOutputEngine
     {

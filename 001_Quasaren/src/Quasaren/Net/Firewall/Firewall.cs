@@ -2,7 +2,7 @@ using Quasaren.Common.Interfaces;
 
 namespace Quasaren.Net.Firewall
 {
-    /// <summary>The server's firewall module (which addresses may connect); one per program.</summary>
+    /// <summary>The firewall module, one per program: opened and closed with the program; nothing else of it is called.</summary>
     public class Firewall : IInit
     {
         public static Firewall Instance { get; } = new Firewall();

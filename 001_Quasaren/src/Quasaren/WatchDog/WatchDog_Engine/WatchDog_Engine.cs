@@ -4,7 +4,7 @@ using Quasaren.Common.Interfaces.WatchDog;
 
 namespace Quasaren.WatchDog.WatchDog_Engine
 {
-    /// <summary>The watchdog module: it watches the root object's devices from OpenInit until Stop.</summary>
+    /// <summary>The watchdog module: opened and closed with the program, which hands it the root object's devices; nothing else of it is called.</summary>
     public class WatchDog_Engine : IWatchDog
     {
         public IDevicesContainer DevicesIp { get; set; }

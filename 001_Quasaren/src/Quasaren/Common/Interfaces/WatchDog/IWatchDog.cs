@@ -2,12 +2,12 @@ using Quasaren.Common.Interfaces.Devices;
 
 namespace Quasaren.Common.Interfaces.WatchDog
 {
-    /// <summary>The watchdog module: it watches the devices of the root object until Stop.</summary>
+    /// <summary>The watchdog module, given the devices of the root object.</summary>
     public interface IWatchDog : IInit
     {
         IDevicesContainer DevicesIp { get; set; }
 
-        /// <summary>Stops watching (before the modules close).</summary>
+        /// <summary>Marks it stopped.</summary>
         void Stop();
     }
 }

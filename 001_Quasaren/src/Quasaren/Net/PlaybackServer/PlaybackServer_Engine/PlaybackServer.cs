@@ -2,7 +2,7 @@ using Quasaren.Common.Interfaces;
 
 namespace Quasaren.Net.PlaybackServer.PlaybackServer_Engine
 {
-    /// <summary>The playback server module of the server mode (opened and closed with the program).</summary>
+    /// <summary>The playback server module of the server mode: opened and closed with the program; nothing else of it is called.</summary>
     public class PlaybackServer : IInit
     {
 

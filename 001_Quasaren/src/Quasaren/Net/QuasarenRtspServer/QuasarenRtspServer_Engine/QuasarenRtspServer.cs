@@ -2,7 +2,7 @@ using Quasaren.Common.Interfaces;
 
 namespace Quasaren.Net.QuasarenRtspServer.QuasarenRtspServer_Engine
 {
-    /// <summary>The RTSP server module of the server mode (opened and closed with the program).</summary>
+    /// <summary>The RTSP server module of the server mode: opened and closed with the program; nothing else of it is called.</summary>
     public class QuasarenRtspServer : IInit
     {
 

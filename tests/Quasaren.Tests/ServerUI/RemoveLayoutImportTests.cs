@@ -118,7 +118,7 @@ namespace Quasaren.Tests.ServerUI
                     QRoot.BaseQuasarenRoot = new SQuasarenRoot("MAP");
                     Directory.CreateDirectory(data.Path);
                     string video = Path.Combine(data.Path, "cam.h264"), xml = Path.Combine(data.Path, "devices.xml");
-                    File.WriteAllBytes(video, PlayerData.H264(10));
+                    File.WriteAllBytes(video, H264Sample.Frames(10, 5));
                     var files = new SFilePlayerDevice();
                     files.AddFileChannel(files.CreateFileChannel(video));
                     QRoot.RootObj.Devices.Add(files);

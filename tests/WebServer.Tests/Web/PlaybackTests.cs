@@ -68,7 +68,7 @@ namespace WebServer.Tests.Web
             var chunks = new[] { DateTime.Today.AddDays(-1).AddHours(10), Minute(now.AddMinutes(-2)) }
                 .Select(t => new RecordSegment { Start = t, End = t.AddSeconds(2), Frames = 50, Codec = VideoCodecType.H264, FileName = t.Ticks + ".h264" }).ToList();
             Directory.CreateDirectory(folder);
-            chunks.ForEach(c => File.WriteAllBytes(Path.Combine(folder, c.FileName), WebStack.H264(50, 5)));
+            chunks.ForEach(c => File.WriteAllBytes(Path.Combine(folder, c.FileName), Quasaren.Tests.H264Sample.Frames(50, 5)));
             Recorder.WriteIndex(folder, chunks);
             stack.Camera.RecordFolder = folder;
             Assert.True(Quasaren.Save.Configuration.SaveDevices());
@@ -93,7 +93,7 @@ namespace WebServer.Tests.Web
             recorder.RootFolder ??= Path.Combine(stack.Folder, "rec");
             Directory.CreateDirectory(recorder.RootFolder);
             var segment = new RecordSegment { Start = start, End = start.AddSeconds(2), Frames = 50, Codec = VideoCodecType.H264, FileName = start.Ticks + ".h264" };
-            File.WriteAllBytes(Path.Combine(recorder.RootFolder, segment.FileName), WebStack.H264(50, 5));
+            File.WriteAllBytes(Path.Combine(recorder.RootFolder, segment.FileName), Quasaren.Tests.H264Sample.Frames(50, 5));
             Recorder.WriteIndex(recorder.RootFolder, recorder.Segments.Append(segment));
             recorder.Open(recorder.RootFolder);
             return segment;

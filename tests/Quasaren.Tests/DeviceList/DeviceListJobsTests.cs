@@ -35,7 +35,7 @@ namespace Quasaren.Tests.DeviceList
         }
 
         /// <summary>Pumps the window messages until the condition holds (or 10 s pass).</summary>
-        private static bool WaitFor(Func<bool> condition)
+        internal static bool WaitFor(Func<bool> condition)
         {
             DateTime end = DateTime.Now.AddSeconds(10);
             while (!condition() && DateTime.Now < end)

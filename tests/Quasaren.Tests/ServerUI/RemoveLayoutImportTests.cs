@@ -17,8 +17,8 @@ using Quasaren.Root;
 using Quasaren.ServerUI;
 using Quasaren.ServerUI.Controls;
 using Quasaren.ServerUI.Login;
+using Quasaren.Tests.DeviceList;
 using Quasaren.Tests.Library;
-using Quasaren.Tests.Player;
 using Xunit;
 using QRoot = Quasaren.Common.Root;
 
@@ -31,17 +31,6 @@ namespace Quasaren.Tests.ServerUI
     [Collection("Library data folder")]
     public class RemoveLayoutImportTests
     {
-        private static bool WaitFor(Func<bool> condition)
-        {
-            DateTime end = DateTime.Now.AddSeconds(10);
-            while (!condition() && DateTime.Now < end)
-            {
-                Application.DoEvents();
-                System.Threading.Thread.Sleep(20);
-            }
-            return condition();
-        }
-
         [Fact]
         public void The_row_left_after_removing_the_current_row_can_be_clicked()
         {
@@ -62,7 +51,7 @@ namespace Quasaren.Tests.ServerUI
                     grid.Nodes.Last().Selected = true;
 
                     list.RemoveSelectedDevices();
-                    Assert.True(WaitFor(() => grid.Nodes.Count() == 1));
+                    Assert.True(DeviceListJobsTests.WaitFor(() => grid.Nodes.Count() == 1));
                     // The user clicks the row left.
                     var cell = grid.GetCellDisplayRectangle(0, grid.Nodes.Single().Index, false);
                     typeof(Control).GetMethod("OnMouseDown", BindingFlags.NonPublic | BindingFlags.Instance)
@@ -129,7 +118,7 @@ namespace Quasaren.Tests.ServerUI
                     int frames = 0;
                     ((FilePlayerChannel)imported.Cameras.Single()).FrameReceived += (s, f) => frames++;
                     Assert.True(imported.IsConnected);
-                    Assert.True(WaitFor(() => frames > 0));
+                    Assert.True(DeviceListJobsTests.WaitFor(() => frames > 0));
                     imported.Disconnect();
                 }
                 finally

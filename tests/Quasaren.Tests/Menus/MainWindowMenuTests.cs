@@ -7,10 +7,8 @@ using System.Xml.Linq;
 using Aat.WinFormsUI.Docking;
 using Quasaren.Common.Base.Accounts;
 using Quasaren.Common.Crypt;
-using Quasaren.Common.QuasarenLogger;
 using Quasaren.Common.Static;
 using Quasaren.Config;
-using Quasaren.LogSystem.LogSystem_Engine;
 using Quasaren.Root;
 using Quasaren.ServerUI;
 using Quasaren.ServerUI.Login;
@@ -34,9 +32,7 @@ namespace Quasaren.Tests.Menus
 
             public RunningServer(Action addUsers = null, string user = "root", string password = "pass")
             {
-                QuasarenLogger.Initialize(Paths.GetLogPath("logs.txt"));
-                QRoot.BaseQuasarenRoot = new SQuasarenRoot();
-                QRoot.LogSystemObject = new LogSystemMain();
+                ServerUI.LoginTests.StartLikeTheLauncher();
                 QRoot.CountersEngine = Quasaren.InputOutputCommon.Counters.ActionCountersEngine.Instance;
                 ConfigFormLogin.Save(new ConfigFormLogin { IsRootKeepDefaultPassword = true });
                 addUsers?.Invoke();

@@ -19,7 +19,8 @@ namespace Quasaren.Tests.ServerUI
     [Collection("Library data folder")]
     public class LoginTests
     {
-        private static void StartLikeTheLauncher()
+        /// <summary>What the launcher sets up before the login: logger, root object, log system.</summary>
+        internal static void StartLikeTheLauncher()
         {
             QuasarenLogger.Initialize(Paths.GetLogPath("logs.txt"));
             QRoot.BaseQuasarenRoot = new SQuasarenRoot();

@@ -1,11 +1,7 @@
 using System;
 using System.Reflection;
 using System.Windows.Forms;
-using Quasaren.Common.QuasarenLogger;
-using Quasaren.Common.Static;
 using Quasaren.Config;
-using Quasaren.LogSystem.LogSystem_Engine;
-using Quasaren.Root;
 using Quasaren.ServerUI.Login;
 using Quasaren.Tests.Library;
 using Xunit;
@@ -35,9 +31,7 @@ namespace Quasaren.Tests.ServerUI
         {
             using (new DataFolder())
             {
-                QuasarenLogger.Initialize(Paths.GetLogPath("logs.txt"));
-                QRoot.BaseQuasarenRoot = new SQuasarenRoot();
-                QRoot.LogSystemObject = new LogSystemMain();
+                LoginTests.StartLikeTheLauncher();
                 ConfigFormLogin.Save(new ConfigFormLogin { IsRootKeepDefaultPassword = true });
 
                 LogInAsRoot(true);

@@ -6,13 +6,11 @@ using System.Windows.Forms;
 using Quasaren.Common.Base;
 using Quasaren.Common.Crypt;
 using Quasaren.Common.Enums;
-using Quasaren.Common.QuasarenLogger;
 using Quasaren.Common.Static;
 using Quasaren.Config;
 using Quasaren.Devices.DevFilePlayer;
 using Quasaren.Devices.Nve;
 using Quasaren.Forms.QuasarenBase_GUI.Controls.TreeGrid;
-using Quasaren.LogSystem.LogSystem_Engine;
 using Quasaren.Root;
 using Quasaren.ServerUI;
 using Quasaren.ServerUI.Controls;
@@ -70,9 +68,7 @@ namespace Quasaren.Tests.ServerUI
         {
             using (new DataFolder())
             {
-                QuasarenLogger.Initialize(Paths.GetLogPath("logs.txt"));
-                QRoot.BaseQuasarenRoot = new SQuasarenRoot();
-                QRoot.LogSystemObject = new LogSystemMain();
+                LoginTests.StartLikeTheLauncher();
                 QRoot.CountersEngine = Quasaren.InputOutputCommon.Counters.ActionCountersEngine.Instance;
                 ConfigFormLogin.Save(new ConfigFormLogin { IsRootKeepDefaultPassword = true });
                 Assert.True(FormLogin.TryLogin("root", N_MD5.EncodePassword("pass"), false));

@@ -136,10 +136,13 @@ namespace Quasaren.ServerUI.Controls
 					zip.Close();
 					// Only the staging folder is removed; the temporary archive folder stays.
 					directoryInfoRemove.Delete(true);
+					NMessageBox.ShowF("save");
 				}
-				catch { }
-				// Any exception is swallowed, so "save" is shown even when packing failed.
-				NMessageBox.ShowF("save");
+				catch (Exception ex)
+				{
+					// Any exception is reported in place of "save".
+					NMessageBox.ShowF(ex.Message);
+				}
 			}
 			else
 			{

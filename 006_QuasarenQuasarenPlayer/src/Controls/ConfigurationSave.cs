@@ -97,7 +97,7 @@ namespace Quasaren.QuasarenPlayer.Controls
                     zip.Close();
 
                     // The folder is deleted only after the archive is closed; the tmpZip folder
-                    // and config.zip are kept.
+                    // is kept.
                     dinfoConfig.Delete(true);
                 }
                 catch

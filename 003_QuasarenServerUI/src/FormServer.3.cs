@@ -348,16 +348,15 @@ namespace Quasaren.ServerUI
                 Program.WinApi.ShowToFront(this.Handle, this.WindowState);
             }
 
-            // Any exception thrown by base message handling is swallowed, so a faulty handler
-            // cannot end the message loop. The exception is lost without a trace.
+            // Any exception thrown by base message handling is caught, so a faulty handler
+            // cannot end the message loop. The exception is written to the trace output.
             try
             {
                 base.WndProc(ref m);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
-                // ignored
-                
+                System.Diagnostics.Trace.TraceError("FormServer.WndProc: " + ex);
             }
 
         }

@@ -345,9 +345,8 @@ namespace Quasaren.ServerUI
                 nToolStripMenuItemDIO.Visible = false;
 
                 // For non-administrators, configuration backup is shown only when their group has
-                // the Backup right. This reads CurrentGroup without a null check, even though
-                // later lines check it.
-                if (Root.BaseQuasarenRoot.UserManager.CurrentGroup.Backup)
+                // the Backup right. With no current group, it stays hidden.
+                if (Root.BaseQuasarenRoot.UserManager.CurrentGroup != null && Root.BaseQuasarenRoot.UserManager.CurrentGroup.Backup)
                     configurationBackupToolStripMenuItem.Visible = true;
                 else
                     configurationBackupToolStripMenuItem.Visible = false;

@@ -302,8 +302,7 @@ namespace Quasaren.ServerUI
             return delegate
             {
                 if (this.InvokeRequired)
-                    lock (lockForm)
-                        return (bool)Invoke(del);
+                    return (bool)Invoke(new Func<bool>(() => { lock (lockForm) return del(); }));
                 else
                     lock (lockForm)
                         return del();
@@ -729,7 +728,7 @@ namespace Quasaren.ServerUI
                 // When floating playback is enabled and a video controller with an active pane was
                 // in focus, the player is docked below it at full proportion (1) instead of
                 // staying at the bottom of the dock panel.
-                if (Root.Setup.FloatPlbWin && currentForm != null && currentForm.DockPanel.ActivePane != null && (DockContent)Windows.PlayerForm.Container != null)
+                if (Root.Setup.FloatPlbWin && currentForm != null && currentForm.DockPanel.ActivePane != null && (Windows.PlayerForm as DockContent) != null)
                     ((DockContent)Windows.PlayerForm).DockTo(currentForm.DockPanel.ActivePane, DockStyle.Bottom, 1);
                 // Hooked after any re-docking, so the creation callback sees the player in its
                 // final place.

@@ -137,7 +137,7 @@ namespace Quasaren.ServerUI
             if (!BaseQuasarenRoot.CurrentLogin.User.OwnerGroup.Video2)
                 return false;
 
-            if (Root.Windows.Video2Log == null)
+            if (Root.Windows.Video2Form == null)
             {
                 Root.Windows.Video2Form = (Form)CreateForm<VideoForm>();
                 Root.Windows.Video2Form.FormClosed += OnFormVideoSecClosed;
@@ -155,12 +155,12 @@ namespace Quasaren.ServerUI
         {
             get
             {
-                if (Root.Windows.Video2Log == null)
+                if (Root.Windows.Video2Form == null)
                 {
                     CreateFormVideo2();
                 }
 
-                return Root.Windows.Video2Log as VideoForm;
+                return Root.Windows.Video2Form as VideoForm;
             }
         }
 

@@ -45,8 +45,6 @@ namespace Quasaren.Common
         public Interfaces.IPlayerNavigator Player => PlayerForm as Interfaces.IPlayerNavigator;
         public Form Video1Form { get => Get(); set => Set(value); }
         public Form Video2Form { get => Get(); set => Set(value); }
-        /// <summary>The second video window, read under this name by the main forms.</summary>
-        public Form Video2Log { get => Video2Form; set => Video2Form = value; }
         public Form Video3Form { get => Get(); set => Set(value); }
         public Form Video4Form { get => Get(); set => Set(value); }
         public Form Video5Form { get => Get(); set => Set(value); }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using Aat.WinFormsUI.Docking;
 using Firewall_GUI.Forms;
@@ -507,7 +508,7 @@ namespace Quasaren.ServerUI
             }
             else
             {
-                foreach (IDockContent document in dockPanel.Documents)
+                foreach (IDockContent document in dockPanel.Documents.ToArray())
                     if (!document.DockHandler.IsActivated)
                         document.DockHandler.Close();
             }
@@ -866,7 +867,7 @@ namespace Quasaren.ServerUI
             }
             else
             {
-                foreach (IDockContent content in dockPanel.Documents)
+                foreach (IDockContent content in dockPanel.Documents.ToArray())
                 {
                     content.DockHandler.Close(false);
                 }
@@ -1041,13 +1042,19 @@ namespace Quasaren.ServerUI
                     SettingsAndPermissions.ApplicationSettings.DefaultPaths.CONFIG.SaveToFile();
                     if (File.Exists(ostreamName))
                     {
-                        // An exception between suspend and resume returns false through the catch
-                        // without resuming layout.
+                        // An exception between suspend and resume returns false through the catch;
+                        // the finally resumes layout first.
                         dockPanel.SuspendLayout(true);
-                        CloseAllContents();
-                        dockPanel.LoadFromXml(ostreamName, m_deserializeDockContent);
-                        dockPanel.ResumeLayout(true, true);
-                        return true;
+                        try
+                        {
+                            CloseAllContents();
+                            dockPanel.LoadFromXml(ostreamName, m_deserializeDockContent);
+                            return true;
+                        }
+                        finally
+                        {
+                            dockPanel.ResumeLayout(true, true);
+                        }
                     }
                 }
                 else

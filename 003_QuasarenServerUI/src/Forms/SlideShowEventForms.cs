@@ -38,6 +38,12 @@ namespace Quasaren.ServerUI.Forms
             Root.EventsImagesModule.EventOccurred += EventProcesing;
         }
 
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            Root.EventsImagesModule.EventOccurred -= EventProcesing;
+            base.OnFormClosed(e);
+        }
+
         /// <summary>
         /// Shows events from buffor
         /// </summary>

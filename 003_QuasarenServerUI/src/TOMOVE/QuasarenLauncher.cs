@@ -757,11 +757,11 @@ namespace Quasaren.ServerUI.TOMOVE
             {
                 // In test mode each line gets a timestamp, for example "14:03:07.125 - [ OK
                 // ]\tModule 1: ...".
-                sw.WriteLine(DateTime.Now.ToString("HH:mm:ss.fff - ") + PrepareLineSign(code) + "\t" + Text);
+                sw?.WriteLine(DateTime.Now.ToString("HH:mm:ss.fff - ") + PrepareLineSign(code) + "\t" + Text);
             }
             else
             {
-                sw.WriteLine(PrepareLineSign(code) + "\t" + Text);
+                sw?.WriteLine(PrepareLineSign(code) + "\t" + Text);
             }
         }
 

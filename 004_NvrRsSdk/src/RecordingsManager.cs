@@ -51,6 +51,7 @@ namespace NvrRsSdk
 
         private bool threadIsRunning = false;
         private bool updaterThreadIsWorking = false;
+        private readonly object updaterSync = new object();
         private int autoUpdateIntervalInSec = 180;
         private DateTime updateRecordingsTimeStamp;
 
@@ -144,22 +145,40 @@ namespace NvrRsSdk
         public void StartAutoUpdater()
         {
             // A new thread is created because a thread that has finished cannot be started again.
-            if (!updaterThreadIsWorking && !workerThread.IsAlive)
+            lock (updaterSync)
             {
-                workerThread = new Thread(autoUpdater);
-                workerThread.IsBackground = true;
-                threadIsRunning = true;
-                workerThread.Name = "autoUpdateRecordings";
-                workerThread.Start();
-                logger?.Log("New auto update tread created....", null, RsLogCategory.Records);
+                if (!updaterThreadIsWorking)
+                {
+                    workerThread = new Thread(autoUpdater);
+                    workerThread.IsBackground = true;
+                    threadIsRunning = true;
+                    updaterThreadIsWorking = true;
+                    workerThread.Name = "autoUpdateRecordings";
+                    workerThread.Start();
+                    logger?.Log("New auto update tread created....", null, RsLogCategory.Records);
+                }
+                else
+                {
+                    threadIsRunning = true;
+                    logger?.Log("AutoUpdate thread is still working....", null, RsLogCategory.Records);
+                }
             }
-            else
-                logger?.Log("AutoUpdate thread is still working....", null, RsLogCategory.Records);
         }
 
         public void StopAutoUpdater()
         {
             threadIsRunning = false;
+        }
+
+        private bool tryFinishUpdater()
+        {
+            lock (updaterSync)
+            {
+                if (threadIsRunning)
+                    return false;
+                updaterThreadIsWorking = false;
+                return true;
+            }
         }
 
         /// <summary>
@@ -170,7 +189,7 @@ namespace NvrRsSdk
         {
             updaterThreadIsWorking = true;
 
-            while (threadIsRunning)
+            while (threadIsRunning || !tryFinishUpdater())
             {
                 try
                 {
@@ -198,8 +217,6 @@ namespace NvrRsSdk
             }
 
             logger?.Log("Auto updater stopped manually ", null, RsLogCategory.Records);
-
-            updaterThreadIsWorking = false;
         }
 
         /// <summary>

@@ -462,11 +462,8 @@ namespace Quasaren.QuasarenPlayer
             {
                 if (InvokeRequired)
                 {
-                    lock (lockForm)
-                    {
-                        // Invoke returns object, and the factory's bool result is unboxed here.
-                        return (bool)Invoke(del);
-                    }
+                    // Invoke returns object, and the factory's bool result is unboxed here.
+                    return (bool)Invoke(del);
                 }
                 else
                 {
@@ -612,7 +609,7 @@ namespace Quasaren.QuasarenPlayer
             if (!Common.Root.BaseQuasarenRoot.CurrentLogin.User.OwnerGroup.Video2)
                 return false;
 
-            if (Common.Root.Windows.Video2Log == null)
+            if (Common.Root.Windows.Video2Form == null)
             {
                 Common.Root.Windows.Video2Form = CreateForm<VideoForm>();
                 Common.Root.Windows.Video2Form.FormClosed += OnFormVideoSecClosed;
@@ -625,10 +622,10 @@ namespace Quasaren.QuasarenPlayer
         {
             get
             {
-                if (Common.Root.Windows.Video2Log == null)
+                if (Common.Root.Windows.Video2Form == null)
                     CreateFormVideo2();
 
-                return Common.Root.Windows.Video2Log as VideoForm;
+                return Common.Root.Windows.Video2Form as VideoForm;
             }
         }
         private void OnFormVideoSecClosed(object sender, FormClosedEventArgs e)

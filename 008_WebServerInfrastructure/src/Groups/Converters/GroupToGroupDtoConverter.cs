@@ -29,7 +29,7 @@ internal class GroupToGroupDtoConverter
             GeneralVideo4 = group.Video4,
             GeneralVideo5 = group.Video5,
             GeneralVideo6 = group.Video6,
-            GeneralSaveViews = group.VideoViewsDontSave,
+            GeneralSaveViews = !group.VideoViewsDontSave,
             GeneralAudio = group.AudioActive,
             GeneralMicrophone = group.MicActive,
             GeneralPanic = group.Panic,

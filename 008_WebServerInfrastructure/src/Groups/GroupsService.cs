@@ -17,7 +17,7 @@ internal class GroupsService: IGroupsService
         if (!CheckPermissions(userId))
         {
             var group = GetUserGroup(userId);
-            if (group != null && group.QuasarenId != groupId)
+            if (group == null || group.QuasarenId != groupId)
                 throw new NoAuthorizationException();
         }
         var groupById = FindGroup((int)groupId);

@@ -172,7 +172,8 @@ internal class LogsService : ILogsService
                     for (int j = 0; j < BaseQuasarenRoot.Devices.Devices[i].Channels.Count; j++)
                     {
                         var device = BaseQuasarenRoot.Devices.Devices[i];
-                        if (user.OwnerGroup.IsAuthorizedObject(device.Channels[j] as
+                        if (device.Channels[j] is Quasaren.Common.Interfaces.Devices.ICamera &&
+                            user.OwnerGroup.IsAuthorizedObject(device.Channels[j] as
                                 Quasaren.Common.Interfaces.IQuasarenObject))
                         {
                             var cam =

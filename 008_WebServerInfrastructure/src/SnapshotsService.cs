@@ -73,9 +73,9 @@ namespace WebServer.Infrastructure
                     };
                 }
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                return null;
+                throw;
             }
         }
     }

@@ -46,7 +46,7 @@ namespace WebServer.Tests.Web
             stack.Device.RunAllCameras();
             var snapshots = stack.Controller<SnapshotsController>();
 
-            Assert.Null(await snapshots.Get(stack.Camera.QuasarenId));
+            await Assert.ThrowsAsync<NoAuthorizationException>(() => snapshots.Get(stack.Camera.QuasarenId));
             stack.Group.Screenshot = true;
             var snapshot = await snapshots.Get(stack.Camera.QuasarenId);
 

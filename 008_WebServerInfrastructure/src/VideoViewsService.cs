@@ -139,7 +139,7 @@ namespace WebServer.Infrastructure
                 {
                     SettingsVideo settingVideo;
 
-                    using (FileStream fs = new FileStream(fullPath, FileMode.Open))
+                    using (FileStream fs = new FileStream(fullPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
                         settingVideo = (SettingsVideo)new XmlSerializer(typeof(SettingsVideo)).Deserialize(fs);
 
                     if (settingVideo != null)

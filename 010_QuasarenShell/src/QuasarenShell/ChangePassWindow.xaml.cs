@@ -136,8 +136,12 @@ namespace QuasarenShell
                 startInfo.UseShellExecute = true;
                 startInfo.Verb = "runas";
 
-                Process.Start(startInfo);
-                ret = true;
+                try
+                {
+                    Process.Start(startInfo);
+                    ret = true;
+                }
+                catch (Win32Exception) { }
             }
             // Runs on embedded and non-embedded units alike. Any exception leaves the result
             // decided by the embedded branch alone.
@@ -190,10 +194,13 @@ namespace QuasarenShell
                     if (newpass != MainWindow.DefaultPassword && IsServiceShortcut)
                         return false;
 
-                    SetPassword(User, newpass);
+                    if (!SetPassword(User, newpass))
+                    {
+                        ShowWarning(StaticTexts.text_WrongUserOrPassword);
+                        return false;
+                    }
                     if (Root.IsEmbedded)
                     {
-                        DialogResult = true;
                         // Remote desktop is enabled only when the box is checked and the password
                         // is not the default. The default password with the box checked disables
                         // it and warns.
@@ -209,6 +216,8 @@ namespace QuasarenShell
                     // Must be set before the caller closes the window, because OnClosing cancels
                     // every close otherwise.
                     allowClose = true;
+                    if (Root.IsEmbedded)
+                        DialogResult = true;
 
                     return true;
                 }

@@ -81,18 +81,19 @@ namespace QuasarenShell
         {
             // The point is nudged one unit inside the top-left corner so an edge shared with the
             // neighbouring screen resolves to this one.
-            return System.Windows.Forms.Screen.FromPoint(new System.Drawing.Point((int)(Left+1), (int)(Top+1)));
+            double scale = GetScreenScale(System.Windows.Forms.Screen.PrimaryScreen);
+            return System.Windows.Forms.Screen.FromPoint(new System.Drawing.Point((int)((Left+1) / scale), (int)((Top+1) / scale)));
         }
 
         /// <summary>
-        /// Compares WPF units with screen pixels directly, so it only matches when the scale is 1.
+        /// Compares the window, turned from WPF units into screen pixels, with its screen's bounds.
         /// </summary>
         public bool TestScreenPosition()
         {
             var screen = GetScreen();
             var bounds = screen.Bounds;
-            
-            return bounds.Equals(new System.Drawing.Rectangle((int)Left, (int)Top, (int)ActualWidth, (int)ActualHeight));
+            double scale = GetScreenScale(screen);
+            return bounds.Equals(new System.Drawing.Rectangle((int)Math.Round(Left / scale), (int)Math.Round(Top / scale), (int)Math.Round(ActualWidth / scale), (int)Math.Round(ActualHeight / scale)));
         }
 
         /// <summary>

@@ -622,7 +622,8 @@ namespace QuasarenShell
                 cnt++;
               } else {
                 //Check main window position
-                System.Drawing.Rectangle scr = new Rectangle((int)this.Left, (int)this.Top, (int)ActualWidth, (int)ActualHeight);
+                var scale = EmptyWindow.GetScreenScale(monitors[i]);
+                System.Drawing.Rectangle scr = new Rectangle((int)Math.Round(this.Left / scale), (int)Math.Round(this.Top / scale), (int)Math.Round(ActualWidth / scale), (int)Math.Round(ActualHeight / scale));
                 // The main window must cover the primary screen exactly. Any offset or size
                 // difference triggers a rebuild.
                 if (!monitors[i].Bounds.Equals(scr)) {
@@ -1935,6 +1936,7 @@ namespace QuasarenShell
             Win32.GetWindowThreadProcessId(hWnd, out processId);
             // A process with several windows is added once per window, so later kills of an
             // already ended process fail and are only logged.
+            try {
             Process p = Process.GetProcessById(processId);
             if (p != null) {
               if (p.MainModule != null) {
@@ -1945,6 +1947,7 @@ namespace QuasarenShell
                   System.Diagnostics.Trace.WriteLine("Safe: " + p);
               }
             }
+            } catch (Exception) { }
           }
           return true;
         };

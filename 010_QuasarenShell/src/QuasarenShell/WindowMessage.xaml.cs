@@ -25,9 +25,12 @@ namespace QuasarenShell
             Message = message;
             buttons = button;
             if (owner != null)
-                WindowStartupLocation = WindowStartupLocation.CenterScreen;
-            else
+            {
+                Owner = owner;
                 WindowStartupLocation = WindowStartupLocation.CenterOwner;
+            }
+            else
+                WindowStartupLocation = WindowStartupLocation.CenterScreen;
 
             btnCancel.Content = Quasaren.Common.Static.StaticTexts.text_Cancel;
             btnNo.Content = Quasaren.Common.Static.StaticTexts.text_No;

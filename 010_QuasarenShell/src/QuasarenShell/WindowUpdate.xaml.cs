@@ -193,7 +193,7 @@ namespace QuasarenShell
                                 vermin = new Version("1.29.0");
 
                             if (Quasaren.Common.Static.Version.Is64bit && !showAllPlatforms)
-                                vermin = new Version(vermin.ToString(3));
+                                vermin = new Version(vermin.Major, vermin.Minor, vermin.Build, 64);
 
                             string link = "";
                             Dictionary<Version, string> updates = new Dictionary<Version, string>(); //version, link
@@ -283,10 +283,10 @@ namespace QuasarenShell
 
                                     Uri linkDownload;
 
-                                    if (link.Contains("/"))
-                                        linkDownload = new Uri($"{response.RequestMessage.RequestUri.Scheme}://{response.RequestMessage.RequestUri.Host}/{link}");
-                                    else
-                                        linkDownload = new Uri($"{response.RequestMessage.RequestUri.AbsoluteUri}/{link}");
+                                    Uri baseUri = response.RequestMessage.RequestUri;
+                                    if (!baseUri.AbsoluteUri.EndsWith("/"))
+                                        baseUri = new Uri(baseUri.AbsoluteUri + "/");
+                                    linkDownload = new Uri(baseUri, link);
 
 
                                     cancelationDownload = new System.Threading.CancellationTokenSource();

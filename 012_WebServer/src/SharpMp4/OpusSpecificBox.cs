@@ -74,7 +74,7 @@ namespace SharpMp4
                 channelMappingList = new List<byte>();
                 streamCount = IsoReaderWriter.ReadByte(stream);
                 coupledCount = IsoReaderWriter.ReadByte(stream);
-                for (var i = 0; i < 8 * outputChannelCount; i++) //max 64bits
+                for (var i = 0; i < outputChannelCount; i++) //one byte per channel
                 {
                     channelMappingList.Add(IsoReaderWriter.ReadByte(stream));
                 }
@@ -87,7 +87,7 @@ namespace SharpMp4
 
         /// <summary>
         /// Writes fields in the same order ParseAsync reads them and returns the payload byte
-        /// count. With a nonzero family, ChannelMapping must be non-null and at least 8 *
+        /// count. With a nonzero family, ChannelMapping must be non-null and at least
         /// OutputChannelCount long, or indexing throws.
         /// </summary>
         public async static Task<uint> BuildAsync(Mp4Box box, Stream stream)
@@ -104,7 +104,7 @@ namespace SharpMp4
             {
                 headerSize += IsoReaderWriter.WriteByte(stream, daps.StreamCount);
                 headerSize += IsoReaderWriter.WriteByte(stream, daps.CoupledCount);
-                for (var i = 0; i < 8 * daps.OutputChannelCount; i++) //max 64bits
+                for (var i = 0; i < daps.OutputChannelCount; i++) //one byte per channel
                 {
                     headerSize += IsoReaderWriter.WriteByte(stream, daps.ChannelMapping[i]);
                 }
@@ -122,7 +122,7 @@ namespace SharpMp4
 
             // Channel mapping valid if Channel Mapping Family not 0,1 to 255
             // ref - RFC 8486
-            var channelMappingSize = ChannelMappingFamily == 0 ? 0 : 2 + 8 * OutputChannelCount;
+            var channelMappingSize = ChannelMappingFamily == 0 ? 0 : 2 + OutputChannelCount;
 
             // With family 0 this is the base header size plus 11.
             var result = (uint)(baseSize + channelMappingSize);

@@ -83,7 +83,7 @@ public abstract class RTC_Stream : IWebStreamSource
             return 3000;
         }
 
-        uint duration = (uint)raw;
+        uint duration = (uint)(90000.0d / fps);
 
         return duration;
     }
@@ -278,12 +278,12 @@ public abstract class RTC_Stream : IWebStreamSource
                                     _timeLastFrame = DateTime.Now;
                                     if (df.IsVideoFrame)
                                     {
-                                        // Per-frame video timestamp step is fps * 100, so 25 fps
-                                        // gives 2500.
+                                        // Per-frame video timestamp step is 90000 / fps, so 25 fps
+                                        // gives 3600.
                                         ts = CalculateDuration(stats.VideoFPSAverage);
                                         _pc.SendVideo(ts, df.data);
                                     }
-                                    else if (df.IsAudioFrame)
+                                    else if (df.IsAudioFrame && _pc.AudioLocalTrack != null)
                                     {
                                         // Audio is paced against the video clock: cts and cvtc are
                                         // the current audio and video track timestamps in
@@ -392,7 +392,17 @@ public abstract class RTC_Stream : IWebStreamSource
         // can be taken from it.
         _remoteOffer = SDP.ParseSDPDescription(offer);
 
-        bool inited = await InitializePeerConnection(_ls);
+        bool inited;
+        try
+        {
+            inited = await InitializePeerConnection(_ls);
+        }
+        catch (TimeoutException ex)
+        {
+            logger.LogWarning($"Peer connection setup failed, {ex.Message}");
+            _pc?.Close("ice gathering timeout");
+            return;
+        }
         if (_pc == null)
             return;
 

@@ -81,9 +81,12 @@ namespace WebServer.Tests.Web
             using var stack = new WebStack();
             var groups = stack.Controller<GroupsController>();
 
+            stack.Group.VideoViewsDontSave = true;
             var rights = await groups.Get(stack.Group.QuasarenId);
-            Assert.Equal(("Operators", true, true, false), (rights.Name, rights.GeneralLogs, rights.GeneralPlayback, rights.GeneralScreenshot));
+            Assert.Equal(("Operators", true, true, false, false), (rights.Name, rights.GeneralLogs, rights.GeneralPlayback, rights.GeneralScreenshot, rights.GeneralSaveViews));
             await Assert.ThrowsAsync<ElementDoesntExistException>(() => groups.Get(999999));
+            // A user the server does not know has no group, and so no right to read one.
+            await Assert.ThrowsAsync<NoAuthorizationException>(() => stack.Controller<GroupsController>(new Quasaren.Common.Base.Accounts.User(null, "eve")).Get(stack.Group.QuasarenId));
 
             stack.Group.LogsActive = false;
             var admins = Quasaren.Common.Root.BaseQuasarenRoot.UserManager.GetUserByName("root").OwnerGroup;

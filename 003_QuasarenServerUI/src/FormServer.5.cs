@@ -3,8 +3,8 @@ using System.IO;
 using System.ComponentModel;
 using System.Windows.Forms;
 
-using Aat.WinFormsUI.Docking;
-using Aat.WinFormsUI.Docking.Enums;
+using WeifenLuo.WinFormsUI.Docking;
+using WeifenLuo.WinFormsUI.Docking.Enums;
 using Quasaren.RecInfo.Forms;
 using Quasaren.LogSystem.LogSystem_GUI.Forms;
 using Quasaren.FileSystem.NPlayer_GUI;

@@ -13,7 +13,7 @@ using Quasaren.Controller.Common.Commands;
 using Quasaren.Forms;
 using Quasaren.ServerUI.Forms;
 
-using Aat.WinFormsUI.Docking;
+using WeifenLuo.WinFormsUI.Docking;
 
 using Quasaren.Devices;
 using Quasaren.Common;

@@ -1,7 +1,7 @@
 using System;
 using System.IO;
 using System.Windows.Forms;
-using Aat.WinFormsUI.Docking;
+using WeifenLuo.WinFormsUI.Docking;
 using Firewall_GUI.Forms;
 using Quasaren.BackUpWriter.BackUpWriter_GUI.Forms;
 using Quasaren.Common;

@@ -17,7 +17,7 @@ namespace Quasaren.ServerUI
     public class Root : Quasaren.Common.Root
     {
         static NPropertyGrid nPropertyGrid;
-        static Aat.WinFormsUI.Docking.DockPanel dockPanelOnTheServer;
+        static WeifenLuo.WinFormsUI.Docking.DockPanel dockPanelOnTheServer;
         static Quasaren.QuasarenSchedule.Forms.FormSchedule formSchedule;
         static Quasaren.FileSystem.NRecorder_GUI.Forms.RecorderForm      formRecorder;        
 
@@ -38,7 +38,7 @@ namespace Quasaren.ServerUI
             get { return Quasaren.Common.Root.BaseQuasarenRoot as SQuasarenRoot; }
         }
 
-        public static Aat.WinFormsUI.Docking.DockPanel DockPanelOnTheServer
+        public static WeifenLuo.WinFormsUI.Docking.DockPanel DockPanelOnTheServer
         {
             get { return dockPanelOnTheServer; }
             set { dockPanelOnTheServer = value; }

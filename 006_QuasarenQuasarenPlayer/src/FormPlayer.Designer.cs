@@ -1,7 +1,7 @@
 using System;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows.Forms;
-using Aat.WinFormsUI.Docking;
+using WeifenLuo.WinFormsUI.Docking;
 
 using Quasaren.Common.Interfaces.Devices;
 using Quasaren.Forms.NBase_GUI.Controls.Menu;

@@ -7,7 +7,7 @@ using System.Linq;
 using System.Windows.Forms;
 
 using Seldelor.Utilities.Serializers;
-using Aat.WinFormsUI.Docking;
+using WeifenLuo.WinFormsUI.Docking;
 
 using Quasaren.Codecs;
 using Quasaren.Common;
@@ -54,7 +54,7 @@ namespace Quasaren.QuasarenPlayer
         private NToolStripButton nToolStripButtonPOS;
         private System.Windows.Forms.Timer timer1;
 
-        public Aat.WinFormsUI.Docking.DockPanel dockPanel;
+        public WeifenLuo.WinFormsUI.Docking.DockPanel dockPanel;
         private AvDecoder avDecoder = new AvDecoder();
         private string lastPakFile = "";
         public System.Windows.Forms.Panel panel1;

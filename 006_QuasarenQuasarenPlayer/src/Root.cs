@@ -1,6 +1,6 @@
 namespace Quasaren.QuasarenPlayer
 {
-    using Aat.WinFormsUI.Docking;
+    using WeifenLuo.WinFormsUI.Docking;
     using Quasaren.Common.Enums;
     using Quasaren.Common.Static;
     using Quasaren.Common.Interfaces;

@@ -19,7 +19,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
-using Aat.WinFormsUI.Docking;
+using WeifenLuo.WinFormsUI.Docking;
 
 using Quasaren.Forms;
 

@@ -1,7 +1,7 @@
 using System.ComponentModel;
 using System.Windows.Forms;
 using Quasaren.Common.Static;
-using Aat.WinFormsUI.Docking;
+using WeifenLuo.WinFormsUI.Docking;
 using Quasaren.Forms.Controls;
 using Quasaren.Forms.NBase_GUI.Controls;
 using Quasaren.Common.Interfaces.Devices;

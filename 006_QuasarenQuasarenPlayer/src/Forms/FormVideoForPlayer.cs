@@ -46,7 +46,7 @@ namespace Quasaren.QuasarenPlayer.Forms
                 }
         }
 
-        public static void CreateInstance(Aat.WinFormsUI.Docking.DockPanel dockPanel)
+        public static void CreateInstance(WeifenLuo.WinFormsUI.Docking.DockPanel dockPanel)
         {
             CreateInstance();
             Instance.Show(dockPanel);

@@ -1,8 +1,8 @@
-// Stand-in for the docking library (Aat.WinFormsUI.Docking): one place of a DockPanel.
+// Stand-in for the docking library (WeifenLuo.WinFormsUI.Docking): one place of a DockPanel.
 using System.Collections.Generic;
 using System.Windows.Forms;
 
-namespace Aat.WinFormsUI.Docking
+namespace WeifenLuo.WinFormsUI.Docking
 {
     /// <summary>
     /// A side area, the document area or a floating window's client: its panes share the room

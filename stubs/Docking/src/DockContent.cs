@@ -1,8 +1,8 @@
-// Stand-in for the docking library (Aat.WinFormsUI.Docking): a form that docks into a DockPanel.
+// Stand-in for the docking library (WeifenLuo.WinFormsUI.Docking): a form that docks into a DockPanel.
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace Aat.WinFormsUI.Docking
+namespace WeifenLuo.WinFormsUI.Docking
 {
     /// <summary>
     /// A form shown inside a <see cref="DockPanel"/>: docked in a side area, as a document tab, or in

@@ -1,9 +1,9 @@
-// Stand-in for the docking library (Aat.WinFormsUI.Docking): the docking state of one content.
+// Stand-in for the docking library (WeifenLuo.WinFormsUI.Docking): the docking state of one content.
 using System;
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace Aat.WinFormsUI.Docking
+namespace WeifenLuo.WinFormsUI.Docking
 {
     /// <summary>
     /// Docking state of one content form: its panel, place, pane and tab text. A closed or disposed

@@ -1,9 +1,9 @@
-// Stand-in for the docking library (Aat.WinFormsUI.Docking): a group of contents shown as tabs.
+// Stand-in for the docking library (WeifenLuo.WinFormsUI.Docking): a group of contents shown as tabs.
 using System.Collections.Generic;
 using System.Windows.Forms;
-using Aat.WinFormsUI.Docking.Enums;
+using WeifenLuo.WinFormsUI.Docking.Enums;
 
-namespace Aat.WinFormsUI.Docking
+namespace WeifenLuo.WinFormsUI.Docking
 {
     /// <summary>
     /// Contents of one place shown one at a time under a strip of tabs. The content forms are

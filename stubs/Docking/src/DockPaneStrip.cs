@@ -1,11 +1,11 @@
-// Stand-in for the docking library (Aat.WinFormsUI.Docking): the tab strip of a pane.
+// Stand-in for the docking library (WeifenLuo.WinFormsUI.Docking): the tab strip of a pane.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using Aat.WinFormsUI.Docking.Enums;
+using WeifenLuo.WinFormsUI.Docking.Enums;
 
-namespace Aat.WinFormsUI.Docking
+namespace WeifenLuo.WinFormsUI.Docking
 {
     /// <summary>
     /// Tabs of a pane, painted in the dock panel's skin colours, with a close box for the shown

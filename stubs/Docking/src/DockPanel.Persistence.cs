@@ -1,4 +1,4 @@
-// Stand-in for the docking library (Aat.WinFormsUI.Docking): saving and loading a DockPanel layout.
+// Stand-in for the docking library (WeifenLuo.WinFormsUI.Docking): saving and loading a DockPanel layout.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -8,7 +8,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 
-namespace Aat.WinFormsUI.Docking
+namespace WeifenLuo.WinFormsUI.Docking
 {
     public partial class DockPanel
     {

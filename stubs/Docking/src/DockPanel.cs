@@ -1,11 +1,11 @@
-// Stand-in for the docking library (Aat.WinFormsUI.Docking): the panel contents dock into.
+// Stand-in for the docking library (WeifenLuo.WinFormsUI.Docking): the panel contents dock into.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
-namespace Aat.WinFormsUI.Docking
+namespace WeifenLuo.WinFormsUI.Docking
 {
     /// <summary>
     /// Panel with four side areas (left, right, top, bottom, each with a splitter), the document

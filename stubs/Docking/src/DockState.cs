@@ -1,5 +1,5 @@
-// Stand-in for the docking library (Aat.WinFormsUI.Docking): where a content is shown.
-namespace Aat.WinFormsUI.Docking
+// Stand-in for the docking library (WeifenLuo.WinFormsUI.Docking): where a content is shown.
+namespace WeifenLuo.WinFormsUI.Docking
 {
     /// <summary>
     /// Place of a content in a <see cref="DockPanel"/>: one of the four side areas, the document

@@ -1,8 +1,8 @@
-// Stand-in for the docking library (Aat.WinFormsUI.Docking): a floating window of a DockPanel.
+// Stand-in for the docking library (WeifenLuo.WinFormsUI.Docking): a floating window of a DockPanel.
 using System.Drawing;
 using System.Windows.Forms;
 
-namespace Aat.WinFormsUI.Docking
+namespace WeifenLuo.WinFormsUI.Docking
 {
     /// <summary>
     /// Tool window owned by the dock panel's form that holds floating contents. Closing it closes

@@ -1,8 +1,8 @@
-// Stand-in for the docking library (Aat.WinFormsUI.Docking): the colours a DockPanel paints its strips with.
+// Stand-in for the docking library (WeifenLuo.WinFormsUI.Docking): the colours a DockPanel paints its strips with.
 using System.Drawing;
 using System.Drawing.Drawing2D;
 
-namespace Aat.WinFormsUI.Docking
+namespace WeifenLuo.WinFormsUI.Docking
 {
     /// <summary>Colours of the dock panel's strips.</summary>
     public class DockPanelSkin

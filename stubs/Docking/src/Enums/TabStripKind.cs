@@ -1,5 +1,5 @@
-// Stand-in for the docking library (Aat.WinFormsUI.Docking.Enums): kinds of tab strip.
-namespace Aat.WinFormsUI.Docking.Enums
+// Stand-in for the docking library (WeifenLuo.WinFormsUI.Docking.Enums): kinds of tab strip.
+namespace WeifenLuo.WinFormsUI.Docking.Enums
 {
     /// <summary>Look of a pane's strip: document tabs, or a tool window caption with tabs.</summary>
     public enum TabStripKind

@@ -1,7 +1,7 @@
 // Stand-in for the licensing client's licences window (Licensing.GUI.Forms, maker's licensing server):
 // it shows the refusing licensing manager's answer: no licences, unregistered status.
 using System.Windows.Forms;
-using Aat.WinFormsUI.Docking;
+using WeifenLuo.WinFormsUI.Docking;
 using Licensing.Core;
 
 namespace Licensing.GUI.Forms

@@ -1,5 +1,5 @@
 using System.Windows.Forms;
-using Aat.WinFormsUI.Docking;
+using WeifenLuo.WinFormsUI.Docking;
 
 namespace Quasaren.Common
 {

@@ -1,6 +1,6 @@
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
-using Aat.WinFormsUI.Docking;
+using WeifenLuo.WinFormsUI.Docking;
 using Quasaren.Common.Interfaces.Devices;
 
 namespace Quasaren.Common

@@ -1,5 +1,5 @@
 using System.Windows.Forms;
-using Aat.WinFormsUI.Docking;
+using WeifenLuo.WinFormsUI.Docking;
 using Quasaren.Common.Devices;
 using Quasaren.Common.Enums;
 using Quasaren.Common.Interfaces;

@@ -1,5 +1,5 @@
 using System.Windows.Forms;
-using Aat.WinFormsUI.Docking;
+using WeifenLuo.WinFormsUI.Docking;
 using Quasaren.Common.Interfaces.Devices;
 using Quasaren.Forms.NBase_GUI.CalsavexPalette;
 using Quasaren.Forms.NBase_GUI.Controls;

@@ -1,4 +1,4 @@
-using Aat.WinFormsUI.Docking;
+using WeifenLuo.WinFormsUI.Docking;
 using Quasaren.Forms.NBase_GUI.CalsavexPalette;
 
 namespace Quasaren.Net.QuasarenRtspServer.QuasarenRtspServer_GUI

@@ -1,4 +1,4 @@
-// Stand-in for the docking library (WeifenLuo.WinFormsUI.Docking): one place of a DockPanel.
+// Stand-in for DockPanelSuite's WeifenLuo.WinFormsUI.Docking: one place of a DockPanel.
 using System.Collections.Generic;
 using System.Windows.Forms;
 

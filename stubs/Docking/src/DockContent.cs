@@ -1,4 +1,4 @@
-// Stand-in for the docking library (WeifenLuo.WinFormsUI.Docking): a form that docks into a DockPanel.
+// Stand-in for DockPanelSuite's WeifenLuo.WinFormsUI.Docking: a form that docks into a DockPanel.
 using System.Drawing;
 using System.Windows.Forms;
 

@@ -1,4 +1,4 @@
-// Stand-in for the docking library (WeifenLuo.WinFormsUI.Docking): the docking state of one content.
+// Stand-in for DockPanelSuite's WeifenLuo.WinFormsUI.Docking: the docking state of one content.
 using System;
 using System.Drawing;
 using System.Windows.Forms;

@@ -1,4 +1,4 @@
-// Stand-in for the docking library (WeifenLuo.WinFormsUI.Docking): a group of contents shown as tabs.
+// Stand-in for DockPanelSuite's WeifenLuo.WinFormsUI.Docking: a group of contents shown as tabs.
 using System.Collections.Generic;
 using System.Windows.Forms;
 using WeifenLuo.WinFormsUI.Docking.Enums;

@@ -1,4 +1,4 @@
-// Stand-in for the docking library (WeifenLuo.WinFormsUI.Docking): the tab strip of a pane.
+// Stand-in for DockPanelSuite's WeifenLuo.WinFormsUI.Docking: the tab strip of a pane.
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,4 +1,4 @@
-// Stand-in for the docking library (WeifenLuo.WinFormsUI.Docking): saving and loading a DockPanel layout.
+// Stand-in for DockPanelSuite's WeifenLuo.WinFormsUI.Docking: saving and loading a DockPanel layout.
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,4 +1,4 @@
-// Stand-in for the docking library (WeifenLuo.WinFormsUI.Docking): the panel contents dock into.
+// Stand-in for DockPanelSuite's WeifenLuo.WinFormsUI.Docking: the panel contents dock into.
 using System;
 using System.Collections.Generic;
 using System.Drawing;

@@ -1,4 +1,4 @@
-// Stand-in for the docking library (WeifenLuo.WinFormsUI.Docking): where a content is shown.
+// Stand-in for DockPanelSuite's WeifenLuo.WinFormsUI.Docking: where a content is shown.
 namespace WeifenLuo.WinFormsUI.Docking
 {
     /// <summary>

@@ -1,4 +1,4 @@
-// Stand-in for the docking library (WeifenLuo.WinFormsUI.Docking): a floating window of a DockPanel.
+// Stand-in for DockPanelSuite's WeifenLuo.WinFormsUI.Docking: a floating window of a DockPanel.
 using System.Drawing;
 using System.Windows.Forms;
 

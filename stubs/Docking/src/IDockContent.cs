@@ -1,4 +1,4 @@
-// Stand-in for the docking library (WeifenLuo.WinFormsUI.Docking): what a dock panel holds.
+// Stand-in for DockPanelSuite's WeifenLuo.WinFormsUI.Docking: what a dock panel holds.
 namespace WeifenLuo.WinFormsUI.Docking
 {
     /// <summary>A window a <see cref="DockPanel"/> can hold; its handler does the docking work.</summary>

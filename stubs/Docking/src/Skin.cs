@@ -1,4 +1,4 @@
-// Stand-in for the docking library (WeifenLuo.WinFormsUI.Docking): the colours a DockPanel paints its strips with.
+// Stand-in for DockPanelSuite's WeifenLuo.WinFormsUI.Docking: the colours a DockPanel paints its strips with.
 using System.Drawing;
 using System.Drawing.Drawing2D;
 

@@ -1,4 +1,4 @@
-// Stand-in for the docking library (WeifenLuo.WinFormsUI.Docking.Enums): kinds of tab strip.
+// Stand-in for DockPanelSuite's WeifenLuo.WinFormsUI.Docking.Enums: kinds of tab strip.
 namespace WeifenLuo.WinFormsUI.Docking.Enums
 {
     /// <summary>Look of a pane's strip: document tabs, or a tool window caption with tabs.</summary>

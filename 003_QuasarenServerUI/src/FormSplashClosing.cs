@@ -343,7 +343,7 @@ namespace Quasaren.ServerUI
 
           // Each module start stamps timestampClosing, which shows when the last step began.
           timestampClosing = DateTime.Now;
-          IInit iInitObj = (IInit)Root.InitList[i];
+          IInit iInitObj = Root.InitList[i];
           if (iInitObj != null)
           {
             AddTextInvoke(String.Format("{0} {1}: {2}", StaticTexts.text_Module, count, iInitObj.GetType().Name), WarningsCode.ModuleName, null);

@@ -406,7 +406,7 @@ namespace Quasaren.ServerUI.Controls
                 if (addres != null && e.DeviceInfo.Address != null && addres.Equals(e.DeviceInfo.Address))
                 {
                     rw = i;
-                    dr = dtFounded.Rows[i] as DataRow;
+                    dr = dtFounded.Rows[i];
                     break;
                 }
             }

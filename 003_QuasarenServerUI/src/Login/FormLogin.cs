@@ -375,20 +375,20 @@ public class FormLogin : FormBase
                 return false;
             }
 
-            ((QuasarenRoot) Root.RootObj).CurrentLogin = new CurrentLogin(user);
-            ((QuasarenRoot) Root.RootObj).CurrentLogin.User.Detail.LastLoggedDate = DateTime.Now;
-            ((QuasarenRoot) Root.RootObj).UpdateDeviceList();
+            Root.RootObj.CurrentLogin = new CurrentLogin(user);
+            Root.RootObj.CurrentLogin.User.Detail.LastLoggedDate = DateTime.Now;
+            Root.RootObj.UpdateDeviceList();
 
             if (ACommon.Root.LogSystemObject is not null)
             {
-                Group? group = ((QuasarenRoot) Root.RootObj).CurrentLogin.User.OwnerGroup;
+                Group? group = Root.RootObj.CurrentLogin.User.OwnerGroup;
 
                 if (!AutoLogin)
                 {
                     if (group.NeedsConfirmation && HasUsersForConfirmation(group))
                     {
                         using FormSecondPassword dlg = new FormSecondPassword(
-                            ((QuasarenRoot) Root.RootObj).CurrentLogin.User.Login.UserName, group);
+                            Root.RootObj.CurrentLogin.User.Login.UserName, group);
                         if (dlg.ShowDialog() != DialogResult.OK)
                         {
                             if (dlg.DialogResult != DialogResult.Cancel)

@@ -38,7 +38,7 @@ namespace WebServer.Video
                 if (time.IsTimeout(2000)) break;
                 System.Threading.Thread.Sleep(10);
             }
-            return PlaybackStream.GetLastVideoKeyFrame() as DataFrame;
+            return PlaybackStream.GetLastVideoKeyFrame();
         }
         protected override DataFrame GetInitVideoFrame() 
         {

@@ -438,7 +438,7 @@ namespace WebServer.Video
                 Thread.Sleep(10);
             }
 
-            return PlaybackStream?.GetLastVideoKeyFrame() as DataFrame;
+            return PlaybackStream?.GetLastVideoKeyFrame();
         }
 
         protected override DataFrame GetInitDataFrame()

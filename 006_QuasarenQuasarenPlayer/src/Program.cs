@@ -96,8 +96,7 @@ namespace Quasaren.QuasarenPlayer
                 // "WM_SHOWFIRSTINSTANCE|{0}" with "TalraRoPlayer" registers
                 // "WM_SHOWFIRSTINSTANCE|TalraRoPlayer".
                 string message = string.Format(format, args);
-                int result = RegisterWindowMessage(message);
-                return result;
+                return RegisterWindowMessage(message);
             }
 
             /// <summary>

@@ -25,8 +25,7 @@ public class PlaybackGetTimelineSegmentsRequestHandler : IRequestHandler<Playbac
     public async Task<List<TimelineSegmentDto>> Handle(PlaybackGetTimelineSegmentsRequest request, CancellationToken cancellationToken)
     {
         RecRange recRange = await _videoPlaybackService.GetRecRange(request.StreamId, request.StartDate, request.EndDate, request.OperatorId);
-        List<TimelineSegmentDto> segments = GetTimelineSegmentsByMinute(recRange);
-        return segments;
+        return GetTimelineSegmentsByMinute(recRange);
     }
 
     /// <summary>

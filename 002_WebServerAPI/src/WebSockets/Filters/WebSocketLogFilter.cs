@@ -83,7 +83,7 @@ namespace WebServer.API.WebSockets.Filters
                 case (LogType)3001:
                 case (LogType)3002:
                 case (LogType)3004:
-                case (LogType)3000:
+                case LogType.DeviceLog:
                 case (LogType)3003:
                     return true;
                 

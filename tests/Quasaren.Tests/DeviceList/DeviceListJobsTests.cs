@@ -74,7 +74,9 @@ namespace Quasaren.Tests.DeviceList
 
                     Nodes(list)[0].Selected = true;
                     list.RemoveSelectedDevices();
-                    Assert.True(WaitFor(() => QRoot.RootObj.Devices.Devices.Count == 0 && Nodes(list).Length == 0));
+                    // The removal runs on a pool thread; the list is disposed only after that thread is done.
+                    Assert.True(WaitFor(() => Field<int>(list, "removedCnt") == 1));
+                    Assert.True(QRoot.RootObj.Devices.Devices.Count == 0 && Nodes(list).Length == 0);
                 }
                 finally
                 {

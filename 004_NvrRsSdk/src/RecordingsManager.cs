@@ -92,9 +92,6 @@ namespace NvrRsSdk
 
             searchingSession = IntPtr.Zero;
 
-            workerThread = new Thread(autoUpdater);
-            workerThread.IsBackground = true;
-
             threadIsRunning = false;
             updaterThreadIsWorking = false;
         }
@@ -187,8 +184,6 @@ namespace NvrRsSdk
         /// </summary>
         private void autoUpdater()
         {
-            updaterThreadIsWorking = true;
-
             while (threadIsRunning || !tryFinishUpdater())
             {
                 try

@@ -31,7 +31,7 @@ internal class GroupsService: IGroupsService
     private bool CheckPermissions(long userId)
     {
         var user = GetUserGroup(userId);
-        return user is { LogsActive: true };
+        return user is { StreamGroupConfiguration: true };
     }
 
     private Group GetUserGroup(long userId)

@@ -84,13 +84,15 @@ namespace WebServer.Tests.Web
             stack.Group.VideoViewsDontSave = true;
             var rights = await groups.Get(stack.Group.QuasarenId);
             Assert.Equal(("Operators", true, true, false, false), (rights.Name, rights.GeneralLogs, rights.GeneralPlayback, rights.GeneralScreenshot, rights.GeneralSaveViews));
-            await Assert.ThrowsAsync<ElementDoesntExistException>(() => groups.Get(999999));
             // A user the server does not know has no group, and so no right to read one.
             await Assert.ThrowsAsync<NoAuthorizationException>(() => stack.Controller<GroupsController>(new Quasaren.Common.Base.Accounts.User(null, "eve")).Get(stack.Group.QuasarenId));
 
-            stack.Group.LogsActive = false;
+            // The logs right opens no other group; the group configuration right does.
             var admins = Quasaren.Common.Root.BaseQuasarenRoot.UserManager.GetUserByName("root").OwnerGroup;
             await Assert.ThrowsAsync<NoAuthorizationException>(() => groups.Get(admins.QuasarenId));
+            stack.Group.StreamGroupConfiguration = true;
+            Assert.Equal(admins.Name, (await groups.Get(admins.QuasarenId)).Name);
+            await Assert.ThrowsAsync<ElementDoesntExistException>(() => groups.Get(999999));
 
             var info = await stack.Controller<ServerInformationsController>().Get();
             Assert.Equal(Quasaren.Common.Static.Version.GetVersion(), info.Version);

@@ -8,6 +8,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Http.Headers;
+using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -385,7 +386,9 @@ namespace QuasarenShell
                 var output = proc.StandardOutput.ReadToEnd();
                 proc.WaitForExit();
 
-                success = proc.ExitCode == 0 && output.Contains("Successfully verified");
+                // The update must also be signed by the publisher that signed this program.
+                success = proc.ExitCode == 0 && output.Contains("Successfully verified") &&
+                    X509Certificate.CreateFromSignedFile(filePath).Subject == X509Certificate.CreateFromSignedFile(System.Reflection.Assembly.GetEntryAssembly().Location).Subject;
                 if (!success)
                     ShowLabel(StaticTexts.text_SignatureVerificationFailed + ". " + StaticTexts.text_UnableStartUpdate + ".");
 

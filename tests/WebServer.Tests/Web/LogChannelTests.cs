@@ -41,6 +41,10 @@ namespace WebServer.Tests.Web
             var root = await Join(stack, handler, "root", "pass", sessions);
             new Quasaren.Common.Base.Accounts.User(stack.Group, "bob").Password.SetPassword("bob", true);
             var withoutSession = await Join(stack, handler, "bob", "bob", null);
+            var guests = new Quasaren.Common.Base.Accounts.Group { Name = "Guests" };
+            QRoot.BaseQuasarenRoot.UserManager.AddGroup(guests);
+            new Quasaren.Common.Base.Accounts.User(guests, "carl").Password.SetPassword("carl", true);
+            var outsider = await Join(stack, handler, "carl", "carl", sessions);
             EventHandler<CurrentLog> publish = (s, log) => handler.OnItemOccured(log, "logs");
             CurrentLogs.Instance.OnNewLog += publish;
             try
@@ -57,6 +61,8 @@ namespace WebServer.Tests.Web
             Assert.Equal(new[] { "gate" }, anna.Descriptions());
             Assert.Equal(new[] { "gate", "hidden" }, root.Descriptions());
             Assert.Empty(withoutSession.Descriptions());
+            // A session whose group is not allowed the device gets none of its entries.
+            Assert.Empty(outsider.Descriptions());
             var entry = JsonSerializer.Deserialize<JsonElement>(anna.Sent[0]);
             Assert.Equal(("DeviceLog", "Files", "Gate", "High"), (entry.GetProperty("Type").GetString(), entry.GetProperty("Device").GetString(),
                 entry.GetProperty("ChannelName").GetString(), entry.GetProperty("Priority").GetString()));

@@ -49,9 +49,10 @@ namespace WebServer.API.WebSockets.Filters
                             filterIsValid = CheckDefaultTypeFilter(log);
                         }
 
-                        if (BaseQuasarenRoot.UserManager.CurrentGroup != null && log.DevId > 0)
+                        var group = BaseQuasarenRoot.UserManager.GetUserByName(session.UserName)?.OwnerGroup;
+                        if (group != null && log.DevId > 0)
                         {
-                            deviceFilterIsValid = BaseQuasarenRoot.UserManager.CurrentGroup.IsAuthorizedObject(BaseQuasarenRoot.Devices.GetById(log.DevId)) || BaseQuasarenRoot.UserManager.CurrentGroup.GroupType == Quasaren.Common.Enums.GroupType.Administrators;
+                            deviceFilterIsValid = group.IsAuthorizedObject(BaseQuasarenRoot.Devices.GetById(log.DevId)) || group.GroupType == Quasaren.Common.Enums.GroupType.Administrators;
                         }
 
                         return filterIsValid && deviceFilterIsValid && typesFilterIsValid;

@@ -229,13 +229,12 @@ namespace Quasaren.QuasarenPlayer
 
                         Common.Root.WindowMain = mainForm;
                         // Reading Handle creates the window handle now, so it exists before
-                        // Application.Run. Only the handle stays published, because WindowMain is
-                        // cleared on the next line.
+                        // Application.Run. WindowMain stays published while the form runs.
                         Common.Root.MainWindowHandle = mainForm.Handle;
-                        Common.Root.WindowMain = null;
 
                         // Blocks until the main form closes.
                         Application.Run(mainForm);
+                        Common.Root.WindowMain = null;
                     }
                     finally
                     {

@@ -290,7 +290,7 @@ public class FormLogin : FormBase
             {
                 User? userOnWindows = ACommon.Root.BaseQuasarenRoot.UserManager.GetUserByName(login);
 
-                if (userOnWindows?.Password.CheckPassword(textBox_password.Text) == true)
+                if (userOnWindows?.Password.CheckPassword(textBox_password.Text) == false)
                 {
                     userOnWindows.Password.SetPassword(textBox_password.Text, true);
                     ACommon.Root.BaseQuasarenRoot.UserManager.Save();

@@ -45,6 +45,9 @@ namespace WebServer.Tests.Web
         public async Task RtcLiveStreamOffersTheCameraAndSendsRtpToTheAnsweringPeer()
         {
             using var stack = new WebStack();
+            // A camera that has sent no H264 or H265 yet gets no peer connection and an empty offer.
+            var idle = await stack.Controller<LiveStreamController>().CreateLiveStream(WebVideoType.RTC, new VideoStreamDto { ChannelId = stack.Camera.QuasarenId });
+            Assert.Equal("", idle.SdpBase64);
             stack.Device.RunAllCameras();
             using var peer = new System.Net.Sockets.UdpClient(new System.Net.IPEndPoint(System.Net.IPAddress.Loopback, 0));
             var controller = stack.Controller<LiveStreamController>();

@@ -441,8 +441,11 @@ public abstract class RTC_Stream : IWebStreamSource
 
     async Task<byte[]> GetOffer()
     {
-        // The peer connection is created on the first call only.
+        // The peer connection is created on the first call only; a stream that gets none (video
+        // neither H264 nor H265) has no offer.
         bool inited = _pc == null ? await InitializePeerConnection(_ls) : false;
+        if (_pc == null)
+            return null;
 
         RTCSessionDescriptionInit offerSdp = _pc.createOffer(null);
         await _pc.setLocalDescription(offerSdp).ConfigureAwait(false);
